@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component, so attaching it adds no behaviour.
+/// </summary>
+public class testBuy : MonoBehaviour {
+}

@@ -1,0 +1,70 @@
+using System;
+
+using UnityEngine;
+
+[Serializable]
+public class AdBanner : MonoBehaviour
+{
+    private WWW www2;
+    public GameObject adGameObejct;
+    private bool ifad;
+    private bool ifad2;
+    public GUITexture adTexture;
+    public GUITexture closeButton;
+    private Texture adpic;
+    private string stringArray1;
+    private int touchCount;
+    public virtual void Start()
+    {
+    }
+    /// <summary>
+    /// Stores the link opened when the banner is tapped, and marks that an ad is wanting to be
+    /// shown.
+    /// </summary>
+    public virtual void FuckYou(string aaa)
+    {
+        this.ifad = true;
+        this.stringArray1 = aaa;
+    }
+    public virtual void Update()
+    {
+        if (this.ifad)
+        {
+            // The banner appears only when both flags are set.
+            if (this.ifad2)
+            {
+                if (!this.adGameObejct.active)
+                {
+                    this.adGameObejct.SetActiveRecursively(true);
+                }
+                this.adTexture.texture = this.adpic;
+                this.TouchNow();
+            }
+        }
+    }
+    public virtual void TouchNow()
+    {
+        this.touchCount = Input.touchCount;
+        if (this.touchCount != 0)
+        {
+            for (int index = 0; index < this.touchCount; index++)
+            {
+                Touch touch = Input.GetTouch(index);
+                // Every touch is tested on every frame, so a held finger on the banner opens the
+                // link again each frame.
+                if (this.adTexture.HitTest(touch.position))
+                {
+                    Application.OpenURL(this.stringArray1);
+                }
+                // Closing clears both flags, so the banner stays hidden until both are set again.
+                if (this.closeButton.HitTest(touch.position))
+                {
+                    this.adGameObejct.SetActiveRecursively(false);
+                    this.ifad = false;
+                    this.ifad2 = false;
+                }
+            }
+        }
+    }
+
+}

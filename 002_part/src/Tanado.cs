@@ -1,0 +1,59 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Tanado : MonoBehaviour
+{
+	private GamePool playerTwoABButtonGamePool;
+
+	private float nowTime;
+
+	private int speed;
+
+	public virtual void Start()
+	{
+		playerTwoABButtonGamePool = (GamePool)GameObject.Find("PlayerABButtonGamePool").GetComponent("GamePool");
+		transform.localScale = new Vector3(1, 1, 1);
+		// Fade-in lasts half a second from spawn, then fade-out begins.
+		nowTime = Time.time + 0.5f;
+	}
+
+	public virtual void Update()
+	{
+		// Spin speed grows by 25 degrees per second every frame, so rotation accelerates for the
+		// effect's whole life.
+		speed += 25;
+		transform.Rotate(0, 0, Time.deltaTime * speed);
+		// Scale depends only on this frame's deltaTime, so a frame of 0.02 s gives 2.0.
+		transform.localScale = new Vector3(Time.deltaTime * 50 + 1, Time.deltaTime * 50 + 1, 1);
+		if (nowTime > Time.time)
+		{
+			if (!(renderer.material.color.a > 1))
+			{
+				float num = renderer.material.color.a + Time.deltaTime * 2;
+				Color color2 = renderer.material.color;
+				float num4 = (color2.a = num);
+				Color color6 = (renderer.material.color = color2);
+			}
+		}
+		else if (nowTime < Time.time)
+		{
+			// Alpha drops by 2 per second and stops changing once it is below zero.
+			if (!(renderer.material.color.a < 0))
+			{
+				float num6 = renderer.material.color.a - Time.deltaTime * 2;
+				Color color8 = renderer.material.color;
+				float num9 = (color8.a = num6);
+				Color color10 = (renderer.material.color = color8);
+			}
+		}
+		else if (!(renderer.material.color.a >= 0))
+		{
+			playerTwoABButtonGamePool.KillTorpedo(gameObject);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -40,7 +40,7 @@ public class BeginControl : MonoBehaviour
     private Vector3 dposition2 = new Vector3(-0.2f, 0.8f, -2.2f);
     private Vector3 houorPosition1 = new Vector3(-21.3f, 15.5f, 14.2f);
     private Vector3 houorPosition2 = new Vector3(-18.2f, 15.5f, 14.2f);
-    private md5 thismd5;
+    private Md5Hasher thismd5;
     private string uuid;
     private string uuidzenroren;
     private string uuidzenrorenMD5;
@@ -410,7 +410,7 @@ public class BeginControl : MonoBehaviour
         // existing value is never recomputed here.
         if (!PlayerPrefs.HasKey("checksum"))
         {
-            thismd5 = md5.getmd5();
+            thismd5 = Md5Hasher.getmd5();
             uuidzenroren = uuid + "CHECKSUM_SALT_PLACEHOLDER";
             uuidzenrorenMD5 = thismd5.Md5Sum(uuidzenroren);
             PlayerPrefs.SetString("checksum", uuidzenrorenMD5);
@@ -1072,10 +1072,10 @@ public class BeginControl : MonoBehaviour
         }
 
 
-        // Achievements 15 to 18 store a running count rather than a 0/1 flag. The marker moves
-        // only when the stored value equals the target exactly: 1,000,000 for 15, and 300 for 16
-        // to 18.
-        if (PocketFighter15Num == 1000000)//xiaoicon
+        // Achievement 15 is a 0/1 flag, which the shop sets to 1 once the money reaches
+        // 10,000,000. Achievements 16 to 18 store a running count; their marker moves only when
+        // the stored value equals 300 exactly.
+        if (PocketFighter15Num == 1)//xiaoicon
         {
             GameObject wenhao15 = (GameObject)GameObject.Find("wenhao15");
             if (wenhao15)

@@ -1,0 +1,30 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one static scene, so the tests take turns.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>A fresh run: an empty scene, no time gone, and its own save folder.</summary>
+static class Run {
+	public static string New() {
+		string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		Application.persistentDataPath = dir;
+		Engine.Reset();
+		Services.calls.Clear();
+		return dir;
+	}
+
+	/// <summary>The same device started again: the scene and time start over, the save folder stays.</summary>
+	public static void Restart() { Engine.Reset(); }
+
+	/// <summary>A finger down on a screen pixel for one frame, lifted the next.</summary>
+	public static void Touch(float x, float y) {
+		Input.SetTouches(new UnityEngine.Touch(0, new Vector2(x, y), TouchPhase.Began));
+		Engine.Frame();
+		Input.SetTouches(new UnityEngine.Touch(0, new Vector2(x, y), TouchPhase.Ended));
+		Engine.Frame();
+		Input.SetTouches();
+	}
+}

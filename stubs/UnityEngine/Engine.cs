@@ -13,6 +13,7 @@ namespace UnityEngine {
 		internal static readonly List<Object> destroyQueue = new List<Object>();
 		internal static bool buildingPrefab;
 		static readonly List<Routine> routines = new List<Routine>();
+		static readonly List<Action> later = new List<Action>();
 
 		/// <summary>Seconds per frame before Time.timeScale.</summary>
 		public static float frameTime = 1f / 30f;
@@ -26,6 +27,7 @@ namespace UnityEngine {
 			objects.Clear();
 			destroyQueue.Clear();
 			routines.Clear();
+			later.Clear();
 			errors.Clear();
 			Time.Reset();
 			Input.touches.Clear();
@@ -58,6 +60,9 @@ namespace UnityEngine {
 					Call(mb, "Start");
 				}
 			}
+			Action[] due = later.ToArray();
+			later.Clear();
+			foreach (Action a in due) a();
 			Physics.Step();
 			foreach (MonoBehaviour mb in Live()) if (mb.started && mb.enabled && Alive(mb)) Call(mb, "Update");
 			foreach (Routine r in routines.ToArray()) if (r.Ready()) r.Step();
@@ -85,6 +90,9 @@ namespace UnityEngine {
 			destroyQueue.Clear();
 			Application.LoadPending();
 		}
+
+		/// <summary>For outside code that answers on a later frame: runs the action at the next frame, before Update.</summary>
+		public static void Later(Action action) { later.Add(action); }
 
 		/// <summary>What a tapped button does: calls the handler by name on an object's scripts, private ones included.</summary>
 		public static void Tap(string objectName, string method, object arg = null) {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -11,13 +12,19 @@ static class Run {
 	public static string New() {
 		string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Application.persistentDataPath = dir;
-		Engine.Reset();
+		Application.dataPath = AppContext.BaseDirectory;
+		Restart();
 		Services.calls.Clear();
 		return dir;
 	}
 
-	/// <summary>The same device started again: the scene and time start over, the save folder stays.</summary>
-	public static void Restart() { Engine.Reset(); }
+	/// <summary>The same device started again: the scene, time and the game's singletons start over, the save folder stays.</summary>
+	public static void Restart() {
+		Engine.Reset();
+		foreach (Type t in new[] { typeof(ItemManager), typeof(PlayerDataManager), typeof(battle), typeof(dbAccess) })
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+				if (f.FieldType == t) f.SetValue(null, null);
+	}
 
 	/// <summary>A finger down on a screen pixel for one frame, lifted the next.</summary>
 	public static void Touch(float x, float y) {

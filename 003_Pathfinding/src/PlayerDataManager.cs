@@ -464,6 +464,8 @@ public class PlayerDataManager
 
         money = m_money;
 
+        testdb.setSql_two("pn", "m", money.ToString(), "p", type.ToString());
+
     }
 
     //加钱 参数为需要添加的数值
@@ -474,6 +476,8 @@ public class PlayerDataManager
 
   
         money += _money;
+
+        testdb.setSql_two("pn", "m", money.ToString(), "p", type.ToString());
 
 
     }

@@ -57,7 +57,12 @@ namespace UnityEngine {
 			"Begin", "shop", "Amerca0", "Amerca1", "Amerca2", "Amerca3", "Amerca4_boss", "Amerca5_money", "Amerca6",
 			"Amerca7_wuxian", "Amerca8", "Amerca9", "china0", "china1", "china2", "china3", "china4", "china5",
 			"china6", "china7", "china8", "china9", "china10" };
-		public static string persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-save");
+		static string savePath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-save");
+		/// <summary>The save folder, a setting of the host; it exists whenever the game asks for it, as on a device.</summary>
+		public static string persistentDataPath {
+			get { Directory.CreateDirectory(savePath); return savePath; }
+			set { savePath = value; }
+		}
 		public static string dataPath = ".";
 		public static RuntimePlatform platform = RuntimePlatform.Android;
 		public static int loadedLevel;

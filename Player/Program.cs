@@ -55,7 +55,8 @@ public static class Program {
 					Engine.Run(int.Parse(w[1]));
 					break;
 				case "quit":
-					return 0;
+					Application.Quit();
+					break;
 				default:
 					Console.WriteLine("commands: tap OBJECT METHOD [ARG] | touch X Y | run N | quit");
 					break;

@@ -14,14 +14,14 @@ public class StoreTests {
 	// Pricing B's base price 43 goes to the nearest price point, 45, within 0..86.
 	[Fact]
 	public void SignInPricesThePageAndAfterAnUnpaidCloseOffersTheConsumable() {
-		GameObject go = Demo();
+		Demo();
 		Assert.Contains("GETJAR: GetRecommendedPricesReceiver() lookup test [base:43 recommended:45]", Debug.log);
 		Assert.Contains(Debug.log, l => l.StartsWith("GETJAR: ShowPageReceiver() received: ") && l.Contains("\"CLOSE\"")
 			&& l.Contains("\"unityTestLicensableProductId\"") && l.Contains("\"amount\":45"));
 		Assert.Contains(Debug.log, l => l.StartsWith("GETJAR: UnityInteropCallbackLoggingReceiver() received: ")
 			&& l.Contains("\"unityTestConsumableProductId\"") && l.Contains("\"amount\":10"));
 		Assert.Equal(new[] { "Everything appears to be working correctly." }, GUI.boxes);
-		go.SendMessage("OnApplicationQuit");
+		Application.Quit();
 		Assert.Equal(new[] { "GetJar.UserAuth.Dispose", "GetJar.GetJarPage.Dispose", "GetJar.Localization.Dispose", "GetJar.Licensing.Dispose" }, Services.calls);
 	}
 

@@ -109,9 +109,12 @@ namespace UnityEngine {
 			openedURLs.Add(url);
 			Debug.Log("OpenURL " + url);
 		}
+		// Every object hears OnApplicationQuit, as before the player closes.
 		public static void Quit() {
+			if (quitRequested) return;
 			quitRequested = true;
 			Debug.Log("Application.Quit");
+			foreach (GameObject go in Engine.objects.ToArray()) Engine.Broadcast(go, "OnApplicationQuit");
 		}
 	}
 

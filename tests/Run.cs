@@ -13,6 +13,7 @@ static class Run {
 		string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Application.persistentDataPath = dir;
 		Application.dataPath = AppContext.BaseDirectory;
+		Engine.frameTime = 1f / 30;
 		Restart();
 		Services.calls.Clear();
 		return dir;

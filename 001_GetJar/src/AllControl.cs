@@ -259,10 +259,11 @@ public class AllControl : MonoBehaviour
 		Achievement.transform.localPosition = AchievementPositionFrom;
 		loading.active = false;
         missFall.active = false;
-        // These are static, so they are reset here; otherwise a pending payout from the previous
-        // stage would carry over.
+        // These are static, so they are reset here; otherwise a pending payout or the endless
+        // flag from the previous stage would carry over.
         addMoney = 0;
         ifAddMoney = false;
+        ifWuXianID = 0;
 
         useGUILayout = false;
         // Starts the fade cube fully opaque so the stage fades in from black; Update lowers alpha
@@ -543,7 +544,7 @@ public class AllControl : MonoBehaviour
 	star_baotu_1GamePool = GameObject.Find("star_bao1GamePool").GetComponent<GamePool>();
 	magic_ByHitGamePool = GameObject.FindWithTag ("Magic_byhit").GetComponent<GamePool> ();
 	npcHurtBloodGamePool = GameObject.Find("NpcHurtBloodGamePool").GetComponent<GamePool>();
-	oneABMagicGamePool=GameObject.Find("PlayerOneOneABMagicGamePool").GetComponent<GamePool>();
+	oneABMagicGamePool=GameObject.Find("PlayerOneAllABMagicGamePool").GetComponent<GamePool>();
 	/////////////
 
     if (playerID==1)
@@ -593,8 +594,8 @@ public class AllControl : MonoBehaviour
 	
 	private void InitPlayerTwo(){
         ItemManager itemManager = ItemManager.getItemManager();
-		// Same banding as InitPlayerOne, using the second character's base id.
-		int id = itemManager.getEquip (0) - 20100;
+		// Same banding as InitPlayerOne, using the second character's weapon slot and base id.
+		int id = itemManager.getEquip (4) - 20100;
 		if (id <= 4) {
 			MagicNum_byHitEnemy = 0;
 		}else if(id <=8){
@@ -687,7 +688,7 @@ public class AllControl : MonoBehaviour
 				coinScript = coinGameObject.GetComponent<Coin>();
 				coinScript.SetMyMoney(100);
 				
-			}else if(nowMoney >=20&&nowMoney <199){
+			}else if(nowMoney >=20&&nowMoney <200){
 				
 				nowMoney-=10;
 				size = new Vector3(0.8f, 0.08f, 0.8f);
@@ -1238,11 +1239,12 @@ public class AllControl : MonoBehaviour
                 player.transform.position = z;
             }
         }
-        // The amount from the most recent PlusMoney call is credited to the player record in
-        // Update rather than inside the static call.
+        // The amounts of the PlusMoney calls since the last Update are credited to the player
+        // record here rather than inside the static call.
         if (ifAddMoney)
         {
             playerMoney.addMoney(addMoney);
+            addMoney = 0;
             ifAddMoney = false;
         }
 
@@ -1588,8 +1590,8 @@ public class AllControl : MonoBehaviour
                         {
                             LifeBonusText.Text = "0";
                         }
-                        // After the time tally, health is set to 0.1 and the life counter climbs
-                        // in steps of 100, 10 or 1.
+                        // After the time tally, health drains by 0.1 per frame while the life
+                        // counter climbs in steps of 100, 10 or 1.
                         if (blood.GetValue() > 0 || lifeBonuesInt - lifeNow > 0)
                         {
 
@@ -1597,7 +1599,7 @@ public class AllControl : MonoBehaviour
 								Sound_moneyJump.Play();
                             if ((float)blood.GetValue() > 0)
                             {
-                                blood.SetValue(0.1f);
+                                blood.SetValue(blood.GetValue() - 0.1f);
                             }
                             if (lifeBonuesInt - lifeNow > 0)
                             {
@@ -1815,7 +1817,7 @@ public class AllControl : MonoBehaviour
 	/// </summary>
 	public static void PlusMoney(int money){
 		changeTotalMoney += money;
-		addMoney = money;
+		addMoney += money;
 		ifAddMoney = true;
 	}
 

@@ -33,7 +33,7 @@ public class PlayerOneScript : MonoBehaviour
     private GamePool Magic_ByHitGamePool;
     private GameObject Magic_ByHit;
     private SuperSprite MagicScript;
-    private MagicByHitDisapper2 magicByHitDisapperScript;
+    private MagicByHitDisapper magicByHitDisapperScript;
     private int MagicNum_byHit;
     private Vector3 zeroPosition = new Vector3(0, 0, 0);
     private GameObject myCameraObject;
@@ -1015,7 +1015,7 @@ public class PlayerOneScript : MonoBehaviour
         Vector3 byHitPosition = new Vector3(0, 3, 1);
         var boxPos1 = thisTransform.position + byHitPosition;
         Magic_ByHit = Magic_ByHitGamePool.MagicByHitGameObject(boxPos1, myCamera.forward);
-        magicByHitDisapperScript = (MagicByHitDisapper2)(Magic_ByHit.GetComponent("MagicByHitDisapper2"));
+        magicByHitDisapperScript = (MagicByHitDisapper)(Magic_ByHit.GetComponent("MagicByHitDisapper"));
         magicByHitDisapperScript.setMagicByHit();
         MagicScript = (SuperSprite)(Magic_ByHit.GetComponent("SuperSprite"));
         MagicScript.DoAnim(num);

@@ -1447,6 +1447,7 @@ public class ShopControl : MonoBehaviour {
 	/// coin pack.
 	/// </summary>
 	private void Buy() {
+		if (whichButtonID > 40000 && whichButtonID < 40005) Billing.Buy(item_manager.GetItem(whichButtonID));
 		if (whichButtonID == 10001) {
 			BuySkill(10001);
 			if (tapNum == 3)

@@ -47,13 +47,6 @@ static class StageScene {
 		return script;
 	}
 
-	/// <summary>A plain fighter: a body tagged "Player" that moves as a character.</summary>
-	public static GameObject PlainFighter() {
-		GameObject f = Prefab("Fighter", typeof(CharacterController));
-		f.tag = "Player";
-		return f;
-	}
-
 	public static AllControl Build(int level, GameObject fighterOne = null, GameObject fighterTwo = null) {
 		Application.loadedLevel = level;
 		Obj("Main Camera").transform.position = new Vector3(0, 10, -14);
@@ -75,13 +68,15 @@ static class StageScene {
 			box.tag = tag;
 			Pool(tag == "playerHitBox" ? "PlayerHitBoxGamePool" : "NPChitBoxGamePool", box);
 		}
-		Pool("PlayerABButtonGamePool", Prefab("Tanado"));
+		Pool("PlayerABButtonGamePool", Prefab("Tanado", typeof(MeshRenderer), typeof(Tanado)));
 		Pool("star_bao1GamePool", Prefab("Star", typeof(MeshRenderer), typeof(Star_bao_1)));
 		Pool("MagicByHitGamePool", Prefab("MagicByHit", typeof(MeshRenderer), typeof(SuperSprite), typeof(MagicByHitDisapper))).gameObject.tag = "Magic_byhit";
 		GameObject npcNum = Prefab("NpcBloodNum", typeof(MeshRenderer));
 		Scripted<NpcBloodNum>(npcNum, n => n.myText = npcNum.AddComponent<SpriteText>());
 		Pool("NpcHurtBloodGamePool", npcNum);
-		Pool("PlayerOneAllABMagicGamePool", Prefab("ABMagic"));
+		GameObject abMagic = Prefab("ABMagic");
+		Scripted<ABMagic>(abMagic, a => a.abMagicGameObject = Prefab("ABMagicEffect", typeof(MeshRenderer), typeof(destroyThisTimed)));
+		Pool("PlayerOneAllABMagicGamePool", abMagic);
 		GameObject myNum = Prefab("MyBloodNum", typeof(MeshRenderer), typeof(MyBloodNumTransform));
 		Scripted<MyBloodNum>(myNum, n => n.myText = myNum.AddComponent<SpriteText>());
 		Pool("MyBloodNumGamePool", myNum);
@@ -93,8 +88,8 @@ static class StageScene {
 		c.TapSoundGameObject = Obj("TapSound");
 		c.TapSound = c.TapSoundGameObject.AddComponent<AudioSource>();
 		c.Achievement = Obj("Achievement");
-		c.playerOne = fighterOne ?? PlainFighter();
-		c.playerTwo = fighterTwo ?? PlainFighter();
+		c.playerOne = fighterOne ?? Fighters.One();
+		c.playerTwo = fighterTwo ?? Fighters.Two();
 		c.bornPoint = Obj("BornPoint").transform;
 		c.bornPoint.position = new Vector3(5, 0, 3);
 		c.bornPoint.forward = Vector3.right;
@@ -130,6 +125,7 @@ static class StageScene {
 		c.Bbutton = Gui("Right_B");
 		c.B = c.Bbutton.gameObject;
 		c.Pad = Gui("LeftPad");
+		c.Pad.gameObject.AddComponent<Joystick>();
 		c.joystick = c.Pad.gameObject;
 		c.quan = Gui("quanquan");
 		c.quanquan = c.quan.gameObject;

@@ -14,13 +14,13 @@ using UnityEngine;
 /// </summary>
 public static class Program {
 	public static int Main(string[] args) {
-		Application.persistentDataPath = Path.GetFullPath("save");
+		Application.persistentDataPath = System.IO.Path.GetFullPath("save");
 		Application.dataPath = AppContext.BaseDirectory;
 		for (int i = 0; i + 1 < args.Length; i += 2) {
 			string v = args[i + 1];
 			switch (args[i]) {
-				case "--save": Application.persistentDataPath = Path.GetFullPath(v); break;
-				case "--data": Application.dataPath = Path.GetFullPath(v); break;
+				case "--save": Application.persistentDataPath = System.IO.Path.GetFullPath(v); break;
+				case "--data": Application.dataPath = System.IO.Path.GetFullPath(v); break;
 				case "--server": WWW.servers[v.Substring(0, v.IndexOf('='))] = v.Substring(v.IndexOf('=') + 1); break;
 				case "--frame": Engine.frameTime = float.Parse(v, CultureInfo.InvariantCulture); break;
 				default: Console.Error.WriteLine("unknown option " + args[i]); return 2;

@@ -10,7 +10,7 @@ using Xunit;
 /// <summary>A fresh run: an empty scene, no time gone, and its own save folder.</summary>
 static class Run {
 	public static string New() {
-		string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Application.persistentDataPath = dir;
 		Application.dataPath = AppContext.BaseDirectory;
 		Engine.frameTime = 1f / 30;

@@ -19,10 +19,10 @@ public class SaveTests {
 	[Fact]
 	public void FirstRunCopiesThePackagedDatabaseAndLaterRunsKeepTheSavedCopy() {
 		string dir = Run.New();
-		string save = Path.Combine(dir, "badthing.db");
+		string save = System.IO.Path.Combine(dir, "badthing.db");
 		Assert.False(File.Exists(save));
 		Hero().setAll();
-		Assert.Equal(File.ReadAllBytes(Path.Combine(Application.dataPath, "assets", "badthing.db")).Length, new FileInfo(save).Length);
+		Assert.Equal(File.ReadAllBytes(System.IO.Path.Combine(Application.dataPath, "assets", "badthing.db")).Length, new FileInfo(save).Length);
 		PlayerDataManager.getPlayer().setExp(50);
 		PlayerDataManager.getPlayer().setAll();
 		Run.Restart();

@@ -279,11 +279,9 @@ public class ChinaBoss1 : MonoBehaviour {
 			if(myAnimation["backByHit"].normalizedTime<0.2){
 				controller.Move(myTransform.forward*Time.deltaTime*8);
 			}
-			// Only a back stagger calls HurtNum here. OnTriggerEnter has already called HurtNum
-			// for the same hit, so a back hit reports its damage twice.
+			// OnTriggerEnter has already taken the damage of this hit.
 			if(ifStarFront){
 				audio_byHurt.Play();
-				HurtNum ();
 				ifStarFront=false;
 			}
 			

@@ -118,11 +118,10 @@ public class ChinaEnemyControl : MonoBehaviour {
 	
 	/// <summary>
 	/// Recomputed every frame, so a kill reported this frame is only seen by Begin after the next
-	/// Update. qiutuDeath is not part of the sum, so kills of type 3 never count towards clearing a
-	/// wave.
+	/// Update.
 	/// </summary>
 	void Update () {
-		totalHaveDeath = woodManDeath + heshangDeath
+		totalHaveDeath = woodManDeath + heshangDeath + qiutuDeath
 						+chinaBoss1Death + chinaBoss2Death
 						+americaBoss1Death +americaBoss2Death;
 	}
@@ -334,74 +333,72 @@ public class ChinaEnemyControl : MonoBehaviour {
 				BornNPC(2,40,positions[2]);
 			}
 		}else if(waveNum == 3){
-			if(haveBorn == 2 && totalHaveDeath == 2){
+			if(haveBorn == 3 && totalHaveDeath == 3){
 				BornNPC(2,40,positions[1]);
 				BornNPC(2,45,positions[2]);
 			}
 		}else if(waveNum == 4){
-			if(haveBorn == 4 && totalHaveDeath == 4){
+			if(haveBorn == 5 && totalHaveDeath == 5){
 				BornNPC(2,45,positions[1]);
 				BornNPC(2,45,positions[2]);
 			}
 		}else if(waveNum == 5){
-			if(haveBorn == 6 && totalHaveDeath == 6){
+			if(haveBorn == 7 && totalHaveDeath == 7){
 				BornNPC(2,45,positions[1]);
 				BornNPC(2,45,positions[2]);
 				BornNPC(2,40,positions[3]);
 			}
 		}else if(waveNum == 6){
-			if(haveBorn == 8 && totalHaveDeath == 8){
+			if(haveBorn == 10 && totalHaveDeath == 10){
 				BornNPC(2,45,positions[1]);
 				BornNPC(2,45,positions[2]);
 				BornNPC(2,45,positions[3]);
 			}
 		}else if(waveNum == 7){
-			if(haveBorn == 11 && totalHaveDeath == 11){
+			if(haveBorn == 13 && totalHaveDeath == 13){
 				BornNPC(2,40,positions[1]);
 				BornNPC(2,40,positions[2]);
 				BornNPC(2,40,positions[3]);
 				BornNPC(2,40,positions[4]);
 			}
 		}else if(waveNum == 8){
-			if(haveBorn == 14 && totalHaveDeath == 14){
+			if(haveBorn == 17 && totalHaveDeath == 17){
 				BornNPC(2,43,positions[1]);
 				BornNPC(2,43,positions[2]);
 				BornNPC(2,43,positions[3]);
 				BornNPC(2,43,positions[4]);
 			}
 		}else if(waveNum == 9){
-			if(haveBorn == 17 && totalHaveDeath == 17){
+			if(haveBorn == 21 && totalHaveDeath == 21){
 				BornNPC(2,45,positions[1]);
 				BornNPC(2,45,positions[2]);
 				BornNPC(2,45,positions[3]);
 				BornNPC(2,45,positions[4]);
 			}
 		}else if(waveNum == 10){
-			// Wave 10 spawns only 2, yet wave 11 still waits for 25, so haveBorn reaches 23 and
-			// the 21+2 total never meets 25.
-			if(haveBorn == 21 && totalHaveDeath == 21){
+			if(haveBorn == 25 && totalHaveDeath == 25){
 				BornNPC(2,50,positions[1]);
 				BornNPC(2,50,positions[2]);
 			}
 		}else if(waveNum == 11){
-			if(haveBorn == 25 && totalHaveDeath == 25){
+			if(haveBorn == 27 && totalHaveDeath == 27){
 				BornNPC(2,50,positions[1]);
 				BornNPC(2,50,positions[2]);
 				BornNPC(2,50,positions[3]);
 				BornNPC(2,50,positions[4]);
 			}
 		}else if(waveNum == 12){
-			if(haveBorn == 26 && totalHaveDeath == 26){
+			if(haveBorn == 31 && totalHaveDeath == 31){
 				BornNPC(3,60,positions[1]);
 			}
 		}else if(waveNum == 13){
-			if(haveBorn == 28 && totalHaveDeath == 28){
+			if(haveBorn == 32 && totalHaveDeath == 32){
 				BornNPC(3,55,positions[1]);
 				BornNPC(3,55,positions[2]);
 				BornNPC(2,50,positions[3]);
 				BornNPC(2,50,positions[4]);
 			}
-			if(haveBorn == 32 && totalHaveDeath == 32){
+			if(haveBorn == 36 && totalHaveDeath == 36){
 				AllControl.Win();
 			}
 		}

@@ -14,7 +14,7 @@ public class ChinaOpenDoor : MonoBehaviour
 	GameObject floor2;
 	GameObject floor3;
 	GameObject floor4;
-	Vector3[] floorArray=new Vector3[4];
+	Vector3[] floorArray=new Vector3[5];
 	Vector3 nimabi=new Vector3(0,0.2f,0);
 	bool downDoor1;
 	bool downDoor2;
@@ -32,7 +32,7 @@ public class ChinaOpenDoor : MonoBehaviour
 		floor2=GameObject.Find("C_CHINA_floor"+(waveNum*4-2));
 		floor3=GameObject.Find("C_CHINA_floor"+(waveNum*4-1));
 		floor4=GameObject.Find("C_CHINA_floor"+waveNum*4);
-		floorArray[0]=floor1.transform.position;
+		floorArray[4]=floor1.transform.position;
 		floorArray[1]=floor2.transform.position;
 		floorArray[2]=floor3.transform.position;
 		floorArray[3]=floor4.transform.position;

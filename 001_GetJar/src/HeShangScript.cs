@@ -169,6 +169,7 @@ public class HeShangScript : MonoBehaviour {
 		
 		if(nowHpOfEmpty<=0){
 			myAnimation.Play("fall");
+			AnimationControl();
 		}else if(nowHpOfEmpty>0 && thisTime>0){
 			myAnimation.Play("idle");
 		}else if(nowHpOfEmpty>0 && thisTime<=0){

@@ -217,6 +217,7 @@ public class QiuTuScript : MonoBehaviour {
 		
 		if(nowHpOfEmpty<=0){
 			myAnimation.Play("fall");
+			AnimationControl();
 		}
 		else if(nowHpOfEmpty>0 && thisTime>0f){
 			myAnimation.Play("idle");

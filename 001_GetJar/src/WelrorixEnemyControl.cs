@@ -434,8 +434,8 @@ public class WelrorixEnemyControl : MonoBehaviour {
 	}
 	
 	void America4(){
-		// The boss count is the stored value plus one, and a win stores it, so each win adds one
-		// boss next time. With no stored key this gives 1 boss.
+		// The boss count is the number of earlier wins, which AllControl.Win counts in this key,
+		// plus one. With no stored key this gives 1 boss.
 		totalEnemy = PlayerPrefs.GetInt("SceneCont_5") + 1;
 		if(haveBorn == 0){
 			for (int i = 1; i <= totalEnemy; i++){
@@ -444,7 +444,6 @@ public class WelrorixEnemyControl : MonoBehaviour {
 		}
 		
 		if(totalHaveDeath == totalEnemy){
-			PlayerPrefs.SetInt("SceneCont_5" , totalEnemy);
 			AllControl.Win();
 		}
 	}

@@ -382,7 +382,7 @@ public class WomanScript : MonoBehaviour {
 				WelrorixEnemyControl.welrorixEnemyControl.PlusWomanDeath();//统计女人的死亡数目
 				int womanDeath=PlayerPrefs.GetInt("PocketFighter16");
 				if(womanDeath<300){
-					PlayerPrefs.SetInt("PocketFighter01",1+womanDeath);
+					PlayerPrefs.SetInt("PocketFighter16",1+womanDeath);
 				}
 				ifDropCoin=true;//防止反复掉钱
 			}

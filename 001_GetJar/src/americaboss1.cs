@@ -326,13 +326,11 @@ public class AmericaBoss1 : MonoBehaviour
 					controller.Move(-myTransform.forward*Time.deltaTime*8);
 				}
 
-				// ifStarFront limits this branch to one sound and one HurtNum per frontByHit play.
-				// The idle, walk and attack branches set it back to true.
+				// ifStarFront limits this branch to one sound per frontByHit play; OnTriggerEnter has
+				// already taken the damage. The idle, walk and attack branches set it back to true.
 				if(ifStarFront)
 				{
 					audio_byHurt.Play();
-					// 掉血
-					HurtNum();
 
 					ifStarFront=false;
 				}

@@ -118,8 +118,7 @@ public class AmericaBoss2 : MonoBehaviour {
 		animation["hit3"].speed=1.2f;
 		player=AllControl.player;
 		
-		// Scenes 0 to 11 get their pool from WelrorixEnemyControl. The death report below sends scene
-		// 11 to ChinaEnemyControl.
+		// Scenes 0 to 11 get their pool from WelrorixEnemyControl.
 		if(sceneID<=11)
 		{amercaBoss2GamePool=WelrorixEnemyControl.welrorixEnemyControl.GetBoss2GamePool();}
 		else
@@ -280,7 +279,7 @@ public class AmericaBoss2 : MonoBehaviour {
 				DeleteMagicHit();
 
 				// 通知小怪管理器自己死亡
-				if(sceneID<11)
+				if(sceneID<=11)
 				{
 					WelrorixEnemyControl.welrorixEnemyControl.PlusBoss2Death();
 				}

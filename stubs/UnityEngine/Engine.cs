@@ -129,6 +129,7 @@ namespace UnityEngine {
 		}
 		internal static void Deactivated(GameObject go) {
 			if (!go.inScene) return;
+			Physics.Forget(go);
 			foreach (Component c in go.components.ToArray()) {
 				MonoBehaviour mb = c as MonoBehaviour;
 				if (mb == null || !mb.awoken) continue;

@@ -76,14 +76,17 @@ namespace UnityEngine {
 			return Engine.objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<Collider>()).Where(c => c.Live).ToArray();
 		}
 
-		// Sends OnTriggerEnter to both objects when a trigger starts to overlap another collider.
+		// Sends OnTriggerEnter to both objects when a trigger starts to overlap another collider; the boxes are
+		// taken as they stand at the start of the step.
 		internal static void Step() {
 			Collider[] all = All();
+			Vector3[] min = new Vector3[all.Length], max = new Vector3[all.Length];
+			for (int i = 0; i < all.Length; i++) all[i].WorldBox(out min[i], out max[i]);
 			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
 			for (int i = 0; i < all.Length; i++)
 				for (int j = i + 1; j < all.Length; j++) {
 					Collider a = all[i], b = all[j];
-					if ((!a.isTrigger && !b.isTrigger) || a.gameObject == b.gameObject || !Overlap(a, b)) continue;
+					if ((!a.isTrigger && !b.isTrigger) || a.gameObject == b.gameObject || !Overlap(min[i], max[i], min[j], max[j])) continue;
 					Tuple<Collider, Collider> pair = Tuple.Create(a, b);
 					now.Add(pair);
 					if (touching.Contains(pair)) continue;
@@ -94,10 +97,12 @@ namespace UnityEngine {
 			touching.UnionWith(now);
 		}
 
-		static bool Overlap(Collider a, Collider b) {
-			Vector3 amin, amax, bmin, bmax;
-			a.WorldBox(out amin, out amax);
-			b.WorldBox(out bmin, out bmax);
+		// An object switched off leaves the physics: when it comes back, its overlaps begin anew.
+		internal static void Forget(GameObject go) {
+			touching.RemoveWhere(p => p.Item1.gameObject == go || p.Item2.gameObject == go);
+		}
+
+		static bool Overlap(Vector3 amin, Vector3 amax, Vector3 bmin, Vector3 bmax) {
 			return amin.x <= bmax.x && amax.x >= bmin.x && amin.y <= bmax.y && amax.y >= bmin.y && amin.z <= bmax.z && amax.z >= bmin.z;
 		}
 

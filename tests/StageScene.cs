@@ -47,6 +47,13 @@ static class StageScene {
 		return script;
 	}
 
+	/// <summary>A plain fighter: a body tagged "Player" that moves as a character.</summary>
+	public static GameObject PlainFighter() {
+		GameObject f = Prefab("Fighter", typeof(CharacterController));
+		f.tag = "Player";
+		return f;
+	}
+
 	public static AllControl Build(int level, GameObject fighterOne = null, GameObject fighterTwo = null) {
 		Application.loadedLevel = level;
 		Obj("Main Camera").transform.position = new Vector3(0, 10, -14);

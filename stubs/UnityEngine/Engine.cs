@@ -129,6 +129,7 @@ namespace UnityEngine {
 		}
 		internal static void Deactivated(GameObject go) {
 			if (!go.inScene) return;
+			Physics.Forget(go);
 			foreach (Component c in go.components.ToArray()) {
 				MonoBehaviour mb = c as MonoBehaviour;
 				if (mb == null || !mb.awoken) continue;
@@ -237,10 +238,10 @@ namespace UnityEngine {
 
 		// Unity's serialisation rule: public or [SerializeField] fields of plain data, engine objects, arrays and [Serializable] classes.
 		internal static bool Serialized(FieldInfo f) {
-			if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized) return false;
+			if (f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
 			if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) return false;
 			Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-			return t.IsPrimitive || t.IsEnum || t == typeof(string) || t.IsValueType || typeof(Object).IsAssignableFrom(t) || t.IsSerializable;
+			return t.IsPrimitive || t.IsEnum || t == typeof(string) || t.IsValueType || typeof(Object).IsAssignableFrom(t) || t.IsDefined(typeof(SerializableAttribute), false);
 		}
 
 		// ---- messages ----

@@ -48,10 +48,11 @@ public class ShopTests {
 	}
 
 	[Fact]
-	public void StageSixWantsAnOddCoinStageCountAndStagesElevenOnGoToTheHub() {
+	public void StageSixStaysOpenOnceItsBossIsBeatenAndStagesElevenOnGoToTheHub() {
 		Run.New();
 		for (int n = 1; n <= 10; n++) PlayerPrefs.SetInt("SceneStar_" + n, n < 10 ? 3 : 1);
-		PlayerPrefs.SetInt("SceneCont_5", 3);
+		// The stage-5 boss beaten twice.
+		PlayerPrefs.SetInt("SceneCont_5", 2);
 		Open();
 		Assert.Equal(new float[] { 20, 20, 0 }, new[] { 6, 19, 20 }.Select(n => GameObject.Find("Lock" + n).transform.position.z));
 		Assert.Equal(12, Fight(15));

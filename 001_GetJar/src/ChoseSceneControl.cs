@@ -222,12 +222,11 @@ public class ChoseSceneControl : MonoBehaviour
 				}
 			}
 		}
-		// Stages 6, 8 and 9 share the 10-star threshold. Stage 6 additionally needs an odd stored
-		// SceneCont_5; for example, 3 opens it and 0 or 4 keeps it locked even with 10 stars.
+		// Stages 6, 8 and 9 share the 10-star threshold. Stage 6 additionally needs the stage-5 boss
+		// beaten, which SceneCont_5 counts; 0 keeps it locked even with 10 stars.
 		if (this.totalStarNum >= 10)
 		{
-			int sceneCont5Parity = UnityEngine.PlayerPrefs.GetInt("SceneCont_5") % 2;
-			if (sceneCont5Parity == 1)
+			if (UnityEngine.PlayerPrefs.GetInt("SceneCont_5") >= 1)
 			{
 				string lockName6 = "Lock" + 6;
 				UnityEngine.GameObject lockObject6 = UnityEngine.GameObject.Find(lockName6);

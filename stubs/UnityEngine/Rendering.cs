@@ -52,9 +52,10 @@ namespace UnityEngine {
 			get { return mats.Length > 0 ? mats[0] : null; }
 			set { if (mats.Length == 0) mats = new Material[1]; mats[0] = value; }
 		}
+		// An assigned material is copied for this renderer on its next use, as in Unity.
 		public Material material {
 			get { return materials.Length > 0 ? mats[0] : null; }
-			set { sharedMaterial = value; }
+			set { sharedMaterial = value; instanced = false; }
 		}
 
 		internal override Component CloneFor(GameObject owner, Func<object, object> map) {

@@ -17,7 +17,6 @@ namespace UnityEngine {
 	public struct Vector3 {
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) { this.x = x; this.y = y; this.z = 0; }
 
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
@@ -35,7 +34,7 @@ namespace UnityEngine {
 		}
 
 		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
-		public static Vector3 Cross(Vector3 a, Vector3 b) {
+		internal static Vector3 Cross(Vector3 a, Vector3 b) {
 			return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		}
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
@@ -83,7 +82,7 @@ namespace UnityEngine {
 
 		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
-		public static Quaternion AngleAxis(float degrees, Vector3 axis) {
+		internal static Quaternion AngleAxis(float degrees, Vector3 axis) {
 			axis = axis.normalized;
 			double h = degrees * Mathf.Deg2Rad / 2;
 			float s = (float)Math.Sin(h);
@@ -158,7 +157,7 @@ namespace UnityEngine {
 			return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb).Normalized();
 		}
 
-		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
+		internal static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
 		internal Quaternion Normalized() {
 			float m = (float)Math.Sqrt(x * x + y * y + z * z + w * w);
@@ -193,7 +192,7 @@ namespace UnityEngine {
 			}
 		}
 
-		public static Matrix4x4 TRS(Vector3 t, Quaternion q, Vector3 s) {
+		internal static Matrix4x4 TRS(Vector3 t, Quaternion q, Vector3 s) {
 			Matrix4x4 r = new Matrix4x4();
 			Vector3 cx = q * Vector3.right * s.x, cy = q * Vector3.up * s.y, cz = q * Vector3.forward * s.z;
 			r[0, 0] = cx.x; r[1, 0] = cx.y; r[2, 0] = cx.z;
@@ -215,13 +214,13 @@ namespace UnityEngine {
 			return r;
 		}
 
-		public Vector3 MultiplyPoint(Vector3 p) {
+		internal Vector3 MultiplyPoint(Vector3 p) {
 			return new Vector3(
 				this[0, 0] * p.x + this[0, 1] * p.y + this[0, 2] * p.z + this[0, 3],
 				this[1, 0] * p.x + this[1, 1] * p.y + this[1, 2] * p.z + this[1, 3],
 				this[2, 0] * p.x + this[2, 1] * p.y + this[2, 2] * p.z + this[2, 3]);
 		}
-		public Vector3 MultiplyVector(Vector3 p) {
+		internal Vector3 MultiplyVector(Vector3 p) {
 			return new Vector3(
 				this[0, 0] * p.x + this[0, 1] * p.y + this[0, 2] * p.z,
 				this[1, 0] * p.x + this[1, 1] * p.y + this[1, 2] * p.z,
@@ -229,7 +228,7 @@ namespace UnityEngine {
 		}
 
 		// The inverse of an affine matrix: the 3x3 part inverted, then the translation.
-		public Matrix4x4 inverse {
+		internal Matrix4x4 inverse {
 			get {
 				float a = this[0, 0], b = this[0, 1], c = this[0, 2];
 				float d = this[1, 0], e = this[1, 1], f = this[1, 2];
@@ -259,21 +258,19 @@ namespace UnityEngine {
 	public struct Rect {
 		public float x, y, width, height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-		public float xMin { get { return x; } }
-		public float yMin { get { return y; } }
-		public bool Contains(Vector3 p) { return p.x >= x && p.x < x + width && p.y >= y && p.y < y + height; }
+		internal bool Contains(Vector3 p) { return p.x >= x && p.x < x + width && p.y >= y && p.y < y + height; }
 	}
 
 	public static class Mathf {
-		public const float Deg2Rad = (float)(Math.PI / 180);
-		public const float Rad2Deg = (float)(180 / Math.PI);
+		internal const float Deg2Rad = (float)(Math.PI / 180);
+		internal const float Rad2Deg = (float)(180 / Math.PI);
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Abs(int i) { return Math.Abs(i); }
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-		public static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }
+		internal static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }
 		public static float LerpAngle(float a, float b, float t) {
 			float delta = Repeat(b - a, 360);
 			if (delta > 180) delta -= 360;
@@ -286,7 +283,6 @@ namespace UnityEngine {
 	// Unity's rules: the int form leaves out max (and gives min when the range is empty); the float form includes both ends.
 	public static class Random {
 		static System.Random rng = new System.Random();
-		public static int seed { set { rng = new System.Random(value); } }
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 	}

@@ -195,7 +195,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public sealed class Transform : Component, IEnumerable {
+	public sealed class Transform : Component {
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform parentT;
 		public Vector3 localPosition = Vector3.zero;
@@ -244,7 +244,6 @@ namespace UnityEngine {
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 TransformPoint(Vector3 p) { return localToWorldMatrix.MultiplyPoint(p); }
 
 		public void Translate(Vector3 d) { Translate(d, Space.Self); }
 		public void Translate(Vector3 d, Space space) { position += space == Space.Self ? TransformDirection(d) : d; }
@@ -268,7 +267,6 @@ namespace UnityEngine {
 			return t;
 		}
 
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		internal override Component CloneFor(GameObject owner, Func<object, object> map) {
 			throw new InvalidOperationException("a Transform is copied with its object");

@@ -28,6 +28,9 @@ namespace UnityEngine {
 		internal bool Contains(Vector3 p) {
 			Vector3 min, max;
 			WorldBox(out min, out max);
+			return Inside(p, min, max);
+		}
+		internal static bool Inside(Vector3 p, Vector3 min, Vector3 max) {
 			return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
 		}
 		internal bool Live { get { return enabled && !destroyed && gameObject.activeSelf && gameObject.inScene; } }
@@ -64,8 +67,6 @@ namespace UnityEngine {
 
 	public struct RaycastHit {
 		public Collider collider;
-		public float distance;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class Physics {
@@ -107,11 +108,10 @@ namespace UnityEngine {
 		}
 
 		// Slab test of a ray against a collider's box; a box that holds the origin is not hit, as in Unity.
-		static bool Hit(Collider c, Vector3 origin, Vector3 dir, float maxDistance, out float distance) {
-			distance = 0;
-			if (c.Contains(origin)) return false;
+		static bool Hit(Collider c, Vector3 origin, Vector3 dir, float maxDistance) {
 			Vector3 min, max;
 			c.WorldBox(out min, out max);
+			if (Collider.Inside(origin, min, max)) return false;
 			float t0 = 0, t1 = maxDistance;
 			float[] o = { origin.x, origin.y, origin.z }, d = { dir.x, dir.y, dir.z }, lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
 			for (int k = 0; k < 3; k++) {
@@ -124,17 +124,14 @@ namespace UnityEngine {
 				t1 = Math.Min(t1, Math.Max(a, b));
 				if (t0 > t1) return false;
 			}
-			distance = t0;
 			return true;
 		}
 
 		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance) {
 			Vector3 dir = direction.normalized;
 			List<RaycastHit> hits = new List<RaycastHit>();
-			foreach (Collider c in All()) {
-				float d;
-				if (Hit(c, origin, dir, distance, out d)) hits.Add(new RaycastHit { collider = c, distance = d });
-			}
+			foreach (Collider c in All())
+				if (Hit(c, origin, dir, distance)) hits.Add(new RaycastHit { collider = c });
 			return hits.ToArray();
 		}
 
@@ -142,10 +139,8 @@ namespace UnityEngine {
 		// The scene keeps no layers, so a layer mask selects nothing.
 		public static bool Linecast(Vector3 start, Vector3 end) {
 			Vector3 d = end - start;
-			foreach (Collider c in All()) {
-				float t;
-				if (!c.isTrigger && !c.Contains(end) && Hit(c, start, d.normalized, d.magnitude, out t)) return true;
-			}
+			foreach (Collider c in All())
+				if (!c.isTrigger && !c.Contains(end) && Hit(c, start, d.normalized, d.magnitude)) return true;
 			return false;
 		}
 		public static bool Linecast(Vector3 start, Vector3 end, int layerMask) { return Linecast(start, end); }

@@ -38,14 +38,16 @@ namespace UnityEngine {
 			get { return (Material[])mats.Clone(); }
 			set { mats = (Material[])value.Clone(); instanced = false; }
 		}
-		public Material[] materials {
-			get {
-				if (!instanced) {
-					mats = mats.Select(m => m == null ? null : new Material(m)).ToArray();
-					instanced = true;
-				}
-				return (Material[])mats.Clone();
+		// This renderer's own copies, made on first use.
+		Material[] Own() {
+			if (!instanced) {
+				mats = mats.Select(m => m == null ? null : new Material(m)).ToArray();
+				instanced = true;
 			}
+			return mats;
+		}
+		public Material[] materials {
+			get { return (Material[])Own().Clone(); }
 			set { mats = (Material[])value.Clone(); instanced = true; }
 		}
 		public Material sharedMaterial {
@@ -54,7 +56,7 @@ namespace UnityEngine {
 		}
 		// An assigned material is copied for this renderer on its next use, as in Unity.
 		public Material material {
-			get { return materials.Length > 0 ? mats[0] : null; }
+			get { return Own().Length > 0 ? mats[0] : null; }
 			set { sharedMaterial = value; instanced = false; }
 		}
 

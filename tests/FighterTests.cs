@@ -147,6 +147,10 @@ public class FighterTests {
 			Assert.Equal(1, GameObject.Find("MagicByHit(Clone)").GetComponent<SuperSprite>().playing);
 			Engine.Run(30);
 			Assert.True(clips.IsPlaying("idle"));
+			// A level-5 blow from behind: once the reaction ends, the flash is back in its pool.
+			AllControl.NPChitBoxGamePool.SpawnGameObject(f.position - f.forward + Vector3.up, f.forward, 10, new Vector3(1, 2, 2), new Vector3(0, 0, 0.5f), 5);
+			Engine.Run(40);
+			Assert.Null(GameObject.Find("MagicByHit(Clone)"));
 
 			// A level-40 blow from behind takes all the blood.
 			AllControl.NPChitBoxGamePool.SpawnGameObject(f.position - f.forward + Vector3.up, f.forward, 10, new Vector3(1, 2, 2), new Vector3(0, 0, 0.5f), 40);

@@ -187,12 +187,15 @@ public class ShopTests {
 		Assert.Equal(2, Hero().getType());
 		Tap("ShopControl", "UnlockPlayer");
 		Assert.Equal(5000, Hero().getMoney());
+		Engine.Run(40);
+		Assert.Equal("5000", shop.myMoney.Text);
 		Assert.Equal(1, PlayerPrefs.GetInt("ifBuyPlayerTwo"));
 		Assert.Equal(2, PlayerPrefs.GetInt("lastPlayerID"));
 		Tap("ShopControl", "SetPlayerOne");
 		Assert.Equal("Gangster", shop.weaponName.Text);
 		Engine.Run(40);
 		Assert.Equal(1, Hero().getType());
+		Assert.Equal(Hero().getMoney().ToString(), shop.myMoney.Text);
 		// The fight takes the selected fighter, and so does the next run.
 		Fight(1);
 		Run.Restart();

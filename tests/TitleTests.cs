@@ -38,7 +38,8 @@ public class TitleTests {
 		TitleScene.Build();
 		BeginSceneLoad fade = GameObject.Find("FadePlane").GetComponent<BeginSceneLoad>();
 		GameObject loading = fade.loading, pic = fade.pic, quit = fade.chaohao;
-		Engine.Run(20);
+		// Tapped during the opening fade.
+		Engine.Frame();
 		Engine.Tap("FadePlane", "LoadShop");
 		for (int i = 0; i < 60 && Application.loadedLevel == 0; i++) Engine.Frame();
 		Assert.True(loading.active);
@@ -75,6 +76,8 @@ public class TitleTests {
 		string requirement = GameObject.Find("name2").GetComponent<SpriteText>().Text + GameObject.Find("name3").GetComponent<SpriteText>().Text;
 		Assert.StartsWith("Hold ", requirement);
 		Assert.Equal(new Vector3(-0.2f, 0.8f, -0.4f), GameObject.Find("d5").transform.localPosition);
+		Engine.Tap("BeginControl", "TapIcon", GameObject.Find("x5"));
+		Assert.Equal("", GameObject.Find("name3").GetComponent<SpriteText>().Text);
 	}
 
 	[Fact]

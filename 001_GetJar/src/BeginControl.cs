@@ -248,12 +248,13 @@ public class BeginControl : MonoBehaviour
             // against -0.4). It is remembered so that the next tap can move it back.
             obj.transform.localPosition = dposition2;
             lastDatu = obj;
+            name3.Text = "";
 
             if (index == 1)
             {
                 name1.Text = "Man at work";
-                // The second line is cleared so that no requirement text from an earlier tap stays
-                // under a title. name3 is not touched here.
+                // The second line is cleared here, and the third above, so that no requirement text
+                // from an earlier tap stays under a title.
                 name2.Text = "";
             }
             else if (index == 2)

@@ -1033,6 +1033,7 @@ public class ShopControl : MonoBehaviour {
 			player.setType(whichPlayerID);
 			player.initPlayer();
 			player.cal();
+			changeTotalMoney = player.getMoney();
 			InitPlayerDisapper();
 			InitText();
 			ifButton2 = true;
@@ -2005,6 +2006,7 @@ public class ShopControl : MonoBehaviour {
 		if (totalMoney >= 5000) {
             //成就 亲爱的
 			player.addMoney(-5000);
+			changeTotalMoney = player.getMoney();
             PlayerPrefs.SetInt("ifBuyPlayerTwo", 1);
             	
             moneyAchievement.active = false;

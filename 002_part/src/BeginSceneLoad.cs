@@ -95,6 +95,7 @@ public class BeginSceneLoad : MonoBehaviour
 	}
 	public virtual void  LoadShop (){
 			nowFade = true;
+			beginlight = false;
 	}
 	
 }

@@ -818,6 +818,7 @@ public class PlayerTwoScript : MonoBehaviour
 			((CameraAndJoystick)gameObject.GetComponent("CameraAndJoystick")).enabled = true;
 			ifStarFront = true;
 			reset();
+			if(MagicNum_byHit!=0)DeleteMagicHit();
 			if(!this.GetComponent<Animation>().isPlaying)GetComponent<Animation>().Play("idle");
 			else GetComponent<Animation>().CrossFade("idle");
 		}else

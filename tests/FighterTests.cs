@@ -191,6 +191,16 @@ public class FighterTests {
 		f.position = new Vector3(2, 0, 25);
 		Engine.Frame();
 		Assert.Equal(0, cams[0].position.z, 3);
+		// Walls between the third camera and the fighter turn it a quarter each time, the same way all round, through 270 to 0.
+		for (int k = 0; k < 4; k++) {
+			Vector3 side = cams[2].position - f.position;
+			side.y = 0;
+			wall.transform.position = f.position + side / 2 + new Vector3(0, 5, 0);
+			wall.transform.localScale = Mathf.Abs(side.x) > Mathf.Abs(side.z) ? new Vector3(1, 10, 20) : new Vector3(20, 10, 1);
+			f.forward = cams[2].right;
+			Engine.Run(150);
+			Assert.InRange(Vector3.Dot(side, cams[2].position - f.position), -1, 1);
+		}
 	}
 
 	[Fact]

@@ -25,8 +25,6 @@ static class Run {
 		foreach (Type t in new[] { typeof(ItemManager), typeof(PlayerDataManager), typeof(battle), typeof(dbAccess) })
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 				if (f.FieldType == t) f.SetValue(null, null);
-		// The stage's coin queue, which a new run starts empty.
-		typeof(AllControl).GetField("nowMoney", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
 	}
 
 	/// <summary>A finger down on a screen pixel for one frame, lifted the next.</summary>

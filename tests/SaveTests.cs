@@ -32,11 +32,14 @@ public class SaveTests {
 	[Fact]
 	public void InitFileFillsTheShopBagAndEquipListsFromTheSave() {
 		Run.New();
+		// Bag key -(37*218 + 3) is bag slot 3; equip key 118*2 + 99 is slot 2.
+		dbAccess.getBD().setSql_two("wp", "q", (-(37 * 218 + 3)).ToString(), "a", "10101");
+		dbAccess.getBD().setSql_two("wp", "q", (118 * 2 + 99).ToString(), "a", "10215");
 		ItemManager items = Catalogue();
 		foreach (int id in new[] { 10001, 20006, 10101, 10215, 20120, 40004, 50301, 50408 }) Assert.Equal(id, items.GetItem(id).getFlag());
 		Assert.Equal(500, items.GetItem(10101).getMoney());
-		Assert.Equal(-1, items.getEquip(0));
-		Assert.Equal(-1, items.getBagItemId(0));
+		Assert.Equal(10101, items.getBagItemId(3));
+		Assert.Equal(10215, items.getEquip(2));
 	}
 
 	[Fact]

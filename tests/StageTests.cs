@@ -130,6 +130,12 @@ public class StageTests {
 		Run.Restart();
 		PlayerDataManager.getPlayer().initPlayer();
 		Assert.Equal(10002 + 299, PlayerDataManager.getPlayer().getMoney());
+		// Coins still queued when a stage is left do not come out in the next one.
+		AllControl.DropCoin(30, AllControl.player.transform.position);
+		Run.Restart();
+		Stage(2);
+		Engine.Run(6);
+		Assert.Null(GameObject.Find("Coin(Clone)"));
 	}
 
 	[Fact]

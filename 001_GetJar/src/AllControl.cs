@@ -262,6 +262,7 @@ public class AllControl : MonoBehaviour
         // These are static, so they are reset here; otherwise a pending payout or the endless
         // flag from the previous stage would carry over.
         addMoney = 0;
+        nowMoney = 0;
         ifAddMoney = false;
         ifWuXianID = 0;
 

@@ -75,10 +75,12 @@ public class cameracontrol2 : MonoBehaviour {
 			
 			// Always look at the target
 			tr.LookAt (target);
-			// LerpAngle can go below 0 on the short way past 0, e.g. from 10 toward 280. Shifting
-			// it up lets the check below match near 360.
+			// LerpAngle can go below 0 on the short way past 0, e.g. from 10 toward 280, or climb
+			// toward 360, e.g. from 270 toward 0. Shifting it by 360 lets the check below match.
 			if (wantedRotationAngle > 270 && currentRotationAngle < 0)
 				currentRotationAngle = currentRotationAngle + 360;
+			if (wantedRotationAngle < 90 && currentRotationAngle > 270)
+				currentRotationAngle = currentRotationAngle - 360;
 			// The turn ends within 0.01 degrees of the target, which re-arms the wall check and
 			// the next angle computation.
 			if (ifRound && wantedRotationAngle < (currentRotationAngle + 0.01f) && wantedRotationAngle > (currentRotationAngle - 0.01f)){

@@ -22,7 +22,7 @@ public class key
     }
 
     /// <summary>
-    /// Text that was not made by Encrypto comes back unchanged.
+    /// Text that is not Base64 comes back unchanged.
     /// </summary>
     public string Decrypto(string coded)
     {

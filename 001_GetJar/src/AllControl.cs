@@ -467,9 +467,7 @@ public class AllControl : MonoBehaviour
         lifeBonuesPlus = 2 + sceneNum;
         myTime = 240 + sceneNum * 30;
     }
-
-
-    if (sceneNum2 == 1)
+    else if (sceneNum2 == 1)
     {
         say1 = GameObject.Find("say2");
         say1GUI = say1.GetComponent<GUITexture>();
@@ -915,7 +913,7 @@ public class AllControl : MonoBehaviour
                     nowFade = true;
 
                 }
-                else if (share.active && shareTexture.HitTest(t.position))
+                else if (share.active && shareTexture.HitTest(t.position) && t.phase == TouchPhase.Began)
                 {
 					if(!TapSound.isPlaying)
 						TapSound.Play();
@@ -1553,14 +1551,15 @@ public class AllControl : MonoBehaviour
 
                         if (myTime > 0)
                         {
-							// The clock drains three seconds per frame while at least 2 remain.
+							// The clock drains three seconds per frame and stops at zero.
 							if(myTime>=2){
 								
 								myTime = myTime - 2;
 							}else{
 								myTime = myTime-1;
 							}
-							myTime = myTime-1;
+							if(myTime>0)
+								myTime = myTime-1;
 							
                             int Tminut = myTime / 60;
                             int Tsecond = myTime % 60;
@@ -1715,9 +1714,10 @@ public class AllControl : MonoBehaviour
                 }
 			}
 		
-			// Stops the tally sound at the end of every victory frame. The branches above restart
-			// it on frames where a counter moves.
-			Sound_moneyJump.Stop();
+			// Stops the tally sound once the money total has finished climbing; the branches above
+			// keep it playing until then.
+			if (MoneyNow >= MoneyBounesInt)
+				Sound_moneyJump.Stop();
 		}
         
     }
@@ -1759,7 +1759,7 @@ public class AllControl : MonoBehaviour
                     if (Tsecond >= 10)
                     {
 
-                        if (Tminut > 10)
+                        if (Tminut >= 10)
                         {
                             myTimeText.Text = Tminut + ":" + Tsecond;
                         }
@@ -1770,7 +1770,7 @@ public class AllControl : MonoBehaviour
                     }
                     else
                     {
-                        if (Tminut > 10)
+                        if (Tminut >= 10)
                         {
                             myTimeText.Text = Tminut + ":0" + Tsecond;
                         }

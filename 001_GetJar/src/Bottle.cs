@@ -109,12 +109,15 @@ public class Bottle : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The money argument is not read. Calling this restarts the 10-second lifetime and the launch.
+	/// The money argument is not read. Calling this restarts the 10-second lifetime, the launch and
+	/// the landing sound.
 	/// </summary>
 	public void SetBottle(int money)
 	{
 		ifBeginTime=true;
 		deathTime=Time.time+10;
 		ifdo=true;
+		ifDropAudio=true;
+		distance=10;
 	}
 }

@@ -154,5 +154,8 @@ public class Coin : MonoBehaviour
 		// Lifetime for coins is 20 seconds, twice as long as for bottles.
 		deathTime=Time.time+20;
 		ifdo=true;
+		// A coin that timed out on the ground still has these from its last use.
+		ifDropAudio=true;
+		distance=10;
 	}
 }

@@ -32,7 +32,7 @@ public class Star_bao_1 : MonoBehaviour {
 		}
 			else if(moveTime < nowTime && moveTime >= nowTime - 0.1f)
 			{
-				if(transform.localScale.x >= 0 )
+				if(transform.localScale.x >= plusScale.x )
 				{
 					Color color = this.renderer.material.color;
 					if(color.a>0.0f)
@@ -48,8 +48,13 @@ public class Star_bao_1 : MonoBehaviour {
 		 	else if(moveTime > nowTime)
 			{
 				// nowTime moves past moveTime so that a reused instance runs its first branch only
-				// once moveTime falls below nowTime again. moveTime itself is never reset.
+				// once moveTime falls below nowTime again. moveTime itself is never reset; the scale
+				// and alpha are, since Start runs only for the first use.
 				nowTime = moveTime +0.3f;
+				transform.localScale = new Vector3(0.1f,0.1f,0);
+				Color color = this.renderer.material.color;
+				color.a = 0;
+				this.renderer.material.color = color;
 			 	AllControl.star_baotu_1GamePool.KillTorpedo (gameObject);
 			}
 

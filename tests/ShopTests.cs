@@ -116,6 +116,12 @@ public class ShopTests {
 		Assert.Equal("you need $4500 more gold", shop.notEnoughMoneyTxt1.Text);
 		Assert.Equal(0, PlayerPrefs.GetInt("ifBuyPlayerTwo"));
 		Assert.Equal(500, Hero().getMoney());
+		// At tutorial step 3 a skill bought without the coins keeps the step.
+		PlayerPrefs.SetInt("ifTeach2", 3);
+		Open(true);
+		Tap("10001_Shop");
+		Tap("ShopControl", "Buy");
+		Assert.Equal(3, PlayerPrefs.GetInt("ifTeach2"));
 	}
 
 	[Fact]
@@ -179,7 +185,14 @@ public class ShopTests {
 		Assert.Equal("????", shop.weaponName.Text);
 		Assert.True(shop.Lock2.active);
 		Engine.Run(40);
+		Tap("ShopControl", "ToShop");
+		Engine.Run(16);
+		Assert.True(shop.weaponShop3.active);
+		Assert.False(shop.weaponShop1.active);
+		Tap("ShopControl", "ToHuman");
+		Engine.Run(16);
 		Tap("ShopControl", "SetPlayerTwo");
+		Assert.False(shop.playerOne.active);
 		Assert.Equal(new[] { "Lee", "5000" }, new[] { shop.weaponName.Text, shop.weaponMoney.Text });
 		Assert.True(shop.unLockButton.active);
 		Engine.Run(40);
@@ -253,6 +266,11 @@ public class ShopTests {
 			+ "tap5,tap11;jieshao5,tap5;tap5,tap6;tap5,tap7;tap5;;", steps);
 		Assert.Equal("Perfect!", shop.diaotext1.Text);
 		Assert.Equal(new[] { 3, 5, 1 }, new[] { "ifTeach1", "ifTeach2", "ifbuydao" }.Select(PlayerPrefs.GetInt));
+		// Done but left before the tutorial stage (step 4 saved): the first weapon's steps do not start over.
+		PlayerPrefs.SetInt("ifTeach2", 4);
+		shop = Open(true);
+		Tap("10101_Shop");
+		Assert.False(shop.tap9.active);
 	}
 
 	[Fact]

@@ -88,9 +88,12 @@ public class TitleTests {
 		Assert.Contains("Flurry.onStartSession YOUR_FLURRY_API_KEY", Services.calls);
 		Run.Touch(100, 70);
 		Assert.NotEmpty(Application.openedURLs);
+		// The touch spans two frames, down then up, and opens the page once.
+		Assert.Single(Application.openedURLs);
 		Assert.All(Application.openedURLs, url => Assert.StartsWith("http://play.google.com/store/apps/", url));
 		Run.Touch(850, 70);
 		Assert.Contains("PlayHaven.ContentRequest more_gams", Services.calls);
+		Assert.Single(Services.calls, c => c == "PlayHaven.ContentRequest more_gams");
 		Assert.False(Application.quitRequested);
 		Run.Touch(900, 600);
 		Assert.True(Application.quitRequested);

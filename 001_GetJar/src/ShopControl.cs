@@ -586,7 +586,7 @@ public class ShopControl : MonoBehaviour {
 			weaponShop1.transform.localPosition = weaponShopPositionTo;
 			weaponShop2.transform.localPosition = weaponShopPositionTo;
 			weaponShop3.transform.localPosition = weaponShopPositionFrom;
-			nowWeaponShop = weaponShop1;
+			nowWeaponShop = weaponShop3;
 		}
 	}
 	
@@ -1310,8 +1310,9 @@ public class ShopControl : MonoBehaviour {
 			tap11.SetActiveRecursively(false);
 		}
 		// Tapping the first weapon (10101) moves the tutorial forward: step 4→5 for buying it,
-		// step 6→7 for equipping it.
-		if(tapNum == 4 && whichButtonID == 10101)
+		// step 6→7 for equipping it. The saved step stays 4 until stage 1 is tapped, so once
+		// ifbuydao is saved the weapon steps are not started again after a reload.
+		if(tapNum == 4 && whichButtonID == 10101 && ifbuydao == 0)
 		{
 			tap8.SetActiveRecursively(false);
 			tap9.SetActiveRecursively(true);
@@ -1451,7 +1452,7 @@ public class ShopControl : MonoBehaviour {
 		if (whichButtonID > 40000 && whichButtonID < 40005) Billing.Buy(item_manager.GetItem(whichButtonID));
 		if (whichButtonID == 10001) {
 			BuySkill(10001);
-			if (tapNum == 3)
+			if (tapNum == 3 && PlayerPrefs.GetInt("PlayerOneSkill1") == 1)
 			{
 				PlayerPrefs.SetInt("ifTeach2",4);
 				tap4.SetActiveRecursively(false);
@@ -1912,7 +1913,7 @@ public class ShopControl : MonoBehaviour {
 		if (lastPlayerID == 2) {
 			selectButton.active = false;
 		} else {
-			playerOne.active = true;
+			selectButton.active = !unLockButton.active;
 		}
 		
 		if (whichPlayerID != 2) {

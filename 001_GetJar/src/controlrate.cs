@@ -18,11 +18,14 @@ public class controlrate : MonoBehaviour {
 		touchCount = Input.touchCount;
 		if(touchCount!=0)
 		{
-			// Every touch is tested every frame, so a held finger repeats its button's action each
-			// frame until lifted.
+			// Only a touch that begins this frame presses a button, so a held finger acts once.
 			for(int i=0;i<touchCount;i++)
 			{
 				Touch oneTouch =Input.GetTouch(i);
+				if(oneTouch.phase!=TouchPhase.Began)
+				{
+					continue;
+				}
 				// The branches are exclusive: where buttons overlap, quit wins over rate, and rate
 				// over more.
 				if(chahao.HitTest(oneTouch.position))

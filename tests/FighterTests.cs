@@ -82,6 +82,15 @@ public class FighterTests {
 		var ab = Combo(1, true, new[] { 1, 2 });
 		Blows(ab.blows, 2);
 		Assert.Equal(new[] { 5.5 }, ab.costs);
+		// Each box comes out from the fighter straight along its swing, none off to a side.
+		List<float> side = new List<float>();
+		HashSet<GameObject> last = new HashSet<GameObject>();
+		Combo(1, true, new[] { 1, 1, 1 }, () => {
+			GameObject[] boxes = GameObject.FindGameObjectsWithTag("playerHitBox");
+			foreach (GameObject box in boxes) if (!last.Contains(box)) side.Add(Vector3.Dot(box.transform.position - AllControl.player.transform.position, box.transform.right));
+			last = new HashSet<GameObject>(boxes);
+		});
+		Assert.All(side, d => Assert.InRange(d, -0.2f, 0.2f));
 	}
 
 	[Fact]
@@ -106,6 +115,20 @@ public class FighterTests {
 		Engine.Run(30);
 		Assert.All(swords, s => Assert.False(s));
 		Assert.Null(GameObject.Find("ABMagic(Clone)"));
+		// The A+B button's whirl fades in for half a second, fades out, then goes back to its pool.
+		GameObject whirl = AllControl.TanadoGamePool.SpawnGameObject(AllControl.player.transform.position, Vector3.up);
+		Engine.Run(45);
+		Assert.False(whirl.active);
+		// Each box comes out from the fighter straight along its swing, none off to a side.
+		List<float> side = new List<float>();
+		HashSet<GameObject> last = new HashSet<GameObject>();
+		foreach (int[] taps in new[] { new[] { 1, 1, 1 }, new[] { 2, 2, 2 }, new[] { 1, 2 } })
+			Combo(2, true, taps, () => {
+				GameObject[] boxes = GameObject.FindGameObjectsWithTag("playerHitBox");
+				foreach (GameObject box in boxes) if (!last.Contains(box)) side.Add(Vector3.Dot(box.transform.position - AllControl.player.transform.position, box.transform.right));
+				last = new HashSet<GameObject>(boxes);
+			});
+		Assert.All(side, d => Assert.InRange(d, -0.2f, 0.2f));
 	}
 
 	[Fact]
@@ -124,6 +147,24 @@ public class FighterTests {
 		Fighters.Taps(3, 1);
 		Engine.Run(60);
 		Blows(target.damage, 1);
+		// The bar empties just before a quick second tap that makes no bought skill: that tap is dropped, the first blow lands.
+		foreach (int fighter in new[] { 1, 2 })
+			foreach (int[] taps in new[] { new[] { 1, 1 }, new[] { 1, 2 }, new[] { 2, 1 }, new[] { 2, 2 } }) {
+				int frame = 0;
+				var drained = Combo(fighter, false, taps, () => { if (++frame == 3) GameObject.Find("ProgressBar_magic").GetComponent<UIProgressBar>().Value = 0; });
+				Blows(drained.blows, fighter == 1 && taps[0] == 2 ? 1.2f : 1);
+			}
+		// The same at the last quick tap of a longer combo whose whole skill is not bought.
+		foreach (var (fighter, bought, taps) in new[] { (1, new[] { 1 }, new[] { 1, 1, 1 }), (2, new[] { 1 }, new[] { 1, 1, 1 }), (2, new[] { 4 }, new[] { 2, 2, 2 }), (2, new[] { 1, 2 }, new[] { 1, 1, 1, 2 }) }) {
+			Run.New();
+			foreach (int k in bought) PlayerPrefs.SetInt((fighter == 1 ? "PlayerOneSkill" : "PlayerTwoSkill") + k, 1);
+			c = Fighters.Stage(fighter);
+			Fighters.Taps(2, taps.Take(taps.Length - 1).ToArray());
+			c.magic.Value = 0;
+			Fighters.Taps(2, taps.Last());
+			Engine.Run(90);
+			Assert.Empty(Engine.errors);
+		}
 	}
 
 	[Fact]

@@ -50,9 +50,9 @@ public class AdBanner : MonoBehaviour
             for (int index = 0; index < this.touchCount; index++)
             {
                 Touch touch = Input.GetTouch(index);
-                // Every touch is tested on every frame, so a held finger on the banner opens the
-                // link again each frame.
-                if (this.adTexture.HitTest(touch.position))
+                // Only a touch that begins on the banner opens the link, so a held finger opens it
+                // once.
+                if (touch.phase == TouchPhase.Began && this.adTexture.HitTest(touch.position))
                 {
                     Application.OpenURL(this.stringArray1);
                 }

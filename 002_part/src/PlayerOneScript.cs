@@ -438,8 +438,8 @@ public class PlayerOneScript : MonoBehaviour
                     skillAB();
                 else
                 {
-                    skillA();
                     ((ArrayList)buttonList).RemoveAt(b - 1);
+                    skillA();
                     actionOver = false;
                 }
             }
@@ -449,16 +449,16 @@ public class PlayerOneScript : MonoBehaviour
                     skillAA();
                 else
                 {
-                    skillA();
                     ((ArrayList)buttonList).RemoveAt(b - 1);
+                    skillA();
                     actionOver = false;
                 }
             }
             else
             {
                 // Any other pair that starts with B, or B then A, plays a single B.
-                skillB();
                 ((ArrayList)buttonList).RemoveAt(b - 1);
+                skillB();
                 actionOver = false;
             }
         }
@@ -471,8 +471,8 @@ public class PlayerOneScript : MonoBehaviour
                     skillAAA();
                 else
                 {
-                    skillAA();
                     ((ArrayList)buttonList).RemoveAt(b - 1);
+                    skillAA();
                     actionOver = false;
                 }
             }
@@ -573,6 +573,7 @@ public class PlayerOneScript : MonoBehaviour
             // ClampForever it stays there until another clip is played.
             if (myAnimation["win"].normalizedTime >= 1.0f)
             {
+                nowWin = false;
                 myAnimation.Play("idle");
             }
         }
@@ -811,7 +812,7 @@ public class PlayerOneScript : MonoBehaviour
                     g_battle.setHurtTimes(1.5f);
                     heaveHitManSound.Play();
                     profressBarMagicScript.Value = profressBarMagicScript.Value - skillSp2[3];
-                    var boxPos3 = new Vector3(thisTransform.position.x, thisTransform.position.y + 1.5f, thisTransform.position.z + 1.5f);
+                    var boxPos3 = new Vector3(thisTransform.position.x, thisTransform.position.y + 1.5f, thisTransform.position.z) + thisTransform.forward * 1.5f;
                     var boxPos3Dir = thisTransform.forward;
                     var playerHitBox3 = playerHitBoxGamePoolScript.SpawnGameObject(boxPos3, boxPos3Dir, 11, new Vector3(2, 2, 1), new Vector3(0, 0, 0.6f), 0);
                     playerHitBoxScript = (PlayerHitBox)(playerHitBox3.GetComponent("PlayerHitBox"));

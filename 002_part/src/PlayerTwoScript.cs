@@ -578,30 +578,30 @@ public class PlayerTwoScript : MonoBehaviour
 			if ((int)buttonList[0]==1 && (int)buttonList[1]==2 ){
 				if(skill6)skillAB();
 				else{
-					skillA();
 					buttonList.RemoveAt(buttonCount-1);
+					skillA();
 					actionOver = false;
 				}
 			}
 			else if((int)buttonList[0]==1 && (int)buttonList[1]==1 ){
 				if(skill1)skillAA();
 				else{
-					skillA();
 					buttonList.RemoveAt(buttonCount-1);
+					skillA();
 					actionOver = false;
 				}
 			}
 			else if((int)buttonList[0]==2 && (int)buttonList[1]==2 ){
 				if(skill4)skillBB();
 				else{
-					skillB();
 					buttonList.RemoveAt(buttonCount-1);
+					skillB();
 					actionOver = false;
 				}
 			}
 			else{
-				skillB();
 				buttonList.RemoveAt(buttonCount-1);
+				skillB();
 				actionOver = false;
 			}		
 		}
@@ -609,16 +609,16 @@ public class PlayerTwoScript : MonoBehaviour
 			if((int)buttonList[0]==1 && (int)buttonList[1]==1 && (int)buttonList[2]==1){
 				if(skill2)skillAAA();
 				else{
-					skillAA();
 					buttonList.RemoveAt(buttonCount-1);
+					skillAA();
 					actionOver = false;
 				}
 			}
 			else if((int)buttonList[0]==2 && (int)buttonList[1]==2 && (int)buttonList[2]==2){
 				if(skill5)skillBBB();
 				else{
-					skillBB();
 					buttonList.RemoveAt(buttonCount-1);
+					skillBB();
 					actionOver = false;
 				}
 			}
@@ -637,8 +637,8 @@ public class PlayerTwoScript : MonoBehaviour
 			if((int)buttonList[0]==1 && (int)buttonList[3]==2 ){
 				if(skill3)skillAAAB();
 				else{
-					skillAAA();
 					buttonList.RemoveAt(buttonCount-1);
+					skillAAA();
 					actionOver = false;
 				}
 			}
@@ -765,6 +765,7 @@ public class PlayerTwoScript : MonoBehaviour
 		else if(this.GetComponent<Animation>().IsPlaying("win")){
 			((CameraAndJoystick)gameObject.GetComponent("CameraAndJoystick")).enabled = false;
 			if(this.GetComponent<Animation>()["win"].normalizedTime>=1){
+				nowWin = false;
 				this.GetComponent<Animation>().Play ("idle");
 			}
 		}
@@ -1001,7 +1002,7 @@ public class PlayerTwoScript : MonoBehaviour
 				// A3 charges the lowest cost tier, not the third one that skillAAA checks before
 				// allowing it.
 				profressBarScript_magic.Value -= skillSp2[0];
-				Vector3 aaaaaaa = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z+0.5f);
+				Vector3 aaaaaaa = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z)+thisTransform.forward*0.5f;
 				// Aimed down and forward, at a low flat box, as a ground slam.
 				Vector3 bbbbbbb = thisTransform.forward - thisTransform.up;
      			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(aaaaaaa,bbbbbbb,2,new Vector3(1.5f,0.2f,3),new Vector3(0,0,0.6f),0);
@@ -1221,7 +1222,7 @@ public class PlayerTwoScript : MonoBehaviour
 				g_battle.setHurtTimes(1.6f);
 				profressBarScript_magic.Value -= skillSp2[2];
 				Magic.DoAnim(6);
-				Vector3 aaaaaaa = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z+1.5f);
+				Vector3 aaaaaaa = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z)+thisTransform.forward*1.5f;
 				Vector3 bbbbbbb = thisTransform.forward;
      			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(aaaaaaa,bbbbbbb,6,new Vector3(5,2,0.5f),new Vector3(0,0,0),0);
 				playerHitBoxScript = (PlayerHitBox)aTorpedo.GetComponent("PlayerHitBox");
@@ -1262,7 +1263,7 @@ public class PlayerTwoScript : MonoBehaviour
 
 				ABMagic.SetActiveRecursively(false);
 				//破坏性攻击
-				Vector3 aaaaaaa = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z+1.5f);
+				Vector3 aaaaaaa = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z)+thisTransform.forward*1.5f;
 				Vector3 bbbbbbb = thisTransform.forward;
      			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(aaaaaaa,bbbbbbb,7,new Vector3(5,2,2.5f),new Vector3(0,0,0),0);
 				playerHitBoxScript = (PlayerHitBox)aTorpedo.GetComponent("PlayerHitBox");

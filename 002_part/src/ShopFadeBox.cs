@@ -193,6 +193,7 @@ public class ShopFadeBox : MonoBehaviour
     /// </summary>
     public virtual void LoadBegin()
     {
+        this.cameraPosition = this.myCamera.transform.position;
         this.nowFade = true;
         this.beginlight = false;
         this.ifLoad = true;

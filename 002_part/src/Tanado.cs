@@ -36,9 +36,9 @@ public class Tanado : MonoBehaviour
 				Color color6 = (renderer.material.color = color2);
 			}
 		}
-		else if (nowTime < Time.time)
+		else if (nowTime < Time.time && !(renderer.material.color.a < 0))
 		{
-			// Alpha drops by 2 per second and stops changing once it is below zero.
+			// Alpha drops by 2 per second; once it is below zero the effect goes back to its pool.
 			if (!(renderer.material.color.a < 0))
 			{
 				float num6 = renderer.material.color.a - Time.deltaTime * 2;

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -23,6 +24,8 @@ public class SaveTests {
 		Assert.False(File.Exists(save));
 		Hero().setAll();
 		Assert.Equal(File.ReadAllBytes(System.IO.Path.Combine(Application.dataPath, "assets", "badthing.db")).Length, new FileInfo(save).Length);
+		// SelectAll opens that same saved copy.
+		dbAccess.getBD().SelectAll("wp");
 		PlayerDataManager.getPlayer().setExp(50);
 		PlayerDataManager.getPlayer().setAll();
 		Run.Restart();
@@ -40,6 +43,32 @@ public class SaveTests {
 		Assert.Equal(500, items.GetItem(10101).getMoney());
 		Assert.Equal(10101, items.getBagItemId(3));
 		Assert.Equal(10215, items.getEquip(2));
+
+		// A device whose culture writes decimals with a comma reads the save's dot decimals the same.
+		Run.Restart();
+		CultureInfo culture = CultureInfo.CurrentCulture, comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
+		try { Assert.Equal(0.01f, Catalogue().GetItem(50301).getBaoji()); } finally { CultureInfo.CurrentCulture = culture; }
+
+		// A row with no position ends the load without an error.
+		dbAccess.getBD().OpenDB();
+		dbAccess.getBD().ReadAll("update wp set q = NULL where rowid = (select max(rowid) from wp)");
+		dbAccess.getBD().CloseDB();
+		Run.Restart();
+		Catalogue();
+		Assert.Empty(Engine.errors);
+		// A row that cannot be read stops the load but leaves the save writable, so it can be mended.
+		dbAccess.getBD().OpenDB();
+		dbAccess.getBD().ReadAll("update wp set d = NULL where rowid = 1");
+		dbAccess.getBD().CloseDB();
+		Run.Restart();
+		Catalogue();
+		Assert.Single(Engine.errors);
+		dbAccess.getBD().setSql_two("wp", "d", "1000", "a", "10001");
+		Run.Restart();
+		Assert.Equal(1000, Catalogue().GetItem(10001).getMoney());
 	}
 
 	[Fact]
@@ -66,6 +95,14 @@ public class SaveTests {
 		Assert.Equal(2, hero.getType());
 		Assert.Equal(3, hero.getLevel());
 		Assert.Equal(10f / 1760, hero.ExpPer());
+
+		// A fighter row that cannot be read leaves the save writable, so it can be mended.
+		dbAccess.getBD().OpenDB();
+		dbAccess.getBD().ReadAll("update pn set t = NULL");
+		dbAccess.getBD().CloseDB();
+		Assert.Throws<System.FormatException>(() => Hero());
+		dbAccess.getBD().setSql_two("pn", "t", "0", "p", "2");
+		Assert.Equal(3, Hero().getLevel());
 	}
 
 	[Fact]

@@ -10,7 +10,8 @@ public class BattleDataManage : MonoBehaviour{
 	private ItemManager item_manager;
 	
 	public static BattleDataManage getBattleDataManage(){
-		if(battleDataManage == null){
+		// A MonoBehaviour made with new compares equal to null, so the reference itself is tested.
+		if((object)battleDataManage == null){
 			battleDataManage = new BattleDataManage();
 		}
 		return battleDataManage;

@@ -207,7 +207,7 @@ public class Item {
 	{
 		string temp = obj.ToString();
 		temp = myKey.Decrypto(temp);
-		// float.Parse reads the decimal separator of the current culture.
-		return float.Parse(temp);
+		// The save writes decimals with a dot, so they are read the same on every device culture.
+		return float.Parse(temp, System.Globalization.CultureInfo.InvariantCulture);
 	}
 }

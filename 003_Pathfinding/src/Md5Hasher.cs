@@ -27,6 +27,7 @@ public class Md5Hasher {
         byte[] bytes = ue.GetBytes(strToEncrypt);
         MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
         byte[] hashBytes = md5.ComputeHash(bytes);
+        md5.Clear();
 
         string hashString = "";
         for (int i = 0; i < hashBytes.Length; i++)

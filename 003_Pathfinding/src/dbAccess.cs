@@ -46,7 +46,8 @@ public class dbAccess : MonoBehaviour
     /// </summary>
     public static dbAccess getBD()
     {
-        if (g_BD == null)
+        // A MonoBehaviour made with new compares equal to null, so the reference itself is tested.
+        if ((object)g_BD == null)
         {
             g_BD = new dbAccess();
         }
@@ -70,6 +71,12 @@ public class dbAccess : MonoBehaviour
             // Blocks the calling thread until the download is done, so the file is only written
             // once the bytes are complete.
             while (!loadDB.isDone) { }
+            // A failed load writes nothing, so no empty file is kept as the save and the next open
+            // tries the copy again.
+            if (loadDB.error != null)
+            {
+                throw new IOException("Could not copy the packaged database: " + loadDB.error);
+            }
                                         // then save to persistentDataPath
 
             System.IO.File.WriteAllBytes(path, loadDB.bytes);
@@ -157,7 +164,7 @@ public class dbAccess : MonoBehaviour
             dburl = "URI=file:" + filePath + "/badthing.db";
         }
         else {
-            dburl = "URI=file:Assets/badthing.db"; // Windows
+            dburl = "URI=file:" + Application.persistentDataPath + "/badthing.db"; // the copy OpenDB made
         }
         IDbConnection dbconn;
         dbconn = (IDbConnection)new SqliteConnection(dburl);
@@ -256,6 +263,8 @@ public class dbAccess : MonoBehaviour
         AddParameter(dbcmd, "@setValue", setValue);
         AddParameter(dbcmd, "@searchValue", searchValue);
         reader = dbcmd.ExecuteReader();
+        reader.Close();
+        dbcmd.Dispose();
     }
 
     /// <summary>
@@ -273,6 +282,8 @@ public class dbAccess : MonoBehaviour
         AddParameter(dbcmd, "@setValue", setValue);
         AddParameter(dbcmd, "@searchValue", searchValue);
         reader = dbcmd.ExecuteReader();
+        reader.Close();
+        dbcmd.Dispose();
     }
 
     void Start()

@@ -228,9 +228,41 @@ public class EnemyTests {
 		Fight(control, "heshangGamePool", 40, "backByHit", "frontByHit");
 		Fight(control, "qiutuGamePool", 55, "backByHit", "frontByHit");
 		Fight(control, "chinaBoss1GamePool", 70, "backByHit", "frontByHit");
+		GameObject[] shown = Active("MagicByHit");
 		Fight(control, "chinaBoss2GamePool", 100, "backByHit", "frontByHit");
+		// The big boss gave back the effects it showed, the hits' and its death's.
+		Assert.Empty(Active("MagicByHit").Except(shown));
 		Fight(control, "americaBoss1GamePool", 70, "backByHit", "frontByHit");
 		Fight(control, "americaBoss2GamePool", 70, "backByHit", "frontByHit");
+		NoErrorsButPoolFill();
+
+		// Fresh bosses. A big boss that comes down above the floor falls onto it, walking, and does not leap at the fighter.
+		Run.Restart();
+		Enemies.Stage(12);
+		Engine.Run(2);
+		control = ChinaEnemyControl.chinaEnemyControlScript;
+		GameObject high = Enemies.Spawn(control, "chinaBoss2GamePool", new Vector3(5, 3, 40), 100);
+		AllControl.player.transform.position = new Vector3(5, 0, 3);
+		Engine.Run(90);
+		Assert.Equal(0, high.transform.position.y);
+		Assert.InRange(high.transform.position.z, 20, 39);
+		// A hit during the fire attacks (its fire, ChinaBoss1's hit3) puts out the fire they lit.
+		Action<GameObject> fireOut = boss => {
+			MonoBehaviour script = Enemies.Script(boss);
+			for (int i = 0; i < 1800 && !(GameObject)Enemies.Get(script, "myFire"); i++) {
+				AllControl.player.transform.position = boss.transform.position + boss.transform.forward * 3;
+				Engine.Frame();
+			}
+			GameObject fire = (GameObject)Enemies.Get(script, "myFire");
+			Assert.True(fire, boss.name + " lights its fire");
+			battle.getBattle().setHurtTimes(1);
+			Enemies.Hit(boss);
+			Engine.Run(2);
+			Assert.False(fire, boss.name + " puts out its fire when hit");
+			Assert.True(Enemies.Slay(300, () => !boss.active));
+		};
+		fireOut(high);
+		fireOut(Enemies.Spawn(control, "chinaBoss1GamePool", new Vector3(5, 0, 9), 70));
 		NoErrorsButPoolFill();
 	}
 }

@@ -128,16 +128,17 @@ public class ChinaBigBoss : MonoBehaviour {
 		if (nowHpOfEmpty <= 0) {
 			animation.Play ("fall");
 		} else if (!controller.isGrounded) {
-			// moveDirection keeps its horizontal part from the last chase step, so it is moved
-			// again here while the boss is airborne.
+			// Only the fall speed is moved here, scaled by the frame time; the chase step below
+			// moves the boss toward the player.
 			moveDirection.y -= gravity * Time.deltaTime;
-			controller.Move (moveDirection);
+			controller.Move (Vector3.up * moveDirection.y * Time.deltaTime);
 		}
 		AnimationControl ();
 	}
 	
 	void DeleteMagicHit () {
 		Magic_ByHitGamePool.KillTorpedo (Magic_ByHit);
+		MagicByHitID = 0;
 	}
 	
 	void HurtNum () {
@@ -153,8 +154,12 @@ public class ChinaBigBoss : MonoBehaviour {
 			npcBloodNumScript.SetMyNum ("CRITICAL" + result [1]);
 		}
 		nowHpOfEmpty = empty1.getEmptyBloodNow ();
-		// MagicByHitID records whether a pooled hit effect was spawned (1), so the end of a hit
-		// reaction only returns to the pool what this boss took from it.
+		// MagicByHitID records whether a pooled hit effect is held (1), so the end of a hit
+		// reaction only returns to the pool what this boss took from it; a new hit first returns
+		// the effect of the one before.
+		if (MagicByHitID == 1) {
+			DeleteMagicHit ();
+		}
 		if (MagicNum_byHit == 0 && result [0] == 1) {
 			Vector3 magicPosition = new Vector3 (0, 3, 1);
 			Vector3 bloodPosition = myTransform.position + magicPosition;
@@ -183,8 +188,12 @@ public class ChinaBigBoss : MonoBehaviour {
 	void AnimationControl () {
 		if (animation.IsPlaying ("fall")) {
 			if (ifDropCoin) {
+				if (MagicByHitID == 1) {
+					DeleteMagicHit ();
+				}
 				AllControl.DropCoin (myLevel, myTransform.position);
 				ShowMagicByHit (1);
+				MagicByHitID = 1;
 				ifDropCoin = false;
 			}
 			// ClampForever keeps "fall" playing at normalizedTime 1, so this block repeats each
@@ -194,8 +203,9 @@ public class ChinaBigBoss : MonoBehaviour {
 				mybody.renderer.material = toumingMaterial;
 				// ifDropCoin is false here after the first fall frame, and setting it back to true
 				// both blocks a second death count and rearms the coin drop for the next spawn
-				// from the pool.
+				// from the pool. The death effect goes back to its pool here.
 				if (!ifDropCoin) {
+					DeleteMagicHit ();
 					ChinaEnemyControl.chinaEnemyControlScript.PlusChinaBoss2Death ();	
 					ifbox1 = true;
 					ifbox2 = true;
@@ -315,7 +325,7 @@ public class ChinaBigBoss : MonoBehaviour {
 			}
 			// The fire object is made once per play and attached to the boss; each frame after
 			// that it moves down and forward at 5 units per second in its own space, and it is
-			// destroyed when the clip ends.
+			// destroyed when the clip ends or a hit stops it.
 			if (animation["fire"].normalizedTime > 0.5f) {
 				Vector3 offset = new Vector3 (0, 4, 2);
 				if (ifFire) {
@@ -431,8 +441,12 @@ public class ChinaBigBoss : MonoBehaviour {
 			Vector3 targetDir = player.transform.position - myTransform.position;
 			angle = Vector3.Dot (forward, targetDir);
 			// Being hit does not interrupt hit2, so its two strikes still finish; taking a hit
-			// from behind (negative dot) plays backByHit, and any other hit plays frontByHit.
+			// from behind (negative dot) plays backByHit, and any other hit plays frontByHit. The
+			// hit ends a fire attack, so its fire goes with it.
 			if (!animation.IsPlaying ("hit3") && !animation.IsPlaying ("hit2")) {
+				if (myFire) {
+					Destroy (myFire);
+				}
 				if (angle < 0) {
 					animation.Stop ();
 					animation.Play ("backByHit");

@@ -80,7 +80,7 @@ public class ChinaBoss1 : MonoBehaviour {
 	void Start () {
 		chinaBoss1GamePool=ChinaEnemyControl.chinaEnemyControlScript.GetChinaBoss1GamePool();
 		// nowHpOfEmpty/beginBlood picks the attack mix, so beginBlood must hold the full health
-		// seen at start.
+		// seen at start; SetLevel sets it again for each spawn.
 		beginBlood=empty1.getEmptyBloodNow();
 		nowHpOfEmpty=empty1.getEmptyBloodNow();
 		
@@ -153,18 +153,21 @@ public class ChinaBoss1 : MonoBehaviour {
 			myAnimation.Play("fall");
 		}
 		
+		// Only the fall is moved here; the walk below moves the boss toward the player.
 		if (!controller.isGrounded) {  
 			moveDirection.y -= gravity*Time.deltaTime;
+			controller.Move(Vector3.up*moveDirection.y*Time.deltaTime);
 		}
 		
 		AnimationControl();
 	}
 	
 	void DeleteMagicHit(){
-		// Only the pooled effect (MagicByHitID 1) is returned here. The small white effect from
-		// HurtNum is never tracked.
+		// Only the pooled effect (MagicByHitID 1) is returned here, once. The small white effect
+		// from HurtNum is never tracked.
 		if(MagicByHitID==1 && Magic_ByHit.active){
 			Magic_ByHitGamePool.KillTorpedo(Magic_ByHit);
+			MagicByHitID=0;
 		}
 	}
 	
@@ -183,6 +186,8 @@ public class ChinaBoss1 : MonoBehaviour {
 		// Health is read again after the damage is applied, so a killing hit starts the fall on
 		// the next Update.
 		nowHpOfEmpty=empty1.getEmptyBloodNow();
+		// The effect of the hit before goes back to its pool first.
+		DeleteMagicHit();
 		if(MagicNum_byHit==0 && hurt[0]==1){
 			Vector3 zero=new Vector3(0,3f,1);
 			Vector3 thisPosition=myTransform.position+zero;
@@ -222,6 +227,7 @@ public class ChinaBoss1 : MonoBehaviour {
 				DeleteMagicHit();
 				AllControl.DropCoin(myLevel,myTransform.position);
 				ShowMagicByHit(1);
+				MagicByHitID=1;
 				ifDropCoin=false;
 			}
 			
@@ -391,7 +397,7 @@ public class ChinaBoss1 : MonoBehaviour {
 				if(ifFire){
 					
 					// The fire effect is a new instance each time, not pooled. It is parented to
-					// the boss and destroyed when hit3 ends.
+					// the boss and destroyed when hit3 ends or a hit stops it.
 					myFire=Instantiate(fire, myTransform.position, Quaternion.identity) as GameObject;
 					myFire.transform.forward=myTransform.forward;
 					myFire.transform.parent=myTransform;
@@ -484,7 +490,9 @@ public class ChinaBoss1 : MonoBehaviour {
 					myAnimation.Play("walk");
 				}
 				
-				auido_walk.Play();
+				if(!auido_walk.isPlaying){
+					auido_walk.Play();
+				}
 			}else{
 				
 				if(myAnimation.isPlaying){
@@ -571,7 +579,11 @@ public class ChinaBoss1 : MonoBehaviour {
 			Vector3 toOther = player.transform.position-myTransform.position;
 			ifStarFront=true;
 			// The side is found from the player's position, not the hit box. A negative dot
-			// product means the player is behind the boss.
+			// product means the player is behind the boss. The hit ends hit3, so its fire goes
+			// with it.
+			if(myFire){
+				Destroy(myFire);
+			}
 			if(Vector3.Dot(forward, toOther) < 0) {
 				
 				myAnimation.Stop();
@@ -601,9 +613,10 @@ public class ChinaBoss1 : MonoBehaviour {
 		ifDisapper2=false;
 		empty1.setLevel (myLevel);
 		empty1.fullBlood();
-		// beginBlood is not set here, so the health ratio for reuse at a new level is still
-		// measured against the health read at Start.
+		// beginBlood is set here too, so the health ratio for reuse at a new level is measured
+		// against this level's full health.
 		nowHpOfEmpty=empty1.getEmptyBloodNow();
+		beginBlood=empty1.getEmptyBloodNow();
 		mybody.renderer.material=feitoumingMaterial;
 	}
 	

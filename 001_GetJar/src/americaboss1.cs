@@ -197,9 +197,11 @@ public class AmericaBoss1 : MonoBehaviour
 			myAnimation.Play("fall");
 		}
 
+		// Only the fall is moved here; the walk below moves the boss toward the player.
 		if(!controller.isGrounded)
 		{
 			moveDirection.y-=gravity*Time.deltaTime;
+			controller.Move(Vector3.up*moveDirection.y*Time.deltaTime);
 		}
 
 		AnimationControl();
@@ -209,10 +211,10 @@ public class AmericaBoss1 : MonoBehaviour
 	// 删除被击攻击特效
 	void DeleteMagicHit()
 	{
-		// MagicByHitID is 1 only when the last effect came from Magic_ByHitGamePool. The small
-		// white magic (ID 0) is never killed here.
+		// MagicByHitID is 1 only while an effect from Magic_ByHitGamePool is held, so it goes back
+		// once. The small white magic (ID 0) is never killed here.
 		if(MagicByHitID==1 && Magic_ByHit.active==true)
-		{Magic_ByHitGamePool.KillTorpedo(Magic_ByHit);}
+		{Magic_ByHitGamePool.KillTorpedo(Magic_ByHit);MagicByHitID=0;}
 	}
 
 	// 漂血显示
@@ -232,6 +234,8 @@ public class AmericaBoss1 : MonoBehaviour
 		// HP is re-read after getHurtByPerson, which is where the damage is applied to empty1.
 		nowHpOfEmpty=empty1.getEmptyBloodNow();
 
+		// The effect of the hit before goes back to its pool first.
+		DeleteMagicHit();
 		// The effect depends on the global MagicNum_byHit setting. A blood[0] of 2 or 3 selects a
 		// larger effect even when the setting is 0 or 1.
 		if(MagicNum_byHit==0 && blood[0]==1)
@@ -278,6 +282,7 @@ public class AmericaBoss1 : MonoBehaviour
 
 				// 创造魔法球
 				ShowMagicByHit(1);
+				MagicByHitID=1;
 				ifDropCoin=false;
 			}
 
@@ -597,6 +602,8 @@ public class AmericaBoss1 : MonoBehaviour
 		empty1.setLevel(myLevel);
 		empty1.fullBlood();
 		nowHpOfEmpty=empty1.getEmptyBloodNow();
+		// The full HP at this level, which the HP ratio choosing attacks is measured against.
+		beginBlood=empty1.getEmptyBloodNow();
 		// The opaque material is restored last. Earlier, fall swapped in the transparent material
 		// so the fade could show.
 		mybody.renderer.material=feitoumingMaterial;

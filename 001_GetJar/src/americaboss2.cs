@@ -184,9 +184,11 @@ public class AmericaBoss2 : MonoBehaviour {
 			GetComponent<Animation>().Play("fall");
 		}
 		
+		// Only the fall is moved here; the walk below moves the boss toward the player.
 		if(!controller.isGrounded)
 		{
 			moveDirection.y-=gravity*Time.deltaTime;
+			controller.Move(Vector3.up*moveDirection.y*Time.deltaTime);
 		}
 		
 		AnimationControl();
@@ -195,10 +197,10 @@ public class AmericaBoss2 : MonoBehaviour {
 	// 删除被击攻击特效
 	void DeleteMagicHit()
 	{
-		// Only effects from Magic_ByHitGamePool (ID 1) are killed. The small white magic is left
-		// alone.
+		// Only a held effect from Magic_ByHitGamePool (ID 1) is killed, once. The small white
+		// magic is left alone.
 		if(MagicByHitID==1 && Magic_ByHit.active==true)
-		{Magic_ByHitGamePool.KillTorpedo(Magic_ByHit);}
+		{Magic_ByHitGamePool.KillTorpedo(Magic_ByHit);MagicByHitID=0;}
 	}
 	
 	// 漂血显示
@@ -218,6 +220,8 @@ public class AmericaBoss2 : MonoBehaviour {
 		// HP is refreshed from empty1 after getHurtByPerson has applied the damage.
 		nowHpOfEmpty=empty1.getEmptyBloodNow();
 		
+		// The effect of the hit before goes back to its pool first.
+		DeleteMagicHit();
 		// A blood[0] of 2 or 3 selects a larger effect regardless of MagicNum_byHit.
 		if(MagicNum_byHit==0 && blood[0]==1)
 		{
@@ -263,6 +267,7 @@ public class AmericaBoss2 : MonoBehaviour {
 				
 				// 创造魔法球
 				ShowMagicByHit(1);
+				MagicByHitID=1;
 				ifDropCoin=false;
 				//更换材料
 				mybody.renderer.material=toumingMaterial;

@@ -58,6 +58,24 @@ public class EnemyTests {
 		Assert.Equal(new[] { "AmericaBoss1 50705 point", "AmericaBoss1 50705 point, AmericaBoss1 50705 point", "AmericaBoss2 140705 point" }, bosses);
 		Assert.Equal(2, PlayerPrefs.GetInt("SceneCont_5"));
 		Assert.Equal(1, PlayerPrefs.GetInt("SceneCont_10"));
+
+		// Amerca0's first pair slain together: the living count passes the second wave's gate, which opens all the same.
+		Run.Restart();
+		Enemies.Stage(2);
+		Engine.Run(10);
+		battle.getBattle().setHurtTimes(100000);
+		foreach (GameObject e in Enemies.Live()) Enemies.Hit(e);
+		List<string> together = new List<string>();
+		Assert.True(Enemies.Slay(600, Spawns(together, () => together.Count == 2)));
+
+		// Amerca7_wuxian, endless: each cleared wave brings the next one level up, 17 to 19 after the first.
+		Run.Restart();
+		Enemies.Stage(9);
+		List<string> endless = new List<string>();
+		Assert.True(Enemies.Slay(3000, Spawns(endless, () => endless.Count == 2)));
+		Func<string, IEnumerable<int>> levels = wave => wave.Split(", ").Select(s => (int)Math.Sqrt((int.Parse(s.Split(' ')[1]) - 80) / 25)).Distinct().OrderBy(l => l);
+		Assert.Equal(new[] { 16, 17, 18 }, levels(endless[0]));
+		Assert.Equal(new[] { 17, 18, 19 }, levels(endless[1]));
 		NoErrorsButPoolFill();
 	}
 

@@ -181,7 +181,8 @@ public class WelrorixEnemyControl : MonoBehaviour {
 		if(Time.frameCount % 5 == 0){
 			totalHaveDeath = womanDeath + man1Death + man2Death + man3Death + policeDeath + black1Death + black2Death + boss1Death + boss2Death;
 			// totalLeft is the number spawned and still alive, and the wave gates below fire when
-			// it drops to a threshold. leftleft counts against the whole level total instead.
+			// it drops to a threshold, or once the living count is below it (kills between checks
+			// can pass it). leftleft counts against the whole level total instead.
 			totalLeft = haveBorn - totalHaveDeath;
 			leftleft = totalEnemy - totalHaveDeath;
 			if(SceneID == 0){
@@ -309,11 +310,11 @@ public class WelrorixEnemyControl : MonoBehaviour {
 		// Each gate pairs a living count with an exact haveBorn, so a wave fires once and the next
 		// gate opens only after it. The wave sizes here are 2, 2 and 3, and their sum must equal
 		// totalEnemy, or Win never fires.
-		if(totalLeft == 1 && haveBorn == 2){
+		if((totalLeft == 1 || haveBorn - totalHaveDeath < 1) && haveBorn == 2){
 			BornNPC(1,3);
 			BornNPC(2,3);
 		}
-		if(totalLeft == 1 && haveBorn == 4){
+		if((totalLeft == 1 || haveBorn - totalHaveDeath < 1) && haveBorn == 4){
 			BornNPC(2,1);
 			BornNPC(1,1);
 			BornNPC(4,5);
@@ -352,12 +353,12 @@ public class WelrorixEnemyControl : MonoBehaviour {
 			haveBorn += 4;
 		}
 		// Waves of 4, 3 and 3 add up to totalEnemy 10.
-		if(totalLeft == 2 && haveBorn == 4){
+		if((totalLeft == 2 || haveBorn - totalHaveDeath < 2) && haveBorn == 4){
 			BornNPC(3,4);
 			BornNPC(4,3);
 			BornNPC(5,6);
 		}
-		if(totalLeft == 2 && haveBorn == 7){
+		if((totalLeft == 2 || haveBorn - totalHaveDeath < 2) && haveBorn == 7){
 			BornNPC(2,4);
 			BornNPC(5,3);
 			BornNPC(5,7);
@@ -377,14 +378,14 @@ public class WelrorixEnemyControl : MonoBehaviour {
 			BornNPC(5,12);
 		}
 		// Waves of 4, 5 and 5 add up to 14.
-		if(totalLeft == 2 && haveBorn == 4){
+		if((totalLeft == 2 || haveBorn - totalHaveDeath < 2) && haveBorn == 4){
 			BornNPC(4,5);
 			BornNPC(2,5);
 			BornNPC(5,7);
 			BornNPC(5,9);
 			BornNPC(5,12);
 		}
-		if(totalLeft == 3 && haveBorn == 9){
+		if((totalLeft == 3 || haveBorn - totalHaveDeath < 3) && haveBorn == 9){
 			BornNPC(2,5);
 			BornNPC(3,5);
 			BornNPC(1,5);
@@ -407,20 +408,20 @@ public class WelrorixEnemyControl : MonoBehaviour {
 			BornNPC(5,10);
 		}
 		// Waves of 4, 4, 5 and 5 add up to 18.
-		if(totalLeft == 3 && haveBorn == 4){
+		if((totalLeft == 3 || haveBorn - totalHaveDeath < 3) && haveBorn == 4){
 			BornNPC(2,3);
 			BornNPC(4,3);
 			BornNPC(5,10);
 			BornNPC(5,12);
 		}
-		if(totalLeft == 2 && haveBorn == 8){
+		if((totalLeft == 2 || haveBorn - totalHaveDeath < 2) && haveBorn == 8){
 			BornNPC(3,5);
 			BornNPC(5,9);
 			BornNPC(5,13);
 			BornNPC(5,14);
 			BornNPC(5,16);
 		}
-		if(totalLeft == 2 && haveBorn == 13){
+		if((totalLeft == 2 || haveBorn - totalHaveDeath < 2) && haveBorn == 13){
 			BornNPC(1,4);
 			BornNPC(4,3);
 			BornNPC(5,13);
@@ -458,26 +459,26 @@ public class WelrorixEnemyControl : MonoBehaviour {
 			BornNPC(6,16);
 		}
 		// Waves of 5, 4, 4, 5 and 5 add up to 23.
-		if(totalLeft == 3 && haveBorn == 5){
+		if((totalLeft == 3 || haveBorn - totalHaveDeath < 3) && haveBorn == 5){
 			BornNPC(4,5);
 			BornNPC(5,15);
 			BornNPC(6,20);
 			BornNPC(6,22);
 		}
-		if(totalLeft == 3 && haveBorn == 9){
+		if((totalLeft == 3 || haveBorn - totalHaveDeath < 3) && haveBorn == 9){
 			BornNPC(6,18);
 			BornNPC(3,5);
 			BornNPC(6,24);
 			BornNPC(7,24);
 		}
-		if(totalLeft == 3 && haveBorn == 13){
+		if((totalLeft == 3 || haveBorn - totalHaveDeath < 3) && haveBorn == 13){
 			BornNPC(4,3);
 			BornNPC(5,17);
 			BornNPC(6,22);
 			BornNPC(6,24);
 			BornNPC(1,5);
 		}
-		if(totalLeft == 3 && haveBorn == 18){
+		if((totalLeft == 3 || haveBorn - totalHaveDeath < 3) && haveBorn == 18){
 			BornNPC(6,19);
 			BornNPC(6,20);
 			BornNPC(7,24);
@@ -514,7 +515,10 @@ public class WelrorixEnemyControl : MonoBehaviour {
 					BornNPC(9,17+scene7wave);
 				}
 			}
-			scene7wave++;
+			// BornNPC spawns nothing on frames not divisible by 3, and then the wave is not counted.
+			if(haveBorn > totalHaveDeath){
+				scene7wave++;
+			}
 		}
 	}
 	void America8(){
@@ -528,7 +532,7 @@ public class WelrorixEnemyControl : MonoBehaviour {
 			BornNPC(7,32);
 		}
 		// Waves of 6, 6, 6, 5 and 6 add up to 29.
-		if(totalLeft == 3 && haveBorn == 6){
+		if((totalLeft == 3 || haveBorn - totalHaveDeath < 3) && haveBorn == 6){
 			BornNPC(5,28);
 			BornNPC(5,28);
 			BornNPC(6,30);
@@ -536,7 +540,7 @@ public class WelrorixEnemyControl : MonoBehaviour {
 			BornNPC(7,32);
 			BornNPC(7,33);
 		}
-		if(totalLeft == 3 && haveBorn == 12){
+		if((totalLeft == 3 || haveBorn - totalHaveDeath < 3) && haveBorn == 12){
 			BornNPC(7,33);
 			BornNPC(7,34);
 			BornNPC(5,26);
@@ -544,14 +548,14 @@ public class WelrorixEnemyControl : MonoBehaviour {
 			BornNPC(6,30);
 			BornNPC(6,31);
 		}
-		if(totalLeft == 3 && haveBorn == 18){
+		if((totalLeft == 3 || haveBorn - totalHaveDeath < 3) && haveBorn == 18){
 			BornNPC(6,25);
 			BornNPC(6,25);
 			BornNPC(7,35);
 			BornNPC(7,36);
 			BornNPC(7,37);
 		}
-		if(totalLeft == 3 && haveBorn == 23){
+		if((totalLeft == 3 || haveBorn - totalHaveDeath < 3) && haveBorn == 23){
 			BornNPC(6,35);
 			BornNPC(6,35);
 			BornNPC(6,32);

@@ -467,6 +467,8 @@ public class AllControl : MonoBehaviour
         lifeBonuesPlus = 2 + sceneNum;
         myTime = 240 + sceneNum * 30;
     }
+
+
     else if (sceneNum2 == 1)
     {
         say1 = GameObject.Find("say2");

@@ -214,6 +214,29 @@ public class EnemyTests {
 		Fight(control, "man2GamePool", 5, "byHit", "byHit");
 		Fight(control, "policeGamePool", 12, "backByHit", "frontByHit");
 		Fight(control, "black2GamePool", 22, "backByHit", "frontByHit");
+		// Spawned long after the start, far from the spawn points it walks to, a police checks once a second whether it is
+		// stuck (a man every 3 s), so it keeps its target; stepping off a ledge twice, it falls the second time as the first.
+		Engine.Run(300);
+		foreach (string pool in new[] { "policeGamePool", "man1GamePool" }) {
+			GameObject late = Enemies.Spawn(control, pool, new Vector3(5, 0, 60), 5);
+			MonoBehaviour ai = Enemies.Script(late);
+			Engine.Frame();
+			object target = Enemies.Get(ai, "target");
+			int picks = 0;
+			for (int i = 0; i < 30; i++) {
+				Engine.Frame();
+				if (Enemies.Get(ai, "target") != target) picks++;
+				target = Enemies.Get(ai, "target");
+			}
+			Assert.InRange(picks, 0, 1);
+			float[] after2 = new float[2];
+			for (int n = 0; n < 2; n++, Engine.Run(20)) {
+				late.transform.position += new Vector3(0, 3, 0);
+				Engine.Run(2);
+				after2[n] = late.transform.position.y;
+			}
+			Assert.Equal(after2[0], after2[1], 3);
+		}
 		NoErrorsButPoolFill();
 	}
 
@@ -231,6 +254,45 @@ public class EnemyTests {
 		Fight(control, "chinaBoss2GamePool", 100, "backByHit", "frontByHit");
 		Fight(control, "americaBoss1GamePool", 70, "backByHit", "frontByHit");
 		Fight(control, "americaBoss2GamePool", 70, "backByHit", "frontByHit");
+		NoErrorsButPoolFill();
+	}
+
+	// An enemy of a pool at one level, killed and faded back into its pool, then spawned again at another, far from the
+	// spawn points and the fighter: the same copy comes back to life with the new level's texture (named, if the kind has
+	// them), and a wanderer killed where its path ends falls, fades and goes back to its pool again.
+	static MonoBehaviour Reuse(MonoBehaviour control, string pool, int first, int then, string texture) {
+		GameObject e = Enemies.Spawn(control, pool, new Vector3(5, 0, 9), first);
+		Engine.Run(5);
+		Assert.True(Enemies.Slay(300, () => !e.active), e.name + " goes back to its pool");
+		Assert.Same(e, Enemies.Spawn(control, pool, new Vector3(5, 0, -60), then));
+		Engine.Run(30);
+		Assert.False(e.animation.IsPlaying("fall"), e.name + " lives again");
+		MonoBehaviour script = Enemies.Script(e);
+		if (texture != null) Assert.Same(Enemies.Get(script, texture), ((GameObject)Enemies.Get(script, "mybody")).renderer.material.mainTexture);
+		for (int i = 0; i < 900 && Enemies.Get(script, "path") is Vector3[] path && (int)Enemies.Get(script, "pathIndex") < path.Length; i++) Engine.Frame();
+		Assert.True(Enemies.Slay(300, () => !e.active), e.name + " goes back to its pool again");
+		return script;
+	}
+
+	[Fact]
+	public void AnEnemyBackFromItsPoolAtAnotherLevelShowsThatLevelsTextureAndStyleAndDiesAgain() {
+		Run.New();
+		Enemies.Stage(7);
+		Engine.Run(2);
+		AllControl.player.transform.position = new Vector3(-60, 0, 60);
+		MonoBehaviour control = WelrorixEnemyControl.welrorixEnemyControl;
+		Reuse(control, "policeGamePool", 5, 12, "texture2");
+		Reuse(control, "black1GamePool", 5, 22, "texture2");
+		Assert.Equal(2, Enemies.Get(Reuse(control, "man1GamePool", 1, 4, null), "styleNum"));
+		Reuse(control, "womamGamePool", 1, 4, null);
+		Run.Restart();
+		Enemies.Stage(12);
+		Engine.Run(2);
+		AllControl.player.transform.position = new Vector3(-60, 0, 60);
+		control = ChinaEnemyControl.chinaEnemyControlScript;
+		Reuse(control, "woodManGamePool", 30, 38, "texture2");
+		Reuse(control, "heshangGamePool", 40, 43, "texture2");
+		Reuse(control, "qiutuGamePool", 55, 63, "texture2");
 		NoErrorsButPoolFill();
 	}
 }

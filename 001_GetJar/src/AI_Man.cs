@@ -311,7 +311,8 @@ public class AI_Man : MonoBehaviour {
 		#endregion
 		
 		// Every 3 seconds a living enemy that has moved less than 1.5 units since the last check
-		// is sent a new spawn target; this check also restores full alpha and the shadow.
+		// is sent a new spawn target, as is one back from the pool, whose repathing stopped when
+		// it was put away; this check also restores full alpha and the shadow.
 		if (nowHpOfEmpty <= 0) {
 			myAnimation.Play ("fall");
 		} else if (Time.time > notMoveTime) {
@@ -320,7 +321,7 @@ public class AI_Man : MonoBehaviour {
 			shadow.active = true;
 			mybody.renderer.material.color = color;
 			float targetDistance = Vector3.Distance (lastPosition, tr.position);
-			if (targetDistance < 1.5f) {
+			if (targetDistance < 1.5f || ifStartSeeker) {
 				if (ifStartSeeker) {
 					seeker.OnEnable();
 					ifStartSeeker = false;
@@ -329,7 +330,7 @@ public class AI_Man : MonoBehaviour {
 			} else {
 				lastPosition = tr.position;
 			}
-			notMoveTime = notMoveTime + 3;
+			notMoveTime = Time.time + 3;
 		}
 
 		#region "移动控制"
@@ -342,6 +343,8 @@ public class AI_Man : MonoBehaviour {
 		if (!controller.isGrounded) {
 			moveDirection.y -= gravity * Time.deltaTime;
 			controller.Move(moveDirection);
+		} else {
+			moveDirection.y = 0;
 		}
 		
 		
@@ -509,8 +512,8 @@ public class AI_Man : MonoBehaviour {
 
 	#region 设置等级
 	/// <summary>
-	/// Prepares a pooled enemy for reuse: full opacity, shadow, full hit points for the level and
-	/// the opaque material again.
+	/// Prepares a pooled enemy for reuse: full opacity, shadow, full hit points for the level, the
+	/// opaque material again and the level's style.
 	/// </summary>
 	public void SetLevel(int level){
 		myLevel = level;
@@ -522,6 +525,17 @@ public class AI_Man : MonoBehaviour {
 		empty1.fullBlood();
 		nowHpOfEmpty = empty1.getEmptyBloodNow ();
 		myMaterialchild.renderer.material = feitoumingMaterial;
+		// The style as Start picks it, so that a reused enemy takes its new level's; any other
+		// level walks.
+		if (myLevel == 2 || myLevel == 3) {
+			styleNum = 1;
+		}
+		else if(myLevel == 4 || myLevel == 5){
+			styleNum = 2;
+		}
+		else {
+			styleNum = 0;
+		}
 	}
 	#endregion
 }

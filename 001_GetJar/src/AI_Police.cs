@@ -302,7 +302,7 @@ public class AI_Police : MonoBehaviour {
 
 		tr.position += moveSmall;
 		tr.position -= moveSmall;
-			// This check runs about once a second because notMoveTime advances by 1 each time;
+			// This check runs about once a second, as each check sets notMoveTime a second on;
 			// moving less than 1.5 units since the last check counts as stuck and picks a new
 			// position to path to.
 			if (Time.time > notMoveTime){
@@ -313,9 +313,10 @@ public class AI_Police : MonoBehaviour {
 				mybody.renderer.material.color = color;
 			
 				float lastPositionDistance =Vector3.Distance (lastPosition,tr.position );
-					if (lastPositionDistance <1.5f){					
+					if (lastPositionDistance <1.5f || ifStartSeeker == true){					
 						// SetLevel sets ifStartSeeker on reuse, so the seeker is re-enabled only
-						// once, at the first stuck check after respawn.
+						// once, at the first check after respawn, which also counts as stuck: the
+						// new path restarts the repathing that stopped when the pool put it away.
 						if (ifStartSeeker == true){	
 							
 						seeker.OnEnable();
@@ -328,7 +329,7 @@ public class AI_Police : MonoBehaviour {
 					else{
 						lastPosition = tr.position;
 					}
-					notMoveTime += 1;
+					notMoveTime = Time.time + 1;
 				}		
 		}
 
@@ -341,6 +342,9 @@ public class AI_Police : MonoBehaviour {
 		if (controller.isGrounded !=true){
 			moveDirection.y -= gravity * Time.deltaTime;
 			controller.Move(moveDirection);
+		}
+		else{
+			moveDirection.y = 0;
 		}
 		// The first frame of the fall drops coins once; ifDropCoin then stays false so the
 		// fall-end branch below reports the death only once.
@@ -626,6 +630,9 @@ public class AI_Police : MonoBehaviour {
 	public void SetLevel(int level){
 		myLevel = level;
 		color.a = 1f;
+		mybody.renderer.material = feitoumingMaterial;
+		// The fall clip holds its last frame until stopped, and would end the new life at once.
+		myAnimation.Stop();
 		
 		//idle homing动画速度
 		myAnimation["idle"].speed = 1f+(level-5)*0.05f;
@@ -641,7 +648,6 @@ public class AI_Police : MonoBehaviour {
 		ifStartSeeker = true;	
 		//换模型
 		SetTexture();
-		mybody.renderer.material = feitoumingMaterial;
 	
 	}
 	

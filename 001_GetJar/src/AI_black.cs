@@ -462,8 +462,9 @@ public class AI_Black : MonoBehaviour {
 				
 				float  nowRange = Vector3.Distance(lastPosition , tr.position);
 				// If the enemy moved less than 1.5 units in the last second it counts as stuck and
-				// repaths. The seeker is turned back on once after a SetLevel reuse.
-				if(nowRange < 1.5f)
+				// repaths. The seeker is turned back on once after a SetLevel reuse, when it repaths
+				// too: the repathing stopped when the pool put the enemy away.
+				if(nowRange < 1.5f || ifStartSeeker)
 				{
 					if(ifStartSeeker)
 				{
@@ -478,8 +479,8 @@ public class AI_Black : MonoBehaviour {
 						lastPosition = tr.position;
 					}
 					
-					// Adding one per check keeps the stuck test to once per second of game time.
-					notMoveTime = notMoveTime+1;
+					// A second on from each check keeps the stuck test to once per second of game time.
+					notMoveTime = Time.time+1;
 			}
 		
 		
@@ -501,6 +502,10 @@ public class AI_Black : MonoBehaviour {
 		if (!controller.isGrounded) {
 			moveDirection.y -= gravity * Time.deltaTime; 
 			controller.Move(moveDirection);
+		}
+		else
+		{
+			moveDirection.y = 0;
 		}
 		
 		// While fall is playing, coins drop once. ifDropCoin then turns false so the next branch
@@ -861,8 +866,11 @@ public class AI_Black : MonoBehaviour {
 		color.a = 1.0f;
 		shadow.active = true;
 		
+		mybody.renderer.material = feitoumingMaterial;
 		mybody.renderer.material.color = color;
 		ifDisapper2 = false;
+		// The fall clip holds its last frame until stopped, and would end the new life at once.
+		myAniamtion.Stop();
 
 		// Animation speed grows 5% per level over 5. At level 25, idle runs at 2.0 and hit at 2.3;
 		// below level 5 they slow down.
@@ -877,8 +885,6 @@ public class AI_Black : MonoBehaviour {
 		
 		 SetTexture();
 		 ifStartSeeker = true;
-		
-		mybody.renderer.material = feitoumingMaterial;
 
 	}
 	

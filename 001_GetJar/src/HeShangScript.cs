@@ -360,13 +360,13 @@ public class HeShangScript : MonoBehaviour {
 		color.a=1;
 		thisTime=2f;
 		shadow.active=true;
+		mybody.renderer.material=feitoumingMaterial;
 		mybody.renderer.material.color=color;
 		ifDisapper2=false;
 		empty1.setLevel (myLevel);
 		empty1.fullBlood();
 		nowHpOfEmpty=empty1.getEmptyBloodNow();
 		SetTexture();
-		mybody.renderer.material=feitoumingMaterial;
 	}
 	
 	public void SetTexture(){

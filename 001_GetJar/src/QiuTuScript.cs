@@ -391,13 +391,14 @@ public class QiuTuScript : MonoBehaviour {
 	
 	/// <summary>
 	/// Resets everything a pooled foe changed while dying; the material swap back to opaque comes
-	/// last.
+	/// before the colour and texture, which go on the material shown.
 	/// </summary>
 	public void SetLevel(int level){
 		myLevel=level;
 		color.a=1;
 		thisTime=2.0f;
 		shadow.active=true;
+		mybody.renderer.material=feitoumingMaterial;//设置材料球
 		mybody.renderer.material.color=color;
 		ifDisapper2=false;
 		empty1.setLevel(myLevel);
@@ -405,8 +406,6 @@ public class QiuTuScript : MonoBehaviour {
 		nowHpOfEmpty=empty1.getEmptyBloodNow();
 		
 		SetTexture();
-		
-		mybody.renderer.material=feitoumingMaterial;//设置材料球
 	}
 	
 	/// <summary>

@@ -157,6 +157,15 @@ public class WomanScript : MonoBehaviour {
 		// The opaque material goes on the child renderer, the same one that gets the transparent
 		// material on death.
 		myMaterialchild.renderer.material=feitoumingMaterial;//设置材料球
+		// The style as Start picks it, so that a reused foe takes its new level's; any other
+		// level walks.
+		if(myLevel==2||myLevel==3){
+			styleNum=1;
+		}else if(myLevel==4||myLevel==5){
+			styleNum=2;
+		}else{
+			styleNum=0;
+		}
 	}
 	
 	public void OnPathComplete (Path p) {
@@ -315,14 +324,15 @@ public class WomanScript : MonoBehaviour {
 		}else
 		{
 			// Runs once per second of game time. If the foe moved less than 1.5 units since the
-			// last check, it counts as stuck and gets a new target.
+			// last check, or is back from the pool, whose repathing stopped when it was put away,
+			// it counts as stuck and gets a new target.
 			if(Time.time>notMoveTime){
 				color.a=1;
 				shadow.active=true;
 				mybody.renderer.material.color=color;
 				//获取目前和上一次位置的距离
 				float distance=Vector3.Distance(lastPosition,tr.position);
-				if(distance<1.5){
+				if(distance<1.5||ifStartSeeker==true){
 						
 					if(ifStartSeeker==true){
 						seeker.OnEnable();
@@ -334,7 +344,7 @@ public class WomanScript : MonoBehaviour {
 					//当发生移动后，赋给最后的位置，那么下一秒的循环可以判断距离判断怪物是否在移动
 					lastPosition=tr.position;
 				}
-				notMoveTime+=1;
+				notMoveTime=Time.time+1;
 			}
 		}
 		
@@ -357,6 +367,8 @@ public class WomanScript : MonoBehaviour {
 		if(!controller.isGrounded){
 					moveDirection.y -= gravity * Time.deltaTime;
 					controller.Move(moveDirection);
+		}else{
+			moveDirection.y=0;
 		}
 		
 		

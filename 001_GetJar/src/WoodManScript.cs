@@ -375,13 +375,13 @@ public class WoodManScript : MonoBehaviour {
 		color.a = 1;
 		thisTime = 2f;
 		shadow.active = true;
+		mybody.renderer.material = feitoumingMaterial;
 		mybody.renderer.material.color = color;
 		ifDisapper2 = false;
 		empty1.setLevel(myLevel);
 		empty1.fullBlood();
 		nowHpOfEmpty = empty1.getEmptyBloodNow();
 		SetTexture();
-		mybody.renderer.material = feitoumingMaterial;
 	}
 	
 	/// <summary>

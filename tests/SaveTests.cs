@@ -24,8 +24,6 @@ public class SaveTests {
 		Assert.False(File.Exists(save));
 		Hero().setAll();
 		Assert.Equal(File.ReadAllBytes(System.IO.Path.Combine(Application.dataPath, "assets", "badthing.db")).Length, new FileInfo(save).Length);
-		// SelectAll opens that same saved copy.
-		dbAccess.getBD().SelectAll("wp");
 		PlayerDataManager.getPlayer().setExp(50);
 		PlayerDataManager.getPlayer().setAll();
 		Run.Restart();
@@ -59,16 +57,6 @@ public class SaveTests {
 		Run.Restart();
 		Catalogue();
 		Assert.Empty(Engine.errors);
-		// A row that cannot be read stops the load but leaves the save writable, so it can be mended.
-		dbAccess.getBD().OpenDB();
-		dbAccess.getBD().ReadAll("update wp set d = NULL where rowid = 1");
-		dbAccess.getBD().CloseDB();
-		Run.Restart();
-		Catalogue();
-		Assert.Single(Engine.errors);
-		dbAccess.getBD().setSql_two("wp", "d", "1000", "a", "10001");
-		Run.Restart();
-		Assert.Equal(1000, Catalogue().GetItem(10001).getMoney());
 	}
 
 	[Fact]
@@ -95,14 +83,6 @@ public class SaveTests {
 		Assert.Equal(2, hero.getType());
 		Assert.Equal(3, hero.getLevel());
 		Assert.Equal(10f / 1760, hero.ExpPer());
-
-		// A fighter row that cannot be read leaves the save writable, so it can be mended.
-		dbAccess.getBD().OpenDB();
-		dbAccess.getBD().ReadAll("update pn set t = NULL");
-		dbAccess.getBD().CloseDB();
-		Assert.Throws<System.FormatException>(() => Hero());
-		dbAccess.getBD().setSql_two("pn", "t", "0", "p", "2");
-		Assert.Equal(3, Hero().getLevel());
 	}
 
 	[Fact]

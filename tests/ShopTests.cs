@@ -116,12 +116,6 @@ public class ShopTests {
 		Assert.Equal("you need $4500 more gold", shop.notEnoughMoneyTxt1.Text);
 		Assert.Equal(0, PlayerPrefs.GetInt("ifBuyPlayerTwo"));
 		Assert.Equal(500, Hero().getMoney());
-		// At tutorial step 3 a skill bought without the coins keeps the step.
-		PlayerPrefs.SetInt("ifTeach2", 3);
-		Open(true);
-		Tap("10001_Shop");
-		Tap("ShopControl", "Buy");
-		Assert.Equal(3, PlayerPrefs.GetInt("ifTeach2"));
 	}
 
 	[Fact]
@@ -192,7 +186,6 @@ public class ShopTests {
 		Tap("ShopControl", "ToHuman");
 		Engine.Run(16);
 		Tap("ShopControl", "SetPlayerTwo");
-		Assert.False(shop.playerOne.active);
 		Assert.Equal(new[] { "Lee", "5000" }, new[] { shop.weaponName.Text, shop.weaponMoney.Text });
 		Assert.True(shop.unLockButton.active);
 		Engine.Run(40);

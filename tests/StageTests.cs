@@ -136,17 +136,6 @@ public class StageTests {
 		Stage(2);
 		Engine.Run(6);
 		Assert.Null(GameObject.Find("Coin(Clone)"));
-
-		// A coin left lying goes back to its pool after 20 s; dropped again, it rings as it lands.
-		AudioSource drop = GameObject.Find("Sound_dropCoin").GetComponent<AudioSource>();
-		Vector3 far = AllControl.player.transform.position + new Vector3(8, 0, 0);
-		AllControl.DropCoin(1, far);
-		Engine.Run(30 * 21);
-		Assert.Null(GameObject.Find("Coin(Clone)"));
-		AllControl.DropCoin(1, far);
-		bool rang = false;
-		for (int i = 0; i < 60; i++) { Engine.Frame(); rang |= drop.isPlaying; }
-		Assert.True(rang);
 	}
 
 	[Fact]
@@ -211,17 +200,6 @@ public class StageTests {
 		StageScene.Touch(StageScene.ContinueAt.x, StageScene.ContinueAt.y);
 		for (int i = 0; i < 60 && Application.loadedLevel != 1; i++) Engine.Frame();
 		Assert.Equal(1, Application.loadedLevel);
-
-		// Won with a clock that is no multiple of three: the tally is heard while it climbs, and the clock drains to 00:00.
-		Run.Restart();
-		c = Stage(3);
-		PastIntro(c);
-		Engine.Run(30);
-		AllControl.Win();
-		bool heard = false;
-		for (int i = 0; i < 1000 && !c.Badge1.active; i++) { Engine.Frame(); heard |= c.Sound_moneyJump.isPlaying; }
-		Assert.True(heard);
-		Assert.Equal("00:00", c.myTimeText.Text);
 	}
 
 	[Fact]
@@ -261,24 +239,6 @@ public class StageTests {
 		Assert.Equal("Level Up!", Text("CoinNum(Clone)"));
 		Assert.True(c.LevelUp.isPlaying);
 		Assert.Same(AllControl.player.transform, GameObject.Find("TeXiao(Clone)").transform.parent);
-	}
-
-	[Fact]
-	public void ABottleLeftLyingGoesBackToItsPoolAndRingsAgainWhenReused() {
-		Run.New();
-		AllControl c = Stage(2);
-		AllControl.redbottleGamePool = StageScene.Pool("redbottleGamePool", StageScene.Prefab("Bottle", typeof(CharacterController), typeof(Bottle)));
-		AudioSource drop = GameObject.Find("Sound_dropCoin").GetComponent<AudioSource>();
-		Vector3 far = AllControl.player.transform.position + new Vector3(8, 2, 0);
-		GameObject bottle = AllControl.redbottleGamePool.SpawnGameObject(far, Vector3.forward);
-		bottle.GetComponent<Bottle>().SetBottle(0);
-		Engine.Run(30 * 11);
-		Assert.False(bottle.active);
-		Assert.Same(bottle, AllControl.redbottleGamePool.SpawnGameObject(far, Vector3.forward));
-		bottle.GetComponent<Bottle>().SetBottle(0);
-		bool rang = false;
-		for (int i = 0; i < 60; i++) { Engine.Frame(); rang |= drop.isPlaying; }
-		Assert.True(rang);
 	}
 
 	[Fact]

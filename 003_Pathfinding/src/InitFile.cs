@@ -29,53 +29,53 @@ public class InitFile : MonoBehaviour {
 			// A row that fails to load still closes the reader and connection, so the save is not
 			// left locked.
 			try{
-				while(reader.Read()){
+			while(reader.Read()){
 				
-					if(!reader.IsDBNull(16))
+				if(!reader.IsDBNull(16))
+				{
+					Item item_info = new Item();
+					item_info.ItemCal(reader);
+					// Column 16 decides where the row goes: -500 to -1 goes to the shop. A
+					// positive key whose remainder by 118 is 98 to 102 goes to an equip slot.
+					// Anything else (0, below -500, other remainders) goes to the bag along with
+					// the key.
+					int item_key = KeyToInt(reader.GetValue(16));
+					if(item_key < 0 && item_key >= -500)
 					{
-						Item item_info = new Item();
-						item_info.ItemCal(reader);
-						// Column 16 decides where the row goes: -500 to -1 goes to the shop. A
-						// positive key whose remainder by 118 is 98 to 102 goes to an equip slot.
-						// Anything else (0, below -500, other remainders) goes to the bag along with
-						// the key.
-						int item_key = KeyToInt(reader.GetValue(16));
-						if(item_key < 0 && item_key >= -500)
+						im.AddShop(item_info);
+					}else if(item_key > 0 && item_key%equipkey >= equipkeyvalue && item_key%equipkey <= equipkeyvaluejiezhili)
+					{
+						// For example, key 216 gives 216 % 118 = 98, so slot and index come from
+						// columns 15 and 14 minus 1. Key 217 gives 99, so slot 2, index 0.
+						if(item_key%equipkey == equipkeyvalue)
 						{
-							im.AddShop(item_info);
-						}else if(item_key > 0 && item_key%equipkey >= equipkeyvalue && item_key%equipkey <= equipkeyvaluejiezhili)
+							im.AddEquip(KeyToInt(reader.GetValue(15)) - 1,KeyToInt(reader.GetValue(14)) - 1, item_info);
+						}else if(item_key%equipkey == equipkeyvalueshoebao)
 						{
-							// For example, key 216 gives 216 % 118 = 98, so slot and index come from
-							// columns 15 and 14 minus 1. Key 217 gives 99, so slot 2, index 0.
-							if(item_key%equipkey == equipkeyvalue)
-							{
-								im.AddEquip(KeyToInt(reader.GetValue(15)) - 1,KeyToInt(reader.GetValue(14)) - 1, item_info);
-							}else if(item_key%equipkey == equipkeyvalueshoebao)
-							{
-								im.AddEquip(2,0, item_info);
-							}else if(item_key%equipkey == equipkeyvalueshoeli)
-							{
-								im.AddEquip(2,1, item_info);
-							}else if(item_key%equipkey == equipkeyvaluejiezhibao)
-							{
-								im.AddEquip(3,0, item_info);
-							}else if(item_key%equipkey == equipkeyvaluejiezhili)
-							{
-								im.AddEquip(3,1, item_info);
-							}
-						}else{
-							im.AddBag(item_info, item_key);
+							im.AddEquip(2,0, item_info);
+						}else if(item_key%equipkey == equipkeyvalueshoeli)
+						{
+							im.AddEquip(2,1, item_info);
+						}else if(item_key%equipkey == equipkeyvaluejiezhibao)
+						{
+							im.AddEquip(3,0, item_info);
+						}else if(item_key%equipkey == equipkeyvaluejiezhili)
+						{
+							im.AddEquip(3,1, item_info);
 						}
 					}else{
-						// Reading stops at the first row with no column 16 value, so rows after it are
-						// never loaded.
-						break;
+						im.AddBag(item_info, item_key);
 					}
-				
-				
+				}else{
+					// Reading stops at the first row with no column 16 value, so rows after it are
+					// never loaded.
+					break;
 				}
+				
+				
+			}
 			}finally{
-				dbAccess.getBD().CloseDB();
+			dbAccess.getBD().CloseDB();
 			}
 		}else{
 			sql = "SELECT * FROM  weapon";

@@ -149,45 +149,45 @@ public class PlayerDataManager
         // left locked.
         try
         {
-            if (reader.Read())
-            {
-                name = KeyToString(reader.GetValue(0));
-                level = KeyToInt(reader.GetValue(1));
-				// A stored level of 0 is treated as 1.
-				if(level==0)
-				{
-					level=1;
-				}
-                money = KeyToInt(reader.GetValue(2));
-                task = KeyToInt(reader.GetValue(3));
-                achievement = KeyToInt(reader.GetValue(4));
-                skill = KeyToString(reader.GetValue(5));
-                expNow = KeyToInt(reader.GetValue(6));
-				if(level==1)
-				{
+        if (reader.Read())
+        {
+            name = KeyToString(reader.GetValue(0));
+            level = KeyToInt(reader.GetValue(1));
+			// A stored level of 0 is treated as 1.
+			if(level==0)
+			{
+				level=1;
+			}
+            money = KeyToInt(reader.GetValue(2));
+            task = KeyToInt(reader.GetValue(3));
+            achievement = KeyToInt(reader.GetValue(4));
+            skill = KeyToString(reader.GetValue(5));
+            expNow = KeyToInt(reader.GetValue(6));
+			if(level==1)
+			{
 				
-					expNextLevel=100;
+				expNextLevel=100;
 				
-				}else if(level==2)
-				{
+			}else if(level==2)
+			{
 				
-					expNextLevel=240;
+				expNextLevel=240;
 				
-				}else
-				{
+			}else
+			{
 				
-					// Level 3 needs ((5*6*4*3)+80)*4 = 1760. This formula must match setLevel.
-					expNextLevel=((level+2)*(level+3) * (level+1) * level+80)*4;				
+				// Level 3 needs ((5*6*4*3)+80)*4 = 1760. This formula must match setLevel.
+				expNextLevel=((level+2)*(level+3) * (level+1) * level+80)*4;				
 				
 				
-				}
+			}
 
 
-            }
+        }
         }
         finally
         {
-            dbAccess.getBD().CloseDB();
+        dbAccess.getBD().CloseDB();
         }
 		
 		
@@ -200,36 +200,36 @@ public class PlayerDataManager
 
         try
         {
-            if (reader.Read())
-            {
-                mhp = KeyToFloat(reader.GetValue(1));
+        if (reader.Read())
+        {
+            mhp = KeyToFloat(reader.GetValue(1));
 
-                mAddHp = KeyToFloat(reader.GetValue(2));
+            mAddHp = KeyToFloat(reader.GetValue(2));
 
-                m_atk = KeyToFloat(reader.GetValue(3));
+            m_atk = KeyToFloat(reader.GetValue(3));
 
-                m_atkAdd = KeyToFloat(reader.GetValue(4));
+            m_atkAdd = KeyToFloat(reader.GetValue(4));
 
-                m_def = KeyToFloat(reader.GetValue(5));
+            m_def = KeyToFloat(reader.GetValue(5));
 
-                m_defAdd = KeyToFloat(reader.GetValue(6));
+            m_defAdd = KeyToFloat(reader.GetValue(6));
 
-                m_agi = KeyToFloat(reader.GetValue(7));
+            m_agi = KeyToFloat(reader.GetValue(7));
 
-                m_agiAdd = KeyToFloat(reader.GetValue(8));
+            m_agiAdd = KeyToFloat(reader.GetValue(8));
 
-                atkspeed1 = KeyToFloat(reader.GetValue(9));
+            atkspeed1 = KeyToFloat(reader.GetValue(9));
 
-                atkspeed2 = KeyToFloat(reader.GetValue(10));
+            atkspeed2 = KeyToFloat(reader.GetValue(10));
 
-                movespeed1 = KeyToFloat(reader.GetValue(11));
+            movespeed1 = KeyToFloat(reader.GetValue(11));
 
-                movespeed2 = KeyToFloat(reader.GetValue(12));
-            }
+            movespeed2 = KeyToFloat(reader.GetValue(12));
+        }
         }
         finally
         {
-            dbAccess.getBD().CloseDB();
+        dbAccess.getBD().CloseDB();
         }
         cal();
 

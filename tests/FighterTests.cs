@@ -65,6 +65,19 @@ public class FighterTests {
 		for (int i = 0; i < times.Length; i++) Assert.InRange(blows[i], (int)(atk * times[i] * 95 / 100), (int)(atk * times[i] * 104 / 100));
 	}
 
+	// How far to a side of its swing each new hit box of the combos comes out from the fighter.
+	static List<float> Sides(int fighter, params int[][] combos) {
+		List<float> side = new List<float>();
+		HashSet<GameObject> last = new HashSet<GameObject>();
+		foreach (int[] taps in combos)
+			Combo(fighter, true, taps, () => {
+				GameObject[] boxes = GameObject.FindGameObjectsWithTag("playerHitBox");
+				foreach (GameObject box in boxes) if (!last.Contains(box)) side.Add(Vector3.Dot(box.transform.position - AllControl.player.transform.position, box.transform.right));
+				last = new HashSet<GameObject>(boxes);
+			});
+		return side;
+	}
+
 	[Fact]
 	public void FighterOnesCombosHitTheTargetThroughThePoolWithTheirMultipliersAndCosts() {
 		var a = Combo(1, true, new[] { 1 });
@@ -83,14 +96,7 @@ public class FighterTests {
 		Blows(ab.blows, 2);
 		Assert.Equal(new[] { 5.5 }, ab.costs);
 		// Each box comes out from the fighter straight along its swing, none off to a side.
-		List<float> side = new List<float>();
-		HashSet<GameObject> last = new HashSet<GameObject>();
-		Combo(1, true, new[] { 1, 1, 1 }, () => {
-			GameObject[] boxes = GameObject.FindGameObjectsWithTag("playerHitBox");
-			foreach (GameObject box in boxes) if (!last.Contains(box)) side.Add(Vector3.Dot(box.transform.position - AllControl.player.transform.position, box.transform.right));
-			last = new HashSet<GameObject>(boxes);
-		});
-		Assert.All(side, d => Assert.InRange(d, -0.2f, 0.2f));
+		Assert.All(Sides(1, new[] { 1, 1, 1 }), d => Assert.InRange(d, -0.2f, 0.2f));
 	}
 
 	[Fact]
@@ -120,15 +126,7 @@ public class FighterTests {
 		Engine.Run(45);
 		Assert.False(whirl.active);
 		// Each box comes out from the fighter straight along its swing, none off to a side.
-		List<float> side = new List<float>();
-		HashSet<GameObject> last = new HashSet<GameObject>();
-		foreach (int[] taps in new[] { new[] { 1, 1, 1 }, new[] { 2, 2, 2 }, new[] { 1, 2 } })
-			Combo(2, true, taps, () => {
-				GameObject[] boxes = GameObject.FindGameObjectsWithTag("playerHitBox");
-				foreach (GameObject box in boxes) if (!last.Contains(box)) side.Add(Vector3.Dot(box.transform.position - AllControl.player.transform.position, box.transform.right));
-				last = new HashSet<GameObject>(boxes);
-			});
-		Assert.All(side, d => Assert.InRange(d, -0.2f, 0.2f));
+		Assert.All(Sides(2, new[] { 1, 1, 1 }, new[] { 2, 2, 2 }, new[] { 1, 2 }), d => Assert.InRange(d, -0.2f, 0.2f));
 	}
 
 	[Fact]

@@ -241,9 +241,9 @@ public class BeginControl : MonoBehaviour
             {
                 lastDatu.transform.localPosition = dposition1;
             }
-            // The cast result is used without a null check, so a "d" object with this number must
+            // The result is used without a null check, so a "d" object with this number must
             // exist in the scene.
-            GameObject obj = (GameObject)GameObject.Find("d" + index);
+            GameObject obj = GameObject.Find("d" + index);
             // The tapped object moves to dposition2, which differs from dposition1 only in z (-2.2
             // against -0.4). It is remembered so that the next tap can move it back.
             obj.transform.localPosition = dposition2;
@@ -940,7 +940,7 @@ public class BeginControl : MonoBehaviour
         {
 
             //坐標位置改變
-            GameObject wenhao1 = (GameObject)GameObject.Find("wenhao1");
+            GameObject wenhao1 = GameObject.Find("wenhao1");
             if (wenhao1)
             {
                 wenhao1.transform.position = wenhao1.transform.position + xiaowenhaoPosition;
@@ -951,7 +951,7 @@ public class BeginControl : MonoBehaviour
 
         if (PocketFighter02Num == 1)//xiaoicon
         {
-            GameObject wenhao2 = (GameObject)GameObject.Find("wenhao2");
+            GameObject wenhao2 = GameObject.Find("wenhao2");
             if (wenhao2)
             {
                 wenhao2.transform.position = wenhao2.transform.position + xiaowenhaoPosition;
@@ -960,7 +960,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter03Num == 1)//xiaoicon
         {
-            GameObject wenhao3 = (GameObject)GameObject.Find("wenhao3");
+            GameObject wenhao3 = GameObject.Find("wenhao3");
             if (wenhao3)
             {
                 wenhao3.transform.position = wenhao3.transform.position + xiaowenhaoPosition;
@@ -969,7 +969,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter04Num == 1)//xiaoicon
         {
-            GameObject wenhao4 = (GameObject)GameObject.Find("wenhao4");
+            GameObject wenhao4 = GameObject.Find("wenhao4");
             if (wenhao4)
             {
                 wenhao4.transform.position = wenhao4.transform.position + xiaowenhaoPosition;
@@ -978,7 +978,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter05Num == 1)//xiaoicon
         {
-            GameObject wenhao5 = (GameObject)GameObject.Find("wenhao5");
+            GameObject wenhao5 = GameObject.Find("wenhao5");
             if (wenhao5)
             {
                 wenhao5.transform.position = wenhao5.transform.position + xiaowenhaoPosition;
@@ -987,7 +987,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter06Num == 1)//xiaoicon
         {
-            GameObject wenhao6 = (GameObject)GameObject.Find("wenhao6");
+            GameObject wenhao6 = GameObject.Find("wenhao6");
             if (wenhao6)
             {
                 wenhao6.transform.position = wenhao6.transform.position + xiaowenhaoPosition;
@@ -998,7 +998,7 @@ public class BeginControl : MonoBehaviour
         if (PocketFighter07Num == 1)//xiaoicon
         {
 
-            GameObject wenhao7 = (GameObject)GameObject.Find("wenhao7");
+            GameObject wenhao7 = GameObject.Find("wenhao7");
             if (wenhao7)
             {
                 wenhao7.transform.position = wenhao7.transform.position + xiaowenhaoPosition;
@@ -1009,7 +1009,7 @@ public class BeginControl : MonoBehaviour
 
         if (PocketFighter08Num == 1)//xiaoicon
         {
-            GameObject wenhao8 = (GameObject)GameObject.Find("wenhao8");
+            GameObject wenhao8 = GameObject.Find("wenhao8");
             if (wenhao8)
             {
                 wenhao8.transform.position = wenhao8.transform.position + xiaowenhaoPosition;
@@ -1018,7 +1018,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter09Num == 1)//xiaoicon
         {
-            GameObject wenhao9 = (GameObject)GameObject.Find("wenhao9");
+            GameObject wenhao9 = GameObject.Find("wenhao9");
             if (wenhao9)
             {
                 wenhao9.transform.position = wenhao9.transform.position + xiaowenhaoPosition;
@@ -1027,7 +1027,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter10Num == 1)//xiaoicon
         {
-            GameObject wenhao10 = (GameObject)GameObject.Find("wenhao10");
+            GameObject wenhao10 = GameObject.Find("wenhao10");
             if (wenhao10)
             {
                 wenhao10.transform.position = wenhao10.transform.position + xiaowenhaoPosition;
@@ -1036,7 +1036,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter11Num == 1)//xiaoicon
         {
-            GameObject wenhao11 = (GameObject)GameObject.Find("wenhao11");
+            GameObject wenhao11 = GameObject.Find("wenhao11");
             if (wenhao11)
             {
                 wenhao11.transform.position = wenhao11.transform.position + xiaowenhaoPosition;
@@ -1045,7 +1045,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter12Num == 1)//xiaoicon
         {
-            GameObject wenhao12 = (GameObject)GameObject.Find("wenhao12");
+            GameObject wenhao12 = GameObject.Find("wenhao12");
             if (wenhao12)
             {
                 wenhao12.transform.position = wenhao12.transform.position + xiaowenhaoPosition;
@@ -1054,7 +1054,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter13Num == 1)//xiaoicon
         {
-            GameObject wenhao13 = (GameObject)GameObject.Find("wenhao13");
+            GameObject wenhao13 = GameObject.Find("wenhao13");
             if (wenhao13)
             {
                 wenhao13.transform.position = wenhao13.transform.position + xiaowenhaoPosition;
@@ -1064,7 +1064,7 @@ public class BeginControl : MonoBehaviour
 
         if (PocketFighter14Num == 1)//xiaoicon
         {
-            GameObject wenhao14 = (GameObject)GameObject.Find("wenhao14");
+            GameObject wenhao14 = GameObject.Find("wenhao14");
             if (wenhao14)
             {
                 wenhao14.transform.position = wenhao14.transform.position + xiaowenhaoPosition;
@@ -1078,7 +1078,7 @@ public class BeginControl : MonoBehaviour
         // the stored value equals 300 exactly.
         if (PocketFighter15Num == 1)//xiaoicon
         {
-            GameObject wenhao15 = (GameObject)GameObject.Find("wenhao15");
+            GameObject wenhao15 = GameObject.Find("wenhao15");
             if (wenhao15)
             {
                 wenhao15.transform.position = wenhao15.transform.position + xiaowenhaoPosition;
@@ -1087,7 +1087,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter16Num == 300)//xiaoicon
         {
-            GameObject wenhao16 = (GameObject)GameObject.Find("wenhao16");
+            GameObject wenhao16 = GameObject.Find("wenhao16");
             if (wenhao16)
             {
                 wenhao16.transform.position = wenhao16.transform.position + xiaowenhaoPosition;
@@ -1096,7 +1096,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter17Num == 300)//xiaoicon
         {
-            GameObject wenhao17 = (GameObject)GameObject.Find("wenhao17");
+            GameObject wenhao17 = GameObject.Find("wenhao17");
             if (wenhao17)
             {
                 wenhao17.transform.position = wenhao17.transform.position + xiaowenhaoPosition;
@@ -1105,7 +1105,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter18Num == 300)//xiaoicon
         {
-            GameObject wenhao18 = (GameObject)GameObject.Find("wenhao18");
+            GameObject wenhao18 = GameObject.Find("wenhao18");
             if (wenhao18)
             {
                 wenhao18.transform.position = wenhao18.transform.position + xiaowenhaoPosition;
@@ -1114,7 +1114,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter19Num == 1)//xiaoicon
         {
-            GameObject wenhao19 = (GameObject)GameObject.Find("wenhao19");
+            GameObject wenhao19 = GameObject.Find("wenhao19");
             if (wenhao19)
             {
                 wenhao19.transform.position = wenhao19.transform.position + xiaowenhaoPosition;
@@ -1123,7 +1123,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter20Num == 1)//xiaoicon
         {
-            GameObject wenhao20 = (GameObject)GameObject.Find("wenhao20");
+            GameObject wenhao20 = GameObject.Find("wenhao20");
             if (wenhao20)
             {
                 wenhao20.transform.position = wenhao20.transform.position + xiaowenhaoPosition;
@@ -1132,7 +1132,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter21Num == 1)//xiaoicon
         {
-            GameObject wenhao21 = (GameObject)GameObject.Find("wenhao21");
+            GameObject wenhao21 = GameObject.Find("wenhao21");
             if (wenhao21)
             {
                 wenhao21.transform.position = wenhao21.transform.position + xiaowenhaoPosition;
@@ -1142,7 +1142,7 @@ public class BeginControl : MonoBehaviour
 
         if (PocketFighter22Num == 1)//xiaoicon
         {
-            GameObject wenhao22 = (GameObject)GameObject.Find("wenhao22");
+            GameObject wenhao22 = GameObject.Find("wenhao22");
             if (wenhao22)
             {
                 wenhao22.transform.position = wenhao22.transform.position + xiaowenhaoPosition;
@@ -1151,7 +1151,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter23Num == 1)//xiaoicon
         {
-            GameObject wenhao23 = (GameObject)GameObject.Find("wenhao23");
+            GameObject wenhao23 = GameObject.Find("wenhao23");
             if (wenhao23)
             {
                 wenhao23.transform.position = wenhao23.transform.position + xiaowenhaoPosition;
@@ -1160,7 +1160,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter24Num == 1)//xiaoicon
         {
-            GameObject wenhao24 = (GameObject)GameObject.Find("wenhao24");
+            GameObject wenhao24 = GameObject.Find("wenhao24");
             if (wenhao24)
             {
                 wenhao24.transform.position = wenhao24.transform.position + xiaowenhaoPosition;
@@ -1169,7 +1169,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter25Num == 1)//xiaoicon
         {
-            GameObject wenhao25 = (GameObject)GameObject.Find("wenhao25");
+            GameObject wenhao25 = GameObject.Find("wenhao25");
             if (wenhao25)
             {
                 wenhao25.transform.position = wenhao25.transform.position + xiaowenhaoPosition;
@@ -1178,7 +1178,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter26Num == 1)//xiaoicon
         {
-            GameObject wenhao26 = (GameObject)GameObject.Find("wenhao26");
+            GameObject wenhao26 = GameObject.Find("wenhao26");
             if (wenhao26)
             {
                 wenhao26.transform.position = wenhao26.transform.position + xiaowenhaoPosition;
@@ -1187,7 +1187,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter27Num == 1)//xiaoicon
         {
-            GameObject wenhao27 = (GameObject)GameObject.Find("wenhao27");
+            GameObject wenhao27 = GameObject.Find("wenhao27");
             if (wenhao27)
             {
                 wenhao27.transform.position = wenhao27.transform.position + xiaowenhaoPosition;

@@ -37,7 +37,7 @@ public class CombineChildren : MonoBehaviour {
 
                     ArrayList objects = (ArrayList)materialToMesh[materials[m]];
                     if (objects != null) {
-                        ((ArrayList)objects).Add(instance);
+                        objects.Add(instance);
                     } else {
                         objects = new ArrayList ();
                         objects.Add(instance);

@@ -34,7 +34,7 @@ public class ChoseSceneControl : MonoBehaviour
     /// buttons and medals move −z. Start must therefore run only once per load, or the shifts would
     /// stack.
     /// </summary>
-    private UnityEngine.Vector3 fuck2 = new UnityEngine.Vector3(0f, 0f, 20f);
+    private UnityEngine.Vector3 hideShift = new UnityEngine.Vector3(0f, 0f, 20f);
 
     /// <summary>
     /// The selection circle is reset to this scale on every tap.
@@ -75,21 +75,21 @@ public class ChoseSceneControl : MonoBehaviour
 			UnityEngine.GameObject medal1_1 = UnityEngine.GameObject.Find("xunzhang1_1");
 			if (medal1_1)
 			{
-				medal1_1.transform.position -= this.fuck2;
+				medal1_1.transform.position -= this.hideShift;
 			}
 			if (stars1 >= 2)
 			{
 				UnityEngine.GameObject medal1_2 = UnityEngine.GameObject.Find("xunzhang1_2");
 				if (medal1_2)
 				{
-					medal1_2.transform.position -= this.fuck2;
+					medal1_2.transform.position -= this.hideShift;
 				}
 				if (stars1 == 3)
 				{
 					UnityEngine.GameObject medal1_3 = UnityEngine.GameObject.Find("xunzhang1_3");
 					if (medal1_3)
 					{
-						medal1_3.transform.position -= this.fuck2;
+						medal1_3.transform.position -= this.hideShift;
 					}
 				}
 			}
@@ -103,23 +103,23 @@ public class ChoseSceneControl : MonoBehaviour
 			// exist and be active when Start runs, or a NullReferenceException stops the remaining
 			// unlocks.
 			UnityEngine.GameObject lockObject2 = UnityEngine.GameObject.Find(lockName2);
-			lockObject2.transform.position += this.fuck2;
+			lockObject2.transform.position += this.hideShift;
 			string fightName2 = "Fight" + 2;
 			UnityEngine.GameObject fightObject2 = UnityEngine.GameObject.Find(fightName2);
-			fightObject2.transform.position -= this.fuck2;
+			fightObject2.transform.position -= this.hideShift;
 			int stars2 = UnityEngine.PlayerPrefs.GetInt("SceneStar_2");
 			if (stars2 >= 1)
 			{
 				UnityEngine.GameObject medal2_1 = UnityEngine.GameObject.Find("xunzhang2_1");
-				medal2_1.transform.position -= this.fuck2;
+				medal2_1.transform.position -= this.hideShift;
 				if (stars2 >= 2)
 				{
 					UnityEngine.GameObject medal2_2 = UnityEngine.GameObject.Find("xunzhang2_2");
-					medal2_2.transform.position -= this.fuck2;
+					medal2_2.transform.position -= this.hideShift;
 					if (stars2 == 3)
 					{
 						UnityEngine.GameObject medal2_3 = UnityEngine.GameObject.Find("xunzhang2_3");
-						medal2_3.transform.position -= this.fuck2;
+						medal2_3.transform.position -= this.hideShift;
 					}
 				}
 			}
@@ -128,23 +128,23 @@ public class ChoseSceneControl : MonoBehaviour
 		{
 			string lockName3 = "Lock" + 3;
 			UnityEngine.GameObject lockObject3 = UnityEngine.GameObject.Find(lockName3);
-			lockObject3.transform.position += this.fuck2;
+			lockObject3.transform.position += this.hideShift;
 			string fightName3 = "Fight" + 3;
 			UnityEngine.GameObject fightObject3 = UnityEngine.GameObject.Find(fightName3);
-			fightObject3.transform.position -= this.fuck2;
+			fightObject3.transform.position -= this.hideShift;
 			int stars3 = UnityEngine.PlayerPrefs.GetInt("SceneStar_3");
 			if (stars3 >= 1)
 			{
 				UnityEngine.GameObject medal3_1 = UnityEngine.GameObject.Find("xunzhang3_1");
-				medal3_1.transform.position -= this.fuck2;
+				medal3_1.transform.position -= this.hideShift;
 				if (stars3 >= 2)
 				{
 					UnityEngine.GameObject medal3_2 = UnityEngine.GameObject.Find("xunzhang3_2");
-					medal3_2.transform.position -= this.fuck2;
+					medal3_2.transform.position -= this.hideShift;
 					if (stars3 == 3)
 					{
 						UnityEngine.GameObject medal3_3 = UnityEngine.GameObject.Find("xunzhang3_3");
-						medal3_3.transform.position -= this.fuck2;
+						medal3_3.transform.position -= this.hideShift;
 					}
 				}
 			}
@@ -153,23 +153,23 @@ public class ChoseSceneControl : MonoBehaviour
 		{
 			string lockName4 = "Lock" + 4;
 			UnityEngine.GameObject lockObject4 = UnityEngine.GameObject.Find(lockName4);
-			lockObject4.transform.position += this.fuck2;
+			lockObject4.transform.position += this.hideShift;
 			string fightName4 = "Fight" + 4;
 			UnityEngine.GameObject fightObject4 = UnityEngine.GameObject.Find(fightName4);
-			fightObject4.transform.position -= this.fuck2;
+			fightObject4.transform.position -= this.hideShift;
 			int stars4 = UnityEngine.PlayerPrefs.GetInt("SceneStar_4");
 			if (stars4 >= 1)
 			{
 				UnityEngine.GameObject medal4_1 = UnityEngine.GameObject.Find("xunzhang4_1");
-				medal4_1.transform.position -= this.fuck2;
+				medal4_1.transform.position -= this.hideShift;
 				if (stars4 >= 2)
 				{
 					UnityEngine.GameObject medal4_2 = UnityEngine.GameObject.Find("xunzhang4_2");
-					medal4_2.transform.position -= this.fuck2;
+					medal4_2.transform.position -= this.hideShift;
 					if (stars4 == 3)
 					{
 						UnityEngine.GameObject medal4_3 = UnityEngine.GameObject.Find("xunzhang4_3");
-						medal4_3.transform.position -= this.fuck2;
+						medal4_3.transform.position -= this.hideShift;
 					}
 				}
 			}
@@ -179,45 +179,45 @@ public class ChoseSceneControl : MonoBehaviour
 		{
 			string lockName5 = "Lock" + 5;
 			UnityEngine.GameObject lockObject5 = UnityEngine.GameObject.Find(lockName5);
-			lockObject5.transform.position += this.fuck2;
+			lockObject5.transform.position += this.hideShift;
 			string fightName5 = "Fight" + 5;
 			UnityEngine.GameObject fightObject5 = UnityEngine.GameObject.Find(fightName5);
-			fightObject5.transform.position -= this.fuck2;
+			fightObject5.transform.position -= this.hideShift;
 			int stars5 = UnityEngine.PlayerPrefs.GetInt("SceneStar_5");
 			if (stars5 >= 1)
 			{
 				UnityEngine.GameObject medal5_1 = UnityEngine.GameObject.Find("xunzhang5_1");
-				medal5_1.transform.position -= this.fuck2;
+				medal5_1.transform.position -= this.hideShift;
 				if (stars5 >= 2)
 				{
 					UnityEngine.GameObject medal5_2 = UnityEngine.GameObject.Find("xunzhang5_2");
-					medal5_2.transform.position -= this.fuck2;
+					medal5_2.transform.position -= this.hideShift;
 					if (stars5 == 3)
 					{
 						UnityEngine.GameObject medal5_3 = UnityEngine.GameObject.Find("xunzhang5_3");
-						medal5_3.transform.position -= this.fuck2;
+						medal5_3.transform.position -= this.hideShift;
 					}
 				}
 			}
 			string lockName7 = "Lock" + 7;
 			UnityEngine.GameObject lockObject7 = UnityEngine.GameObject.Find(lockName7);
-			lockObject7.transform.position += this.fuck2;
+			lockObject7.transform.position += this.hideShift;
 			string fightName7 = "Fight" + 7;
 			UnityEngine.GameObject fightObject7 = UnityEngine.GameObject.Find(fightName7);
-			fightObject7.transform.position -= this.fuck2;
+			fightObject7.transform.position -= this.hideShift;
 			int stars7 = UnityEngine.PlayerPrefs.GetInt("SceneStar_7");
 			if (stars7 >= 1)
 			{
 				UnityEngine.GameObject medal7_1 = UnityEngine.GameObject.Find("xunzhang7_1");
-				medal7_1.transform.position -= this.fuck2;
+				medal7_1.transform.position -= this.hideShift;
 				if (stars7 >= 2)
 				{
 					UnityEngine.GameObject medal7_2 = UnityEngine.GameObject.Find("xunzhang7_2");
-					medal7_2.transform.position -= this.fuck2;
+					medal7_2.transform.position -= this.hideShift;
 					if (stars7 == 3)
 					{
 						UnityEngine.GameObject medal7_3 = UnityEngine.GameObject.Find("xunzhang7_3");
-						medal7_3.transform.position -= this.fuck2;
+						medal7_3.transform.position -= this.hideShift;
 					}
 				}
 			}
@@ -230,68 +230,68 @@ public class ChoseSceneControl : MonoBehaviour
 			{
 				string lockName6 = "Lock" + 6;
 				UnityEngine.GameObject lockObject6 = UnityEngine.GameObject.Find(lockName6);
-				lockObject6.transform.position += this.fuck2;
+				lockObject6.transform.position += this.hideShift;
 				string fightName6 = "Fight" + 6;
 				UnityEngine.GameObject fightObject6 = UnityEngine.GameObject.Find(fightName6);
-				fightObject6.transform.position -= this.fuck2;
+				fightObject6.transform.position -= this.hideShift;
 				int stars6 = UnityEngine.PlayerPrefs.GetInt("SceneStar_6");
 				if (stars6 >= 1)
 				{
 					UnityEngine.GameObject medal6_1 = UnityEngine.GameObject.Find("xunzhang6_1");
-					medal6_1.transform.position -= this.fuck2;
+					medal6_1.transform.position -= this.hideShift;
 					if (stars6 >= 2)
 					{
 						UnityEngine.GameObject medal6_2 = UnityEngine.GameObject.Find("xunzhang6_2");
-						medal6_2.transform.position -= this.fuck2;
+						medal6_2.transform.position -= this.hideShift;
 						if (stars6 == 3)
 						{
 							UnityEngine.GameObject medal6_3 = UnityEngine.GameObject.Find("xunzhang6_3");
-							medal6_3.transform.position -= this.fuck2;
+							medal6_3.transform.position -= this.hideShift;
 						}
 					}
 				}
 			}
 			string lockName8 = "Lock" + 8;
 			UnityEngine.GameObject lockObject8 = UnityEngine.GameObject.Find(lockName8);
-			lockObject8.transform.position += this.fuck2;
+			lockObject8.transform.position += this.hideShift;
 			string fightName8 = "Fight" + 8;
 			UnityEngine.GameObject fightObject8 = UnityEngine.GameObject.Find(fightName8);
-			fightObject8.transform.position -= this.fuck2;
+			fightObject8.transform.position -= this.hideShift;
 			int stars8 = UnityEngine.PlayerPrefs.GetInt("SceneStar_8");
 			if (stars8 >= 1)
 			{
 				UnityEngine.GameObject medal8_1 = UnityEngine.GameObject.Find("xunzhang8_1");
-				medal8_1.transform.position -= this.fuck2;
+				medal8_1.transform.position -= this.hideShift;
 				if (stars8 >= 2)
 				{
 					UnityEngine.GameObject medal8_2 = UnityEngine.GameObject.Find("xunzhang8_2");
-					medal8_2.transform.position -= this.fuck2;
+					medal8_2.transform.position -= this.hideShift;
 					if (stars8 == 3)
 					{
 						UnityEngine.GameObject medal8_3 = UnityEngine.GameObject.Find("xunzhang8_3");
-						medal8_3.transform.position -= this.fuck2;
+						medal8_3.transform.position -= this.hideShift;
 					}
 				}
 			}
 			string lockName9 = "Lock" + 9;
 			UnityEngine.GameObject lockObject9 = UnityEngine.GameObject.Find(lockName9);
-			lockObject9.transform.position += this.fuck2;
+			lockObject9.transform.position += this.hideShift;
 			string fightName9 = "Fight" + 9;
 			UnityEngine.GameObject fightObject9 = UnityEngine.GameObject.Find(fightName9);
-			fightObject9.transform.position -= this.fuck2;
+			fightObject9.transform.position -= this.hideShift;
 			int stars9 = UnityEngine.PlayerPrefs.GetInt("SceneStar_9");
 			if (stars9 >= 1)
 			{
 				UnityEngine.GameObject medal9_1 = UnityEngine.GameObject.Find("xunzhang9_1");
-				medal9_1.transform.position -= this.fuck2;
+				medal9_1.transform.position -= this.hideShift;
 				if (stars9 >= 2)
 				{
 					UnityEngine.GameObject medal9_2 = UnityEngine.GameObject.Find("xunzhang9_2");
-					medal9_2.transform.position -= this.fuck2;
+					medal9_2.transform.position -= this.hideShift;
 					if (stars9 == 3)
 					{
 						UnityEngine.GameObject medal9_3 = UnityEngine.GameObject.Find("xunzhang9_3");
-						medal9_3.transform.position -= this.fuck2;
+						medal9_3.transform.position -= this.hideShift;
 					}
 				}
 			}
@@ -300,23 +300,23 @@ public class ChoseSceneControl : MonoBehaviour
 		{
 			string lockName10 = "Lock" + 10;
 			UnityEngine.GameObject lockObject10 = UnityEngine.GameObject.Find(lockName10);
-			lockObject10.transform.position += this.fuck2;
+			lockObject10.transform.position += this.hideShift;
 			string fightName10 = "Fight" + 10;
 			UnityEngine.GameObject fightObject10 = UnityEngine.GameObject.Find(fightName10);
-			fightObject10.transform.position -= this.fuck2;
+			fightObject10.transform.position -= this.hideShift;
 			int stars10 = UnityEngine.PlayerPrefs.GetInt("SceneStar_10");
 			if (stars10 >= 1)
 			{
 				UnityEngine.GameObject medal10_1 = UnityEngine.GameObject.Find("xunzhang10_1");
-				medal10_1.transform.position -= this.fuck2;
+				medal10_1.transform.position -= this.hideShift;
 				if (stars10 >= 2)
 				{
 					UnityEngine.GameObject medal10_2 = UnityEngine.GameObject.Find("xunzhang10_2");
-					medal10_2.transform.position -= this.fuck2;
+					medal10_2.transform.position -= this.hideShift;
 					if (stars10 == 3)
 					{
 						UnityEngine.GameObject medal10_3 = UnityEngine.GameObject.Find("xunzhang10_3");
-						medal10_3.transform.position -= this.fuck2;
+						medal10_3.transform.position -= this.hideShift;
 					}
 				}
 			}
@@ -325,23 +325,23 @@ public class ChoseSceneControl : MonoBehaviour
 		{
 			string lockName11 = "Lock" + 11;
 			UnityEngine.GameObject lockObject11 = UnityEngine.GameObject.Find(lockName11);
-			lockObject11.transform.position += this.fuck2;
+			lockObject11.transform.position += this.hideShift;
 			string fightName11 = "Fight" + 11;
 			UnityEngine.GameObject fightObject11 = UnityEngine.GameObject.Find(fightName11);
-			fightObject11.transform.position -= this.fuck2;
+			fightObject11.transform.position -= this.hideShift;
 			int stars11 = UnityEngine.PlayerPrefs.GetInt("SceneStar_11");
 			if (stars11 >= 1)
 			{
 				UnityEngine.GameObject medal11_1 = UnityEngine.GameObject.Find("xunzhang11_1");
-				medal11_1.transform.position -= this.fuck2;
+				medal11_1.transform.position -= this.hideShift;
 				if (stars11 >= 2)
 				{
 					UnityEngine.GameObject medal11_2 = UnityEngine.GameObject.Find("xunzhang11_2");
-					medal11_2.transform.position -= this.fuck2;
+					medal11_2.transform.position -= this.hideShift;
 					if (stars11 == 3)
 					{
 						UnityEngine.GameObject medal11_3 = UnityEngine.GameObject.Find("xunzhang11_3");
-						medal11_3.transform.position -= this.fuck2;
+						medal11_3.transform.position -= this.hideShift;
 					}
 				}
 			}
@@ -350,23 +350,23 @@ public class ChoseSceneControl : MonoBehaviour
 		{
 			string lockName12 = "Lock" + 12;
 			UnityEngine.GameObject lockObject12 = UnityEngine.GameObject.Find(lockName12);
-			lockObject12.transform.position += this.fuck2;
+			lockObject12.transform.position += this.hideShift;
 			string fightName12 = "Fight" + 12;
 			UnityEngine.GameObject fightObject12 = UnityEngine.GameObject.Find(fightName12);
-			fightObject12.transform.position -= this.fuck2;
+			fightObject12.transform.position -= this.hideShift;
 			int stars12 = UnityEngine.PlayerPrefs.GetInt("SceneStar_12");
 			if (stars12 >= 1)
 			{
 				UnityEngine.GameObject medal12_1 = UnityEngine.GameObject.Find("xunzhang12_1");
-				medal12_1.transform.position -= this.fuck2;
+				medal12_1.transform.position -= this.hideShift;
 				if (stars12 >= 2)
 				{
 					UnityEngine.GameObject medal12_2 = UnityEngine.GameObject.Find("xunzhang12_2");
-					medal12_2.transform.position -= this.fuck2;
+					medal12_2.transform.position -= this.hideShift;
 					if (stars12 == 3)
 					{
 						UnityEngine.GameObject medal12_3 = UnityEngine.GameObject.Find("xunzhang12_3");
-						medal12_3.transform.position -= this.fuck2;
+						medal12_3.transform.position -= this.hideShift;
 					}
 				}
 			}
@@ -375,23 +375,23 @@ public class ChoseSceneControl : MonoBehaviour
 		{
 			string lockName13 = "Lock" + 13;
 			UnityEngine.GameObject lockObject13 = UnityEngine.GameObject.Find(lockName13);
-			lockObject13.transform.position += this.fuck2;
+			lockObject13.transform.position += this.hideShift;
 			string fightName13 = "Fight" + 13;
 			UnityEngine.GameObject fightObject13 = UnityEngine.GameObject.Find(fightName13);
-			fightObject13.transform.position -= this.fuck2;
+			fightObject13.transform.position -= this.hideShift;
 			int stars13 = UnityEngine.PlayerPrefs.GetInt("SceneStar_13");
 			if (stars13 >= 1)
 			{
 				UnityEngine.GameObject medal13_1 = UnityEngine.GameObject.Find("xunzhang13_1");
-				medal13_1.transform.position -= this.fuck2;
+				medal13_1.transform.position -= this.hideShift;
 				if (stars13 >= 2)
 				{
 					UnityEngine.GameObject medal13_2 = UnityEngine.GameObject.Find("xunzhang13_2");
-					medal13_2.transform.position -= this.fuck2;
+					medal13_2.transform.position -= this.hideShift;
 					if (stars13 == 3)
 					{
 						UnityEngine.GameObject medal13_3 = UnityEngine.GameObject.Find("xunzhang13_3");
-						medal13_3.transform.position -= this.fuck2;
+						medal13_3.transform.position -= this.hideShift;
 					}
 				}
 			}
@@ -400,23 +400,23 @@ public class ChoseSceneControl : MonoBehaviour
 		{
 			string lockName14 = "Lock" + 14;
 			UnityEngine.GameObject lockObject14 = UnityEngine.GameObject.Find(lockName14);
-			lockObject14.transform.position += this.fuck2;
+			lockObject14.transform.position += this.hideShift;
 			string fightName14 = "Fight" + 14;
 			UnityEngine.GameObject fightObject14 = UnityEngine.GameObject.Find(fightName14);
-			fightObject14.transform.position -= this.fuck2;
+			fightObject14.transform.position -= this.hideShift;
 			int stars14 = UnityEngine.PlayerPrefs.GetInt("SceneStar_14");
 			if (stars14 >= 1)
 			{
 				UnityEngine.GameObject medal14_1 = UnityEngine.GameObject.Find("xunzhang14_1");
-				medal14_1.transform.position -= this.fuck2;
+				medal14_1.transform.position -= this.hideShift;
 				if (stars14 >= 2)
 				{
 					UnityEngine.GameObject medal14_2 = UnityEngine.GameObject.Find("xunzhang14_2");
-					medal14_2.transform.position -= this.fuck2;
+					medal14_2.transform.position -= this.hideShift;
 					if (stars14 == 3)
 					{
 						UnityEngine.GameObject medal14_3 = UnityEngine.GameObject.Find("xunzhang14_3");
-						medal14_3.transform.position -= this.fuck2;
+						medal14_3.transform.position -= this.hideShift;
 					}
 				}
 			}
@@ -425,23 +425,23 @@ public class ChoseSceneControl : MonoBehaviour
 		{
 			string lockName15 = "Lock" + 15;
 			UnityEngine.GameObject lockObject15 = UnityEngine.GameObject.Find(lockName15);
-			lockObject15.transform.position += this.fuck2;
+			lockObject15.transform.position += this.hideShift;
 			string fightName15 = "Fight" + 15;
 			UnityEngine.GameObject fightObject15 = UnityEngine.GameObject.Find(fightName15);
-			fightObject15.transform.position -= this.fuck2;
+			fightObject15.transform.position -= this.hideShift;
 			int stars15 = UnityEngine.PlayerPrefs.GetInt("SceneStar_15");
 			if (stars15 >= 1)
 			{
 				UnityEngine.GameObject medal15_1 = UnityEngine.GameObject.Find("xunzhang15_1");
-				medal15_1.transform.position -= this.fuck2;
+				medal15_1.transform.position -= this.hideShift;
 				if (stars15 >= 2)
 				{
 					UnityEngine.GameObject medal15_2 = UnityEngine.GameObject.Find("xunzhang15_2");
-					medal15_2.transform.position -= this.fuck2;
+					medal15_2.transform.position -= this.hideShift;
 					if (stars15 == 3)
 					{
 						UnityEngine.GameObject medal15_3 = UnityEngine.GameObject.Find("xunzhang15_3");
-						medal15_3.transform.position -= this.fuck2;
+						medal15_3.transform.position -= this.hideShift;
 					}
 				}
 			}
@@ -450,23 +450,23 @@ public class ChoseSceneControl : MonoBehaviour
 		{
 			string lockName16 = "Lock" + 16;
 			UnityEngine.GameObject lockObject16 = UnityEngine.GameObject.Find(lockName16);
-			lockObject16.transform.position += this.fuck2;
+			lockObject16.transform.position += this.hideShift;
 			string fightName16 = "Fight" + 16;
 			UnityEngine.GameObject fightObject16 = UnityEngine.GameObject.Find(fightName16);
-			fightObject16.transform.position -= this.fuck2;
+			fightObject16.transform.position -= this.hideShift;
 			int stars16 = UnityEngine.PlayerPrefs.GetInt("SceneStar_16");
 			if (stars16 >= 1)
 			{
 				UnityEngine.GameObject medal16_1 = UnityEngine.GameObject.Find("xunzhang16_1");
-				medal16_1.transform.position -= this.fuck2;
+				medal16_1.transform.position -= this.hideShift;
 				if (stars16 >= 2)
 				{
 					UnityEngine.GameObject medal16_2 = UnityEngine.GameObject.Find("xunzhang16_2");
-					medal16_2.transform.position -= this.fuck2;
+					medal16_2.transform.position -= this.hideShift;
 					if (stars16 == 3)
 					{
 						UnityEngine.GameObject medal16_3 = UnityEngine.GameObject.Find("xunzhang16_3");
-						medal16_3.transform.position -= this.fuck2;
+						medal16_3.transform.position -= this.hideShift;
 					}
 				}
 			}
@@ -475,23 +475,23 @@ public class ChoseSceneControl : MonoBehaviour
 		{
 			string lockName17 = "Lock" + 17;
 			UnityEngine.GameObject lockObject17 = UnityEngine.GameObject.Find(lockName17);
-			lockObject17.transform.position += this.fuck2;
+			lockObject17.transform.position += this.hideShift;
 			string fightName17 = "Fight" + 17;
 			UnityEngine.GameObject fightObject17 = UnityEngine.GameObject.Find(fightName17);
-			fightObject17.transform.position -= this.fuck2;
+			fightObject17.transform.position -= this.hideShift;
 			int stars17 = UnityEngine.PlayerPrefs.GetInt("SceneStar_17");
 			if (stars17 >= 1)
 			{
 				UnityEngine.GameObject medal17_1 = UnityEngine.GameObject.Find("xunzhang17_1");
-				medal17_1.transform.position -= this.fuck2;
+				medal17_1.transform.position -= this.hideShift;
 				if (stars17 >= 2)
 				{
 					UnityEngine.GameObject medal17_2 = UnityEngine.GameObject.Find("xunzhang17_2");
-					medal17_2.transform.position -= this.fuck2;
+					medal17_2.transform.position -= this.hideShift;
 					if (stars17 == 3)
 					{
 						UnityEngine.GameObject medal17_3 = UnityEngine.GameObject.Find("xunzhang17_3");
-						medal17_3.transform.position -= this.fuck2;
+						medal17_3.transform.position -= this.hideShift;
 					}
 				}
 			}
@@ -501,23 +501,23 @@ public class ChoseSceneControl : MonoBehaviour
 		{
 			string lockName18 = "Lock" + 18;
 			UnityEngine.GameObject lockObject18 = UnityEngine.GameObject.Find(lockName18);
-			lockObject18.transform.position += this.fuck2;
+			lockObject18.transform.position += this.hideShift;
 			string fightName18 = "Fight" + 18;
 			UnityEngine.GameObject fightObject18 = UnityEngine.GameObject.Find(fightName18);
-			fightObject18.transform.position -= this.fuck2;
+			fightObject18.transform.position -= this.hideShift;
 			int stars18 = UnityEngine.PlayerPrefs.GetInt("SceneStar_18");
 			if (stars18 >= 1)
 			{
 				UnityEngine.GameObject medal18_1 = UnityEngine.GameObject.Find("xunzhang18_1");
-				medal18_1.transform.position -= this.fuck2;
+				medal18_1.transform.position -= this.hideShift;
 				if (stars18 >= 2)
 				{
 					UnityEngine.GameObject medal18_2 = UnityEngine.GameObject.Find("xunzhang18_2");
-					medal18_2.transform.position -= this.fuck2;
+					medal18_2.transform.position -= this.hideShift;
 					if (stars18 == 3)
 					{
 						UnityEngine.GameObject medal18_3 = UnityEngine.GameObject.Find("xunzhang18_3");
-						medal18_3.transform.position -= this.fuck2;
+						medal18_3.transform.position -= this.hideShift;
 					}
 				}
 			}
@@ -526,23 +526,23 @@ public class ChoseSceneControl : MonoBehaviour
 		{
 			string lockName19 = "Lock" + 19;
 			UnityEngine.GameObject lockObject19 = UnityEngine.GameObject.Find(lockName19);
-			lockObject19.transform.position += this.fuck2;
+			lockObject19.transform.position += this.hideShift;
 			string fightName19 = "Fight" + 19;
 			UnityEngine.GameObject fightObject19 = UnityEngine.GameObject.Find(fightName19);
-			fightObject19.transform.position -= this.fuck2;
+			fightObject19.transform.position -= this.hideShift;
 			int stars19 = UnityEngine.PlayerPrefs.GetInt("SceneStar_19");
 			if (stars19 >= 1)
 			{
 				UnityEngine.GameObject medal19_1 = UnityEngine.GameObject.Find("xunzhang19_1");
-				medal19_1.transform.position -= this.fuck2;
+				medal19_1.transform.position -= this.hideShift;
 				if (stars19 >= 2)
 				{
 					UnityEngine.GameObject medal19_2 = UnityEngine.GameObject.Find("xunzhang19_2");
-					medal19_2.transform.position -= this.fuck2;
+					medal19_2.transform.position -= this.hideShift;
 					if (stars19 == 3)
 					{
 						UnityEngine.GameObject medal19_3 = UnityEngine.GameObject.Find("xunzhang19_3");
-						medal19_3.transform.position -= this.fuck2;
+						medal19_3.transform.position -= this.hideShift;
 					}
 				}
 			}
@@ -551,23 +551,23 @@ public class ChoseSceneControl : MonoBehaviour
 		{
 			string lockName20 = "Lock" + 20;
 			UnityEngine.GameObject lockObject20 = UnityEngine.GameObject.Find(lockName20);
-			lockObject20.transform.position += this.fuck2;
+			lockObject20.transform.position += this.hideShift;
 			string fightName20 = "Fight" + 20;
 			UnityEngine.GameObject fightObject20 = UnityEngine.GameObject.Find(fightName20);
-			fightObject20.transform.position -= this.fuck2;
+			fightObject20.transform.position -= this.hideShift;
 			int stars20 = UnityEngine.PlayerPrefs.GetInt("SceneStar_20");
 			if (stars20 >= 1)
 			{
 				UnityEngine.GameObject medal20_1 = UnityEngine.GameObject.Find("xunzhang20_1");
-				medal20_1.transform.position -= this.fuck2;
+				medal20_1.transform.position -= this.hideShift;
 				if (stars20 >= 2)
 				{
 					UnityEngine.GameObject medal20_2 = UnityEngine.GameObject.Find("xunzhang20_2");
-					medal20_2.transform.position -= this.fuck2;
+					medal20_2.transform.position -= this.hideShift;
 					if (stars20 == 3)
 					{
 						UnityEngine.GameObject medal20_3 = UnityEngine.GameObject.Find("xunzhang20_3");
-						medal20_3.transform.position -= this.fuck2;
+						medal20_3.transform.position -= this.hideShift;
 					}
 				}
 			}

@@ -185,17 +185,17 @@ public class ShopControl : MonoBehaviour {
 	/// Offset from the tapped button to the selection highlight icons, pushing them toward the
 	/// camera.
 	/// </summary>
-	private Vector3 fuck1 = new Vector3(0.0f,0.0f,-150.0f);
+	private Vector3 choseIconOffset = new Vector3(0.0f,0.0f,-150.0f);
 	/// <summary>
 	/// Z shift used to push a shop item out of view (added) or bring it back (subtracted) when it
 	/// is owned or sold. Adding and subtracting must stay paired or the item drifts.
 	/// </summary>
-	private Vector3 fuck2 = new Vector3(0.0f,0.0f,4.0f);
+	private Vector3 hideShift = new Vector3(0.0f,0.0f,4.0f);
 	/// <summary>
 	/// Z shift subtracted from a bought skill's buy button, moving it out of place so the skill
 	/// can't be bought again.
 	/// </summary>
-	private Vector3 fuck3 = new Vector3(0.0f,0.0f,15.0f);
+	private Vector3 buyButtonShift = new Vector3(0.0f,0.0f,15.0f);
 	
 	private bool ifInitPlayer = true;
 	
@@ -491,8 +491,8 @@ public class ShopControl : MonoBehaviour {
         //显示chenji
         if (totalMoney >= 10000000)
         {
-            int kk = PlayerPrefs.GetInt("PocketFighter15");
-            if (kk == 0)
+            int achieved = PlayerPrefs.GetInt("PocketFighter15");
+            if (achieved == 0)
             {
                 PlayerPrefs.SetInt("PocketFighter15", 1);
                 moneyAchievement.active = true;
@@ -724,85 +724,85 @@ public class ShopControl : MonoBehaviour {
 		   // Assumes the scene object SkillBuy10001 exists; GameObject.Find returns null otherwise
 		   // and the next line throws.
 		   GameObject bt10001 = GameObject.Find("SkillBuy10001");
-		   bt10001.transform.position -= fuck3;
+		   bt10001.transform.position -= buyButtonShift;
 		   GameObject lock10002 = GameObject.Find("lock10002");
 		    if (lock10002 != null)
 			{
-				lock10002.transform.position += fuck2;
+				lock10002.transform.position += hideShift;
 			}
         }
 		int skill10002 = PlayerPrefs.GetInt("PlayerOneSkill2");
         if (skill10002 == 1)
         {
 			GameObject bt10002 = GameObject.Find("SkillBuy10002");
-			bt10002.transform.position -= fuck3;
+			bt10002.transform.position -= buyButtonShift;
 			GameObject lock10003 = GameObject.Find("lock10003");
 		    if (lock10003 != null)
 			{
-				lock10003.transform.position += fuck2;
+				lock10003.transform.position += hideShift;
 			}
         }
 		int skill10003 = PlayerPrefs.GetInt("PlayerOneSkill3");
         if (skill10003 == 1)
         {
 			GameObject bt10003 = GameObject.Find("SkillBuy10003");
-			bt10003.transform.position -= fuck3;
+			bt10003.transform.position -= buyButtonShift;
         }
 		int skill20001 = PlayerPrefs.GetInt("PlayerTwoSkill1");
         if (skill20001 == 1)
         {
 		   GameObject bt20001 = GameObject.Find("SkillBuy20001");
-		   bt20001.transform.position -= fuck3;
+		   bt20001.transform.position -= buyButtonShift;
 		   GameObject lock20002 = GameObject.Find("lock20002");
 		    if (lock20002 != null)
 			{
-				lock20002.transform.position += fuck2;
+				lock20002.transform.position += hideShift;
 			}
         }
 		int skill20002 = PlayerPrefs.GetInt("PlayerTwoSkill2");
         if (skill20002 == 1)
         {
 			GameObject bt20002 = GameObject.Find("SkillBuy20002");
-			bt20002.transform.position -= fuck3;
+			bt20002.transform.position -= buyButtonShift;
 			GameObject lock20003 = GameObject.Find("lock20003");
 		    if (lock20003 != null)
 			{
-				lock20003.transform.position += fuck2;
+				lock20003.transform.position += hideShift;
 			}
         }
 		int skill20003 = PlayerPrefs.GetInt("PlayerTwoSkill3");
         if (skill20003 == 1)
         {
 			GameObject bt20003 = GameObject.Find("SkillBuy20003");
-			bt20003.transform.position -= fuck3;
+			bt20003.transform.position -= buyButtonShift;
         }
 		int skill20004 = PlayerPrefs.GetInt("PlayerTwoSkill4");
         if (skill20004 == 1)
         {
 			GameObject bt20004 = GameObject.Find("SkillBuy20004");
-			bt20004.transform.position -= fuck3;
+			bt20004.transform.position -= buyButtonShift;
 			GameObject lock20005 = GameObject.Find("lock20005");
 		    if (lock20005 != null)
 			{
-				lock20005.transform.position += fuck2;
+				lock20005.transform.position += hideShift;
 			}
         }
 		int skill20005 = PlayerPrefs.GetInt("PlayerTwoSkill5");
         if (skill20005 == 1)
         {
 			GameObject bt20005 = GameObject.Find("SkillBuy20005");
-			bt20005.transform.position -= fuck3;
+			bt20005.transform.position -= buyButtonShift;
 			GameObject lock20006 = GameObject.Find("lock20006");
 		    if (lock20006 != null)
 			{
-				lock20006.transform.position += fuck2;
+				lock20006.transform.position += hideShift;
 			}
         }
 		int skill20006 = PlayerPrefs.GetInt("PlayerTwoSkill6");
         if (skill20006 == 1)
         {
 			GameObject bt20006 = GameObject.Find("SkillBuy20006");
-			bt20006.transform.position -= fuck3;
+			bt20006.transform.position -= buyButtonShift;
         }
 		//-------------skillall
         
@@ -863,7 +863,7 @@ public class ShopControl : MonoBehaviour {
 			}
 			foreach(GameObject go in shopweapons) {
 				if (go.name == ztId+"_Shop") {
-					go.transform.localPosition = go.transform.localPosition + fuck2;
+					go.transform.localPosition = go.transform.localPosition + hideShift;
 				}
 			}
 		}
@@ -875,7 +875,7 @@ public class ShopControl : MonoBehaviour {
 			GameObject weapon = GameObject.Find(ztId+"_Bag");
 			foreach(GameObject go in shopweapons) {
 				if (go.name == ztId+"_Shop") {
-					go.transform.localPosition = go.transform.localPosition + fuck2;
+					go.transform.localPosition = go.transform.localPosition + hideShift;
 				}
 			}
 			int w,y;
@@ -976,8 +976,8 @@ public class ShopControl : MonoBehaviour {
 		}
 		
 		if (whichButton) {
-			weaponChoseIcon.transform.position = whichButton.transform.position + fuck1;
-			moneyChoseIcon.transform.position = whichButton.transform.position + fuck1;
+			weaponChoseIcon.transform.position = whichButton.transform.position + choseIconOffset;
+			moneyChoseIcon.transform.position = whichButton.transform.position + choseIconOffset;
 		}
 		// Counts up by the largest step (10000, 1000, 100, 10 or 1) that does not pass the target.
 		// A gap of 12,345 takes 1+2+3+4+5 = 15 frames.
@@ -1527,7 +1527,7 @@ public class ShopControl : MonoBehaviour {
                 //下面这个foreach只是为了让商店中购买过的东西可购买, 真正可购买是与玩家id未有就可购买的性质是无关的
 				foreach(GameObject go in shopweapons) { 
 					if (go.name == whichButton.name) {
-						go.transform.localPosition = go.transform.localPosition + fuck2;
+						go.transform.localPosition = go.transform.localPosition + hideShift;
 					}
 				}
 				int w;
@@ -1688,7 +1688,7 @@ public class ShopControl : MonoBehaviour {
 		string itemId = whichButtonID+"_Shop";
 		foreach(GameObject go in shopweapons) {
 				if (go.name == itemId) {
-					go.transform.localPosition = go.transform.localPosition - fuck2;
+					go.transform.localPosition = go.transform.localPosition - hideShift;
 				}
 		}
 		changeTotalMoney = player.getMoney();

@@ -62,7 +62,7 @@ public class BeginControl : MonoBehaviour
     private bool toHonu = false;
     private bool toHonu2 = false;
     public GUITexture Loading;
-    private string nn;
+    private string requirement;
 
     /// <summary>
     /// Called with the tapped icon. It shows either an achievement's requirement or its title,
@@ -88,149 +88,149 @@ public class BeginControl : MonoBehaviour
             // The number is taken after a six-character prefix, so "wenhao12" gives "12".
             // int.Parse throws if anything other than digits follows the prefix.
             iconName = iconName1.Substring(6);
-            int test = int.Parse(iconName);
-            if (test == 1)
+            int index = int.Parse(iconName);
+            if (index == 1)
             {
-                // Every requirement case sets the same status text. Only nn differs.
+                // Every requirement case sets the same status text. Only the requirement differs.
                 name1.Text = "已完成";
-                nn = "Occupation of the second blocks.";
+                requirement = "Occupation of the second blocks.";
             }
-            else if (test == 2)
+            else if (index == 2)
             {
                 name1.Text = "已完成";
-                nn = "Occupation of the fourth blocks.";
+                requirement = "Occupation of the fourth blocks.";
             }
-            else if (test == 3)
+            else if (index == 3)
             {
                 name1.Text = "已完成";
-                nn = "Occupation of the fifth blocks";
+                requirement = "Occupation of the fifth blocks";
             }
-            else if (test == 4)
+            else if (index == 4)
             {
                 name1.Text = "已完成";
-                nn = "Occupation of the seventh blocks.";
+                requirement = "Occupation of the seventh blocks.";
             }
-            else if (test == 5)
+            else if (index == 5)
             {
                 name1.Text = "已完成";
-                nn = "Occupation of the tenth blocks.";
+                requirement = "Occupation of the tenth blocks.";
             }
-            else if (test == 6)
+            else if (index == 6)
             {
                 name1.Text = "已完成";
-                nn = "Occupation of the twelfth blocks.";
+                requirement = "Occupation of the twelfth blocks.";
             }
-            else if (test == 7)
+            else if (index == 7)
             {
                 name1.Text = "已完成";
-                nn = "Occupation of the fourteenth blocks.";
+                requirement = "Occupation of the fourteenth blocks.";
             }
-            else if (test == 8)
+            else if (index == 8)
             {
                 name1.Text = "已完成";
-                nn = "Occupation of the sixteenth blocks.";
+                requirement = "Occupation of the sixteenth blocks.";
             }
-            else if (test == 9)
+            else if (index == 9)
             {
                 name1.Text = "已完成";
-                nn = "Occupation of the eighteenth blocks.";
+                requirement = "Occupation of the eighteenth blocks.";
             }
-            else if (test == 10)
+            else if (index == 10)
             {
                 name1.Text = "已完成";
-                nn = "Occupation twenty blocks.        ";
+                requirement = "Occupation twenty blocks.        ";
             }
-            else if (test == 11)
+            else if (index == 11)
             {
                 name1.Text = "已完成";
-                nn = "Buy a Viking Suit.     ";
+                requirement = "Buy a Viking Suit.     ";
             }
-            else if (test == 12)
+            else if (index == 12)
             {
                 name1.Text = "已完成";
-                nn = "Hold for 10 minutes in the eighth blocks.";
+                requirement = "Hold for 10 minutes in the eighth blocks.";
             }
-            else if (test == 13)
+            else if (index == 13)
             {
                 name1.Text = "已完成";
-                nn = "Hold for 30 minutes in the eighth blocks.";
+                requirement = "Hold for 30 minutes in the eighth blocks.";
             }
-            else if (test == 14)
+            else if (index == 14)
             {
                 name1.Text = "已完成";
-                nn = "Hold for 60 minutes in the eighth blocks.";
+                requirement = "Hold for 60 minutes in the eighth blocks.";
             }
-            else if (test == 15)
+            else if (index == 15)
             {
                 name1.Text = "已完成";
-                nn = "Earn 1 million               ";
+                requirement = "Earn 1 million               ";
             }
-            else if (test == 16)
+            else if (index == 16)
             {
                 name1.Text = "已完成";
-                nn = "Kill three hundred civilians.";
+                requirement = "Kill three hundred civilians.";
             }
-            else if (test == 17)
+            else if (index == 17)
             {
                 name1.Text = "已完成";
-                nn = "Kill three hundred polices.";
+                requirement = "Kill three hundred polices.";
             }
-            else if (test == 18)
+            else if (index == 18)
             {
                 name1.Text = "已完成";
-                nn = "Kill three hundred gangster.";
+                requirement = "Kill three hundred gangster.";
             }
-            else if (test == 19)
+            else if (index == 19)
             {
                 name1.Text = "已完成";
-                nn = "Collect all of the equipment.";
+                requirement = "Collect all of the equipment.";
             }
-            else if (test == 20)
+            else if (index == 20)
             {
                 name1.Text = "已完成";
-                nn = "Buy a Christmas package.";
+                requirement = "Buy a Christmas package.";
             }
-            else if (test == 21)
+            else if (index == 21)
             {
                 name1.Text = "已完成";
-                nn = "Unlock Bruce Lee          ";
+                requirement = "Unlock Bruce Lee          ";
             }
-            else if (test == 22)
+            else if (index == 22)
             {
                 name1.Text = "已完成";
-                nn = "Unlock all skills.        ";
+                requirement = "Unlock all skills.        ";
             }
-            else if (test == 23)
+            else if (index == 23)
             {
                 name1.Text = "已完成";
-                nn = "Value of the Speed ??????above 500.  ";
+                requirement = "Value of the Speed ??????above 500.  ";
             }            
-            else if (test == 24)
+            else if (index == 24)
             {
                 name1.Text = "已完成";
-                nn = "Learning shock          ";
+                requirement = "Learning shock          ";
             }
-            else if (test == 25)
+            else if (index == 25)
             {
                 name1.Text = "已完成";
-                nn = "Bruce Lee defeated 500 enemy    ";
+                requirement = "Bruce Lee defeated 500 enemy    ";
             }
-            else if (test == 26)
+            else if (index == 26)
             {
                 name1.Text = "已完成";
-                nn = "Value of Attack is above 500.    ";
+                requirement = "Value of Attack is above 500.    ";
             }
-            else if (test == 27)
+            else if (index == 27)
             {
                 name1.Text = "已完成";
-                nn = "Lee reached 100 level.         ";
+                requirement = "Lee reached 100 level.         ";
             }
             // The requirement is split across two lines at character 17. Each string here must
             // hold at least 17 characters, or Substring throws. The trailing spaces on the short
             // texts keep them past that length. For example, "Buy a Viking Suit.     " splits into
             // "Buy a Viking Suit" and ".     ".
-            name2.Text = nn.Substring(0, 17);
-            name3.Text = nn.Substring(17);
+            name2.Text = requirement.Substring(0, 17);
+            name3.Text = requirement.Substring(17);
         }
         else
         {

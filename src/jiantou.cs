@@ -26,7 +26,7 @@ public class jiantou : MonoBehaviour
 	int jiantouID=-1;
 	bool ifTouchPad;
 	bool ifTouchPad2;
-	int hhh;
+	int jiaocheng;
 	bool ifcontinuesPad;
 	bool ifcontinuesA;
 	// Use this for initialization
@@ -42,7 +42,7 @@ public class jiantou : MonoBehaviour
 		}
 		else
 		{
-			hhh=PlayerPrefs.GetInt ("jiaocheng");
+			jiaocheng=PlayerPrefs.GetInt ("jiaocheng");
 		}
 		jiantou1.SetActiveRecursively (false);
 		jiantou2.SetActiveRecursively (false);

@@ -62,7 +62,7 @@ public class BeginControl : MonoBehaviour
     private bool toHonu = false;
     private bool toHonu2 = false;
     public GUITexture Loading;
-    private string nn;
+    private string requirement;
 
     /// <summary>
     /// Called with the tapped icon. It shows either an achievement's requirement or its title,
@@ -88,149 +88,149 @@ public class BeginControl : MonoBehaviour
             // The number is taken after a six-character prefix, so "wenhao12" gives "12".
             // int.Parse throws if anything other than digits follows the prefix.
             iconName = iconName1.Substring(6);
-            int test = int.Parse(iconName);
-            if (test == 1)
+            int index = int.Parse(iconName);
+            if (index == 1)
             {
-                // Every requirement case sets the same status text. Only nn differs.
+                // Every requirement case sets the same status text. Only the requirement differs.
                 name1.Text = "已完成";
-                nn = "Occupation of the second blocks.";
+                requirement = "Occupation of the second blocks.";
             }
-            else if (test == 2)
+            else if (index == 2)
             {
                 name1.Text = "已完成";
-                nn = "Occupation of the fourth blocks.";
+                requirement = "Occupation of the fourth blocks.";
             }
-            else if (test == 3)
+            else if (index == 3)
             {
                 name1.Text = "已完成";
-                nn = "Occupation of the fifth blocks";
+                requirement = "Occupation of the fifth blocks";
             }
-            else if (test == 4)
+            else if (index == 4)
             {
                 name1.Text = "已完成";
-                nn = "Occupation of the seventh blocks.";
+                requirement = "Occupation of the seventh blocks.";
             }
-            else if (test == 5)
+            else if (index == 5)
             {
                 name1.Text = "已完成";
-                nn = "Occupation of the tenth blocks.";
+                requirement = "Occupation of the tenth blocks.";
             }
-            else if (test == 6)
+            else if (index == 6)
             {
                 name1.Text = "已完成";
-                nn = "Occupation of the twelfth blocks.";
+                requirement = "Occupation of the twelfth blocks.";
             }
-            else if (test == 7)
+            else if (index == 7)
             {
                 name1.Text = "已完成";
-                nn = "Occupation of the fourteenth blocks.";
+                requirement = "Occupation of the fourteenth blocks.";
             }
-            else if (test == 8)
+            else if (index == 8)
             {
                 name1.Text = "已完成";
-                nn = "Occupation of the sixteenth blocks.";
+                requirement = "Occupation of the sixteenth blocks.";
             }
-            else if (test == 9)
+            else if (index == 9)
             {
                 name1.Text = "已完成";
-                nn = "Occupation of the eighteenth blocks.";
+                requirement = "Occupation of the eighteenth blocks.";
             }
-            else if (test == 10)
+            else if (index == 10)
             {
                 name1.Text = "已完成";
-                nn = "Occupation twenty blocks.        ";
+                requirement = "Occupation twenty blocks.        ";
             }
-            else if (test == 11)
+            else if (index == 11)
             {
                 name1.Text = "已完成";
-                nn = "Buy a Viking Suit.     ";
+                requirement = "Buy a Viking Suit.     ";
             }
-            else if (test == 12)
+            else if (index == 12)
             {
                 name1.Text = "已完成";
-                nn = "Hold for 10 minutes in the eighth blocks.";
+                requirement = "Hold for 10 minutes in the eighth blocks.";
             }
-            else if (test == 13)
+            else if (index == 13)
             {
                 name1.Text = "已完成";
-                nn = "Hold for 30 minutes in the eighth blocks.";
+                requirement = "Hold for 30 minutes in the eighth blocks.";
             }
-            else if (test == 14)
+            else if (index == 14)
             {
                 name1.Text = "已完成";
-                nn = "Hold for 60 minutes in the eighth blocks.";
+                requirement = "Hold for 60 minutes in the eighth blocks.";
             }
-            else if (test == 15)
+            else if (index == 15)
             {
                 name1.Text = "已完成";
-                nn = "Earn 1 million               ";
+                requirement = "Earn 1 million               ";
             }
-            else if (test == 16)
+            else if (index == 16)
             {
                 name1.Text = "已完成";
-                nn = "Kill three hundred civilians.";
+                requirement = "Kill three hundred civilians.";
             }
-            else if (test == 17)
+            else if (index == 17)
             {
                 name1.Text = "已完成";
-                nn = "Kill three hundred polices.";
+                requirement = "Kill three hundred polices.";
             }
-            else if (test == 18)
+            else if (index == 18)
             {
                 name1.Text = "已完成";
-                nn = "Kill three hundred gangster.";
+                requirement = "Kill three hundred gangster.";
             }
-            else if (test == 19)
+            else if (index == 19)
             {
                 name1.Text = "已完成";
-                nn = "Collect all of the equipment.";
+                requirement = "Collect all of the equipment.";
             }
-            else if (test == 20)
+            else if (index == 20)
             {
                 name1.Text = "已完成";
-                nn = "Buy a Christmas package.";
+                requirement = "Buy a Christmas package.";
             }
-            else if (test == 21)
+            else if (index == 21)
             {
                 name1.Text = "已完成";
-                nn = "Unlock Bruce Lee          ";
+                requirement = "Unlock Bruce Lee          ";
             }
-            else if (test == 22)
+            else if (index == 22)
             {
                 name1.Text = "已完成";
-                nn = "Unlock all skills.        ";
+                requirement = "Unlock all skills.        ";
             }
-            else if (test == 23)
+            else if (index == 23)
             {
                 name1.Text = "已完成";
-                nn = "Value of the Speed ??????above 500.  ";
+                requirement = "Value of the Speed ??????above 500.  ";
             }            
-            else if (test == 24)
+            else if (index == 24)
             {
                 name1.Text = "已完成";
-                nn = "Learning shock          ";
+                requirement = "Learning shock          ";
             }
-            else if (test == 25)
+            else if (index == 25)
             {
                 name1.Text = "已完成";
-                nn = "Bruce Lee defeated 500 enemy    ";
+                requirement = "Bruce Lee defeated 500 enemy    ";
             }
-            else if (test == 26)
+            else if (index == 26)
             {
                 name1.Text = "已完成";
-                nn = "Value of Attack is above 500.    ";
+                requirement = "Value of Attack is above 500.    ";
             }
-            else if (test == 27)
+            else if (index == 27)
             {
                 name1.Text = "已完成";
-                nn = "Lee reached 100 level.         ";
+                requirement = "Lee reached 100 level.         ";
             }
             // The requirement is split across two lines at character 17. Each string here must
             // hold at least 17 characters, or Substring throws. The trailing spaces on the short
             // texts keep them past that length. For example, "Buy a Viking Suit.     " splits into
             // "Buy a Viking Suit" and ".     ".
-            name2.Text = nn.Substring(0, 17);
-            name3.Text = nn.Substring(17);
+            name2.Text = requirement.Substring(0, 17);
+            name3.Text = requirement.Substring(17);
         }
         else
         {
@@ -241,9 +241,9 @@ public class BeginControl : MonoBehaviour
             {
                 lastDatu.transform.localPosition = dposition1;
             }
-            // The cast result is used without a null check, so a "d" object with this number must
+            // The result is used without a null check, so a "d" object with this number must
             // exist in the scene.
-            GameObject obj = (GameObject)GameObject.Find("d" + index);
+            GameObject obj = GameObject.Find("d" + index);
             // The tapped object moves to dposition2, which differs from dposition1 only in z (-2.2
             // against -0.4). It is remembered so that the next tap can move it back.
             obj.transform.localPosition = dposition2;
@@ -940,7 +940,7 @@ public class BeginControl : MonoBehaviour
         {
 
             //坐標位置改變
-            GameObject wenhao1 = (GameObject)GameObject.Find("wenhao1");
+            GameObject wenhao1 = GameObject.Find("wenhao1");
             if (wenhao1)
             {
                 wenhao1.transform.position = wenhao1.transform.position + xiaowenhaoPosition;
@@ -951,7 +951,7 @@ public class BeginControl : MonoBehaviour
 
         if (PocketFighter02Num == 1)//xiaoicon
         {
-            GameObject wenhao2 = (GameObject)GameObject.Find("wenhao2");
+            GameObject wenhao2 = GameObject.Find("wenhao2");
             if (wenhao2)
             {
                 wenhao2.transform.position = wenhao2.transform.position + xiaowenhaoPosition;
@@ -960,7 +960,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter03Num == 1)//xiaoicon
         {
-            GameObject wenhao3 = (GameObject)GameObject.Find("wenhao3");
+            GameObject wenhao3 = GameObject.Find("wenhao3");
             if (wenhao3)
             {
                 wenhao3.transform.position = wenhao3.transform.position + xiaowenhaoPosition;
@@ -969,7 +969,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter04Num == 1)//xiaoicon
         {
-            GameObject wenhao4 = (GameObject)GameObject.Find("wenhao4");
+            GameObject wenhao4 = GameObject.Find("wenhao4");
             if (wenhao4)
             {
                 wenhao4.transform.position = wenhao4.transform.position + xiaowenhaoPosition;
@@ -978,7 +978,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter05Num == 1)//xiaoicon
         {
-            GameObject wenhao5 = (GameObject)GameObject.Find("wenhao5");
+            GameObject wenhao5 = GameObject.Find("wenhao5");
             if (wenhao5)
             {
                 wenhao5.transform.position = wenhao5.transform.position + xiaowenhaoPosition;
@@ -987,7 +987,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter06Num == 1)//xiaoicon
         {
-            GameObject wenhao6 = (GameObject)GameObject.Find("wenhao6");
+            GameObject wenhao6 = GameObject.Find("wenhao6");
             if (wenhao6)
             {
                 wenhao6.transform.position = wenhao6.transform.position + xiaowenhaoPosition;
@@ -998,7 +998,7 @@ public class BeginControl : MonoBehaviour
         if (PocketFighter07Num == 1)//xiaoicon
         {
 
-            GameObject wenhao7 = (GameObject)GameObject.Find("wenhao7");
+            GameObject wenhao7 = GameObject.Find("wenhao7");
             if (wenhao7)
             {
                 wenhao7.transform.position = wenhao7.transform.position + xiaowenhaoPosition;
@@ -1009,7 +1009,7 @@ public class BeginControl : MonoBehaviour
 
         if (PocketFighter08Num == 1)//xiaoicon
         {
-            GameObject wenhao8 = (GameObject)GameObject.Find("wenhao8");
+            GameObject wenhao8 = GameObject.Find("wenhao8");
             if (wenhao8)
             {
                 wenhao8.transform.position = wenhao8.transform.position + xiaowenhaoPosition;
@@ -1018,7 +1018,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter09Num == 1)//xiaoicon
         {
-            GameObject wenhao9 = (GameObject)GameObject.Find("wenhao9");
+            GameObject wenhao9 = GameObject.Find("wenhao9");
             if (wenhao9)
             {
                 wenhao9.transform.position = wenhao9.transform.position + xiaowenhaoPosition;
@@ -1027,7 +1027,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter10Num == 1)//xiaoicon
         {
-            GameObject wenhao10 = (GameObject)GameObject.Find("wenhao10");
+            GameObject wenhao10 = GameObject.Find("wenhao10");
             if (wenhao10)
             {
                 wenhao10.transform.position = wenhao10.transform.position + xiaowenhaoPosition;
@@ -1036,7 +1036,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter11Num == 1)//xiaoicon
         {
-            GameObject wenhao11 = (GameObject)GameObject.Find("wenhao11");
+            GameObject wenhao11 = GameObject.Find("wenhao11");
             if (wenhao11)
             {
                 wenhao11.transform.position = wenhao11.transform.position + xiaowenhaoPosition;
@@ -1045,7 +1045,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter12Num == 1)//xiaoicon
         {
-            GameObject wenhao12 = (GameObject)GameObject.Find("wenhao12");
+            GameObject wenhao12 = GameObject.Find("wenhao12");
             if (wenhao12)
             {
                 wenhao12.transform.position = wenhao12.transform.position + xiaowenhaoPosition;
@@ -1054,7 +1054,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter13Num == 1)//xiaoicon
         {
-            GameObject wenhao13 = (GameObject)GameObject.Find("wenhao13");
+            GameObject wenhao13 = GameObject.Find("wenhao13");
             if (wenhao13)
             {
                 wenhao13.transform.position = wenhao13.transform.position + xiaowenhaoPosition;
@@ -1064,7 +1064,7 @@ public class BeginControl : MonoBehaviour
 
         if (PocketFighter14Num == 1)//xiaoicon
         {
-            GameObject wenhao14 = (GameObject)GameObject.Find("wenhao14");
+            GameObject wenhao14 = GameObject.Find("wenhao14");
             if (wenhao14)
             {
                 wenhao14.transform.position = wenhao14.transform.position + xiaowenhaoPosition;
@@ -1078,7 +1078,7 @@ public class BeginControl : MonoBehaviour
         // the stored value equals 300 exactly.
         if (PocketFighter15Num == 1)//xiaoicon
         {
-            GameObject wenhao15 = (GameObject)GameObject.Find("wenhao15");
+            GameObject wenhao15 = GameObject.Find("wenhao15");
             if (wenhao15)
             {
                 wenhao15.transform.position = wenhao15.transform.position + xiaowenhaoPosition;
@@ -1087,7 +1087,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter16Num == 300)//xiaoicon
         {
-            GameObject wenhao16 = (GameObject)GameObject.Find("wenhao16");
+            GameObject wenhao16 = GameObject.Find("wenhao16");
             if (wenhao16)
             {
                 wenhao16.transform.position = wenhao16.transform.position + xiaowenhaoPosition;
@@ -1096,7 +1096,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter17Num == 300)//xiaoicon
         {
-            GameObject wenhao17 = (GameObject)GameObject.Find("wenhao17");
+            GameObject wenhao17 = GameObject.Find("wenhao17");
             if (wenhao17)
             {
                 wenhao17.transform.position = wenhao17.transform.position + xiaowenhaoPosition;
@@ -1105,7 +1105,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter18Num == 300)//xiaoicon
         {
-            GameObject wenhao18 = (GameObject)GameObject.Find("wenhao18");
+            GameObject wenhao18 = GameObject.Find("wenhao18");
             if (wenhao18)
             {
                 wenhao18.transform.position = wenhao18.transform.position + xiaowenhaoPosition;
@@ -1114,7 +1114,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter19Num == 1)//xiaoicon
         {
-            GameObject wenhao19 = (GameObject)GameObject.Find("wenhao19");
+            GameObject wenhao19 = GameObject.Find("wenhao19");
             if (wenhao19)
             {
                 wenhao19.transform.position = wenhao19.transform.position + xiaowenhaoPosition;
@@ -1123,7 +1123,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter20Num == 1)//xiaoicon
         {
-            GameObject wenhao20 = (GameObject)GameObject.Find("wenhao20");
+            GameObject wenhao20 = GameObject.Find("wenhao20");
             if (wenhao20)
             {
                 wenhao20.transform.position = wenhao20.transform.position + xiaowenhaoPosition;
@@ -1132,7 +1132,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter21Num == 1)//xiaoicon
         {
-            GameObject wenhao21 = (GameObject)GameObject.Find("wenhao21");
+            GameObject wenhao21 = GameObject.Find("wenhao21");
             if (wenhao21)
             {
                 wenhao21.transform.position = wenhao21.transform.position + xiaowenhaoPosition;
@@ -1142,7 +1142,7 @@ public class BeginControl : MonoBehaviour
 
         if (PocketFighter22Num == 1)//xiaoicon
         {
-            GameObject wenhao22 = (GameObject)GameObject.Find("wenhao22");
+            GameObject wenhao22 = GameObject.Find("wenhao22");
             if (wenhao22)
             {
                 wenhao22.transform.position = wenhao22.transform.position + xiaowenhaoPosition;
@@ -1151,7 +1151,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter23Num == 1)//xiaoicon
         {
-            GameObject wenhao23 = (GameObject)GameObject.Find("wenhao23");
+            GameObject wenhao23 = GameObject.Find("wenhao23");
             if (wenhao23)
             {
                 wenhao23.transform.position = wenhao23.transform.position + xiaowenhaoPosition;
@@ -1160,7 +1160,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter24Num == 1)//xiaoicon
         {
-            GameObject wenhao24 = (GameObject)GameObject.Find("wenhao24");
+            GameObject wenhao24 = GameObject.Find("wenhao24");
             if (wenhao24)
             {
                 wenhao24.transform.position = wenhao24.transform.position + xiaowenhaoPosition;
@@ -1169,7 +1169,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter25Num == 1)//xiaoicon
         {
-            GameObject wenhao25 = (GameObject)GameObject.Find("wenhao25");
+            GameObject wenhao25 = GameObject.Find("wenhao25");
             if (wenhao25)
             {
                 wenhao25.transform.position = wenhao25.transform.position + xiaowenhaoPosition;
@@ -1178,7 +1178,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter26Num == 1)//xiaoicon
         {
-            GameObject wenhao26 = (GameObject)GameObject.Find("wenhao26");
+            GameObject wenhao26 = GameObject.Find("wenhao26");
             if (wenhao26)
             {
                 wenhao26.transform.position = wenhao26.transform.position + xiaowenhaoPosition;
@@ -1187,7 +1187,7 @@ public class BeginControl : MonoBehaviour
         }
         if (PocketFighter27Num == 1)//xiaoicon
         {
-            GameObject wenhao27 = (GameObject)GameObject.Find("wenhao27");
+            GameObject wenhao27 = GameObject.Find("wenhao27");
             if (wenhao27)
             {
                 wenhao27.transform.position = wenhao27.transform.position + xiaowenhaoPosition;

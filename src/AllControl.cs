@@ -1399,7 +1399,7 @@ public class AllControl : MonoBehaviour
                         
                         
                         // The life bonus is scaled by the health fraction left, from 0 to 1.
-                        lifeBonuesPlus = (float)blood.GetValue() * lifeBonuesPlus;
+                        lifeBonuesPlus = blood.GetValue() * lifeBonuesPlus;
                         MoneyBonusFloat = timeBonusPlus+lifeBonuesPlus;
                         // Each bonus is truncated and then raised by 1, so a bonus of 23.7 pays 24
                         // and a bonus of 0 pays 1.
@@ -1599,7 +1599,7 @@ public class AllControl : MonoBehaviour
 
 							if(!Sound_moneyJump.isPlaying)
 								Sound_moneyJump.Play();
-                            if ((float)blood.GetValue() > 0)
+                            if (blood.GetValue() > 0)
                             {
                                 blood.SetValue(blood.GetValue() - 0.1f);
                             }

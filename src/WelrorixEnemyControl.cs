@@ -53,7 +53,7 @@ public class WelrorixEnemyControl : MonoBehaviour {
 	private int random2;
 	private int random3;
 	
-	private Vector3 size;
+	private Vector3 spawnPosition;
 	private float bornTime = 0;
 	private int scene7wave = 0;
 	
@@ -292,15 +292,15 @@ public class WelrorixEnemyControl : MonoBehaviour {
 		totalEnemy = 7;
 		if(haveBorn == 0){
 			
-			// size holds a fixed spawn position, not a scale. This opening pair is spawned
-			// directly, not through BornNPC, so it ignores the frame gate.
-			size = new Vector3(2.26f, 0.15f, 13);
-			GameObject woman = womamGamePool.SpawnGameObject(size, eulerAngles, 1);
+			// spawnPosition holds a fixed position. This opening pair is spawned directly, not
+			// through BornNPC, so it ignores the frame gate.
+			spawnPosition = new Vector3(2.26f, 0.15f, 13);
+			GameObject woman = womamGamePool.SpawnGameObject(spawnPosition, eulerAngles, 1);
 			womanScript = woman.GetComponent<WomanScript>();
 			womanScript.SetLevel(1);
 			
-			size = new Vector3(-3.5f, 0.15f, -5.5f);
-			GameObject man = man1GamePool.SpawnGameObject(size, eulerAngles, 3);
+			spawnPosition = new Vector3(-3.5f, 0.15f, -5.5f);
+			GameObject man = man1GamePool.SpawnGameObject(spawnPosition, eulerAngles, 3);
 			manScript = man.GetComponent<AI_Man>();
 			manScript.SetLevel(1);
 			
@@ -330,23 +330,23 @@ public class WelrorixEnemyControl : MonoBehaviour {
 		
 		if(haveBorn == 0){
 			
-			size = new Vector3(52.2f, 0.11f, 14.2f);
-			GameObject man1 = man1GamePool.SpawnGameObject(size, eulerAngles, 3);
+			spawnPosition = new Vector3(52.2f, 0.11f, 14.2f);
+			GameObject man1 = man1GamePool.SpawnGameObject(spawnPosition, eulerAngles, 3);
 			manScript = man1.GetComponent<AI_Man>();
 			manScript.SetLevel(3);
 			
-			size = new Vector3(1.4f, 0.11f, 14.2f);
-			GameObject police1 = policeGamePool.SpawnGameObject(size, eulerAngles, 5);
+			spawnPosition = new Vector3(1.4f, 0.11f, 14.2f);
+			GameObject police1 = policeGamePool.SpawnGameObject(spawnPosition, eulerAngles, 5);
 			policeScript = police1.GetComponent<AI_Police>();
 			policeScript.SetLevel(5);
 			
-			size = new Vector3(23.2f, 0.11f, 35.9f);
-			GameObject man2 = man2GamePool.SpawnGameObject(size, eulerAngles, 5);
+			spawnPosition = new Vector3(23.2f, 0.11f, 35.9f);
+			GameObject man2 = man2GamePool.SpawnGameObject(spawnPosition, eulerAngles, 5);
 			manScript = man2.GetComponent<AI_Man>();
 			manScript.SetLevel(3);
 			
-			size = new Vector3(23.2f, 0.11f, -7.7f);
-			GameObject man3 = man3GamePool.SpawnGameObject(size, eulerAngles, 5);
+			spawnPosition = new Vector3(23.2f, 0.11f, -7.7f);
+			GameObject man3 = man3GamePool.SpawnGameObject(spawnPosition, eulerAngles, 5);
 			manScript = man3.GetComponent<AI_Man>();
 			manScript.SetLevel(3);
 			

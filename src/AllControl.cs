@@ -125,7 +125,7 @@ public class AllControl : MonoBehaviour
     private bool kai2 = true;
 
     private float totalBounes;
-    private Color color4;
+    private Color fadeCubeColor;
 
     private Color color;
 
@@ -269,9 +269,9 @@ public class AllControl : MonoBehaviour
         useGUILayout = false;
         // Starts the fade cube fully opaque so the stage fades in from black; Update lowers alpha
         // while beginlight is set.
-        color4 = fadeCube.renderer.material.color;
-        color4.a = 1.0f;
-        fadeCube.renderer.material.color = color4;
+        fadeCubeColor = fadeCube.renderer.material.color;
+        fadeCubeColor.a = 1.0f;
+        fadeCube.renderer.material.color = fadeCubeColor;
 
 		// Battle and player data are initialised before the money display reads them, so the HUD
 		// starts at the stored balance.
@@ -840,8 +840,8 @@ public class AllControl : MonoBehaviour
 			// second.
 			if (fadeCube.renderer.material.color.a >= 0) {
 				
-				color4.a-=Time.deltaTime*1;
-				fadeCube.renderer.material.color = color4;
+				fadeCubeColor.a-=Time.deltaTime*1;
+				fadeCube.renderer.material.color = fadeCubeColor;
 			}
             else
             {
@@ -855,8 +855,8 @@ public class AllControl : MonoBehaviour
             if (fadeCube.renderer.material.color.a <= 1)
             {
                              
-                      color4.a+=Time.deltaTime*3;
-                fadeCube.renderer.material.color = color4;
+                      fadeCubeColor.a+=Time.deltaTime*3;
+                fadeCube.renderer.material.color = fadeCubeColor;
 
             }
             else

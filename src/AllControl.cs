@@ -9,7 +9,7 @@ public class AllControl : MonoBehaviour
 	public static AudioSource sound_DropcoinPlay;
     public GameObject Achievement;
     private GameObject x1;
-    private string numText;
+    private string shareText;
     private string achievementText;
     private bool beginAchievement;
     private Vector3 AchievementPositionFrom = new Vector3(5f, 0, 3.4f);
@@ -302,13 +302,13 @@ public class AllControl : MonoBehaviour
         sceneNum2 = sceneNum;
         if (sceneNum2 == 0)
         {
-			numText=" I occupied the Brooklyn in Pocket Fighter.";
+			shareText=" I occupied the Brooklyn in Pocket Fighter.";
             shareMonry.texture = money1;
             shareMoneyNum = 30;
         }
         else if (sceneNum2 == 1)
         {
-			numText="I occupied the NationPark in Pocket Fighter.";
+			shareText="I occupied the NationPark in Pocket Fighter.";
 			achievementText="Unlock 'Man at work' achievements.";
 			x1 = GameObject.Find("x1");
             shareMonry.texture = money2;
@@ -316,14 +316,14 @@ public class AllControl : MonoBehaviour
         }
         else if (sceneNum2 == 2)
         {
-			numText="I occupied the Dark City in Pocket Fighter.";
+			shareText="I occupied the Dark City in Pocket Fighter.";
             shareMonry.texture = money3;
             shareMoneyNum = 100;
         }
         else if (sceneNum2 == 3)
         {
 
-			numText="I occupied the Nome in Pocket Fighter.";
+			shareText="I occupied the Nome in Pocket Fighter.";
 			achievementText="Unlock 'You are the ringleader' achievements.";
 		    x1 = GameObject.Find("x2");
             shareMonry.texture = money4;
@@ -331,7 +331,7 @@ public class AllControl : MonoBehaviour
         }
         else if (sceneNum2 == 4)
         {
-			numText="I beat a boss in Pocket Fighter.";
+			shareText="I beat a boss in Pocket Fighter.";
 			achievementText="Unlock 'Underboss' achievements.";
 			x1 = GameObject.Find("x3");
             shareMonry.texture = money5;
@@ -339,21 +339,21 @@ public class AllControl : MonoBehaviour
         }
         else if (sceneNum2 == 5)
         {
-			numText="I collected lots of coins in Pocket Fighter.";
+			shareText="I collected lots of coins in Pocket Fighter.";
         }
         else if (sceneNum2 == 6)
         { 
-			numText="I collected lots of coins in Pocket Fighter.";
+			shareText="I collected lots of coins in Pocket Fighter.";
             shareMonry.texture = money7;
             shareMoneyNum = 280;
         }
         else if (sceneNum2 == 7)
         {
-			numText="I Challenge my own in Pocket Fighter.";
+			shareText="I Challenge my own in Pocket Fighter.";
         }
         else if (sceneNum2 == 8)
         {
-			numText="I occupied the Malad in Pocket Fighter.";
+			shareText="I occupied the Malad in Pocket Fighter.";
             shareMonry.texture = money9;
             shareMoneyNum = 400;
 			achievementText="Unlock 'Boss' achievements.";
@@ -362,7 +362,7 @@ public class AllControl : MonoBehaviour
         }
         else if (sceneNum2 == 9)
         {
-			numText="I beat the big boss in Pocket Fighter.";
+			shareText="I beat the big boss in Pocket Fighter.";
             shareMonry.texture = money10;
 
             shareMoneyNum = 600;
@@ -371,14 +371,14 @@ public class AllControl : MonoBehaviour
         }
         else if (sceneNum2 == 11)
         { 
-			numText="I occupied the Stone Square in Pocket Fighter.";
+			shareText="I occupied the Stone Square in Pocket Fighter.";
             shareMonry.texture = money10;
 
             shareMoneyNum = 600;
         }
         else if (sceneNum2 == 12)
         {
-			numText="Occupied the Hell in Pocket Fighter.";
+			shareText="Occupied the Hell in Pocket Fighter.";
             shareMonry.texture = money12;
 
             shareMoneyNum = 700;
@@ -387,14 +387,14 @@ public class AllControl : MonoBehaviour
         }
         else if (sceneNum2 == 13)
         {
-			numText="I occupied the AByss in Pocket Fighter.";
+			shareText="I occupied the AByss in Pocket Fighter.";
             shareMonry.texture = money13;
 
             shareMoneyNum = 750;
         }
         else if (sceneNum2 == 14)
         {
-			numText="I killed two dragons in Pocket Fighter.";
+			shareText="I killed two dragons in Pocket Fighter.";
             shareMonry.texture = money14;
 
             shareMoneyNum = 800;
@@ -403,13 +403,13 @@ public class AllControl : MonoBehaviour
         }
         else if (sceneNum2 == 15)
         {
-			numText="I occupied the Lost in Pocket Fighter.";
+			shareText="I occupied the Lost in Pocket Fighter.";
             shareMonry.texture = money15;
             shareMoneyNum = 850;
         }
         else if (sceneNum2 == 16)
         {
-			numText="I occupied the Prison in Pocket Fighter.";
+			shareText="I occupied the Prison in Pocket Fighter.";
             shareMonry.texture = money16;
 
             shareMoneyNum = 900;
@@ -418,11 +418,11 @@ public class AllControl : MonoBehaviour
         }
         else if (sceneNum2 == 17)
         {
-			numText="I occupied the Cave in Pocket Fighter.";
+			shareText="I occupied the Cave in Pocket Fighter.";
         }
         else if (sceneNum2 == 18)
         {
-			numText="I occupied the Death in Pocket Fighter.";
+			shareText="I occupied the Death in Pocket Fighter.";
             shareMonry.texture = money17;
 
             shareMoneyNum = 950;
@@ -431,11 +431,11 @@ public class AllControl : MonoBehaviour
         }
         else if (sceneNum2 == 19)
         {
-			numText="I occupied the Sentence in Pocket Fighter.";
+			shareText="I occupied the Sentence in Pocket Fighter.";
         }
         else if (sceneNum2 == 20)
         {
-			numText="I killed the legendary dragon in Pocket Fighter.";
+			shareText="I killed the legendary dragon in Pocket Fighter.";
 			achievementText="Unlock 'Chasing the dragon' achievements.";
 			x1 = GameObject.Find("x10");
         }
@@ -1031,9 +1031,9 @@ public class AllControl : MonoBehaviour
                 // out at double speed.
                 if (say1GUI.color.a < 1)
                 {
-                    Color sdf = say1GUI.color;
-                    sdf.a += Time.deltaTime;
-                    say1GUI.color = sdf;
+                    Color sayColor = say1GUI.color;
+                    sayColor.a += Time.deltaTime;
+                    say1GUI.color = sayColor;
                     sayTime = Time.time + 4;
                 }
             
@@ -1046,9 +1046,9 @@ public class AllControl : MonoBehaviour
             {
                 if (say1GUI.color.a >=0)
                 {
-                    Color sdf = say1GUI.color;
-                    sdf.a -= Time.deltaTime * 2;
-                    say1GUI.color = sdf;
+                    Color sayColor = say1GUI.color;
+                    sayColor.a -= Time.deltaTime * 2;
+                    say1GUI.color = sayColor;
              
 
                 }

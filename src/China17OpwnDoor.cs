@@ -50,8 +50,7 @@ public class China17OpwnDoor : MonoBehaviour
 					myTime=Time.time+2;
 					ifMusicPlay=false;
 				}
-				// Begin is called every frame while the door is down. The shown code does not say
-				// whether repeat calls spawn more.
+				// Begin is called every frame while the door is down.
 				ChinaEnemyControl.chinaEnemyControlScript.Begin(waveNum,floorArray);
 				if(Time.frameCount%5==0)
 				{

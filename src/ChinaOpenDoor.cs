@@ -60,7 +60,7 @@ public class ChinaOpenDoor : MonoBehaviour
 				ChinaEnemyControl.chinaEnemyControlScript.Begin(waveNum,floorArray);
 				if(Time.frameCount%5==0)
 				{
-					// Myself: myTime delays the clear check by 2 seconds after the door closes.
+					// myTime delays the clear check by 2 seconds after the door closes.
 					// The check runs only on every fifth frame.
 					if(Time.time>myTime)
 					{

@@ -239,8 +239,8 @@ public class AI_Police : MonoBehaviour {
 		// CRITICAL before the amount; hurtNum[1] is the amount.
 		int[] hurtNum = g_battle.getHurtByPerson(empty1);
 		//显示数字伤害
-		GameObject hurtNumPosition = npcBloodNum.MagicByHitGameObject(tr.position +myBloodNumPosition, myCamera.forward);
-		npcBloodNumScript = hurtNumPosition.GetComponent<NpcBloodNum>();
+		GameObject npcBloodNumObject = npcBloodNum.MagicByHitGameObject(tr.position +myBloodNumPosition, myCamera.forward);
+		npcBloodNumScript = npcBloodNumObject.GetComponent<NpcBloodNum>();
 		if (hurtNum[0] == 1){
 			npcBloodNumScript.SetMyNum(hurtNum[1] +"");
 		}

@@ -331,10 +331,10 @@ public class AI_Black : MonoBehaviour {
 	{
 		Vector3 magicHightPosition = new Vector3(0 , 3.0F, 1);
 		Vector3 magicByHitPosition =tr.position+ magicHightPosition;
-		GameObject temp_3 = Magic_ByHitGamePool.MagicByHitGameObject(magicByHitPosition , myCamera.forward);
-		magicByHitDisapperScript = temp_3.GetComponent<MagicByHitDisapper>();
+		GameObject magicByHitObject = Magic_ByHitGamePool.MagicByHitGameObject(magicByHitPosition , myCamera.forward);
+		magicByHitDisapperScript = magicByHitObject.GetComponent<MagicByHitDisapper>();
 		magicByHitDisapperScript.setMagicByHit();
-		MagicScript = temp_3.GetComponent<SuperSprite>();
+		MagicScript = magicByHitObject.GetComponent<SuperSprite>();
   
 		MagicScript.DoAnim(num);
 	}
@@ -351,8 +351,8 @@ public class AI_Black : MonoBehaviour {
 		Debug.Log("9FUCK" +Time.time);
 		// The damage number pops up 3.5 units above the enemy and faces the camera's forward
 		// direction.
-		GameObject temp_4 = npcBloodNum.MagicByHitGameObject( tr.position + myBloodNumPosition, myCamera.forward);
-		npcBloodNumScript = temp_4.GetComponent<NpcBloodNum>();
+		GameObject npcBloodNumObject = npcBloodNum.MagicByHitGameObject( tr.position + myBloodNumPosition, myCamera.forward);
+		npcBloodNumScript = npcBloodNumObject.GetComponent<NpcBloodNum>();
 		
 		
 		// HP[0] is 1 for a normal hit, and then HP[1] is shown on its own; any other value adds
@@ -602,9 +602,9 @@ public class AI_Black : MonoBehaviour {
 				Vector3 cubeScale = new Vector3(1.0f ,3.0f, 1.5f);
 				
 
-				GameObject temp_6 = NPCHitBoxGamePoolScript.SpawnGameObject(myPosition , myDirection , 10,cubeScale , zeroPosition ,myLevel);
+				GameObject playerHitBox = NPCHitBoxGamePoolScript.SpawnGameObject(myPosition , myDirection , 10,cubeScale , zeroPosition ,myLevel);
 			
-			 	playerHitBoxScript = temp_6.GetComponent<PlayerHitBox>();
+			 	playerHitBoxScript = playerHitBox.GetComponent<PlayerHitBox>();
 				playerHitBoxScript.SetID(10);
 				playerHitBoxScript.SetLevel(myLevel);
 				

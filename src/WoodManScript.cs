@@ -136,8 +136,8 @@ public class WoodManScript : MonoBehaviour {
 		// index 1 is the damage shown.
 		int[] hurtByPerson = g_battle.getHurtByPerson(empty1);
 		
-		GameObject temp = npcBloodNum.MagicByHitGameObject(myTransform.position+myBloodNumPosition,myCamera.forward);
-		npcBloodNumScript =  temp.GetComponent<NpcBloodNum>();
+		GameObject npcBloodNumObject = npcBloodNum.MagicByHitGameObject(myTransform.position+myBloodNumPosition,myCamera.forward);
+		npcBloodNumScript =  npcBloodNumObject.GetComponent<NpcBloodNum>();
 		if(hurtByPerson[0]==1){
 			npcBloodNumScript.SetMyNum(hurtByPerson[1].ToString());
 		}

@@ -298,11 +298,11 @@ public class QiuTuScript : MonoBehaviour {
 			}
 			//攻击框的事件只在动画第50％之后发生
 			if(myAnimation["hit"].normalizedTime>0.5f&&ifbox==true){
-				Vector3 boxPosition_2=new Vector3(0.1f,1.5f,0);
-				Vector3 boxPosition=myTransform.position+boxPosition_2;
-				Vector3 myDefaultPosition=myTransform.forward;
+				Vector3 boxOffset=new Vector3(0.1f,1.5f,0);
+				Vector3 boxPosition=myTransform.position+boxOffset;
+				Vector3 boxDirection=myTransform.forward;
 				Vector3 scale=new Vector3(1,3.0f,1.5f);
-				GameObject playerHitBox=NPCHitBoxGamePoolScript.SpawnGameObject(boxPosition,myDefaultPosition,1,scale,zeroPosition,myLevel);
+				GameObject playerHitBox=NPCHitBoxGamePoolScript.SpawnGameObject(boxPosition,boxDirection,1,scale,zeroPosition,myLevel);
 				playerHitBoxScript=playerHitBox.GetComponent<PlayerHitBox>();
 				playerHitBoxScript.SetID(10);//表示是女人级别的攻击框
 				// The spawned box carries this foe's level, so its damage follows SetLevel.

@@ -146,9 +146,9 @@ public class WoodManScript : MonoBehaviour {
 		}
 		nowHpOfEmpty = empty1.getEmptyBloodNow();
 		if(MagicNum_byHit==0&&hurtByPerson[0]==1){
-			Vector3 tempUp1 = new Vector3(0,3,1);
-			Vector3 tempVector1 = myTransform.position + tempUp1;
-			smallWhiteMagic.MagicByHitGameObject(tempVector1,myCamera.forward);
+			Vector3 magicOffset = new Vector3(0,3,1);
+			Vector3 magicPosition = myTransform.position + magicOffset;
+			smallWhiteMagic.MagicByHitGameObject(magicPosition,myCamera.forward);
 			MagicByHitID=0;
 		}
 		else if(MagicNum_byHit==1&&hurtByPerson[0]==1){
@@ -166,9 +166,9 @@ public class WoodManScript : MonoBehaviour {
 	}
 	
 	void ShowMagicByHit(int num){
-		Vector3 tempVector3 = new Vector3(0,3,1);
-		Vector3 tempVector2 = myTransform.position + tempVector3;
-		Magic_ByHit = Magic_ByHitGamePool.MagicByHitGameObject(tempVector2,myCamera.forward);
+		Vector3 magicOffset = new Vector3(0,3,1);
+		Vector3 magicPosition = myTransform.position + magicOffset;
+		Magic_ByHit = Magic_ByHitGamePool.MagicByHitGameObject(magicPosition,myCamera.forward);
 		MagicScript = Magic_ByHit.GetComponent<SuperSprite>();
 		MagicScript.DoAnim(num);
 	}
@@ -320,12 +320,12 @@ public class WoodManScript : MonoBehaviour {
 			// run, on byHit and on fall.
 			if(animation["hit"].normalizedTime>0.7f&&ifbox){
 				
-				Vector3 tempDown1 = new Vector3(0.1f,1.5f,0);
-				Vector3 tempVector3 = myTransform.position + tempDown1;
-				Vector3 tempVector4 = myTransform.forward;
-				Vector3 tempVector5 = new Vector3(1,3,1.5f);
+				Vector3 boxOffset = new Vector3(0.1f,1.5f,0);
+				Vector3 boxPosition = myTransform.position + boxOffset;
+				Vector3 boxDirection = myTransform.forward;
+				Vector3 scale = new Vector3(1,3,1.5f);
 				
-				GameObject box1 = NPCHitBoxGamePoolScript.SpawnGameObject(tempVector3,tempVector4,1,tempVector5,zeroPosition,myLevel);
+				GameObject box1 = NPCHitBoxGamePoolScript.SpawnGameObject(boxPosition,boxDirection,1,scale,zeroPosition,myLevel);
 				playerHitBoxScript = box1.GetComponent<PlayerHitBox>();
 				playerHitBoxScript.SetID(10);
 				playerHitBoxScript.SetLevel(myLevel);

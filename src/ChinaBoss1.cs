@@ -189,8 +189,8 @@ public class ChinaBoss1 : MonoBehaviour {
 		// The effect of the hit before goes back to its pool first.
 		DeleteMagicHit();
 		if(MagicNum_byHit==0 && hurt[0]==1){
-			Vector3 zero=new Vector3(0,3f,1);
-			Vector3 thisPosition=myTransform.position+zero;
+			Vector3 plus=new Vector3(0,3f,1);
+			Vector3 thisPosition=myTransform.position+plus;
 			smallWhiteMagic.MagicByHitGameObject(thisPosition,myCamera.forward);
 			MagicByHitID=0;
 		}else if(MagicNum_byHit==1 && hurt[0]==1){

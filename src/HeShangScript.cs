@@ -115,8 +115,8 @@ public class HeShangScript : MonoBehaviour {
 		}
 		nowHpOfEmpty=empty1.getEmptyBloodNow();
 		if(MagicNum_byHit==0 && hurt[0]==1){
-			Vector3 zero=new Vector3(0,3f,1);
-			Vector3 thisPosition=myTransform.position+zero;
+			Vector3 plus=new Vector3(0,3f,1);
+			Vector3 thisPosition=myTransform.position+plus;
 			smallWhiteMagic.MagicByHitGameObject(thisPosition,myCamera.forward);
 			MagicByHitID=0;
 		}else if(MagicNum_byHit==1 && hurt[0]==1){

@@ -568,8 +568,8 @@ public class ChinaBoss1 : MonoBehaviour {
 	
 	void AddTime(){
 		// The integer Range excludes its maximum, so this gives 2, 3 or 4 seconds.
-		int num=Random.Range(2,5);
-		waitTime=Time.time+num;
+		int seconds=Random.Range(2,5);
+		waitTime=Time.time+seconds;
 	}
 	
 	void OnTriggerEnter(Collider other){

@@ -18,10 +18,9 @@ public class LeftTapRound : MonoBehaviour
 		// alpha reaches 0.5.
 		if (touchCount == 0 && !(round2.color.a >= 0.5f))
 		{
-			float num = round2.color.a + Time.deltaTime * 6;
-			Color color2 = round2.color;
-			float num3 = (color2.a = num);
-			Color color4 = (round2.color = color2);
+			Color color = round2.color;
+			color.a = round2.color.a + Time.deltaTime * 6;
+			round2.color = color;
 		}
 		else
 		{
@@ -33,17 +32,15 @@ public class LeftTapRound : MonoBehaviour
 				// pad fade it twice as fast.
 				if (leftPad.HitTest((Vector3)touch2.position))
 				{
-					float num7 = round2.color.a - Time.deltaTime;
-					Color color6 = round2.color;
-					float num9 = (color6.a = num7);
-					Color color8 = (round2.color = color6);
+					Color color = round2.color;
+					color.a = round2.color.a - Time.deltaTime;
+					round2.color = color;
 				}
 				else if (!(round2.color.a >= 0.5f))
 				{
-					float num11 = round2.color.a + Time.deltaTime * 6;
-					Color color10 = round2.color;
-					float num13 = (color10.a = num11);
-					Color color12 = (round2.color = color10);
+					Color color = round2.color;
+					color.a = round2.color.a + Time.deltaTime * 6;
+					round2.color = color;
 				}
 			}
 		}

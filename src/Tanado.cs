@@ -30,10 +30,9 @@ public class Tanado : MonoBehaviour
 		{
 			if (!(renderer.material.color.a > 1))
 			{
-				float num = renderer.material.color.a + Time.deltaTime * 2;
-				Color color2 = renderer.material.color;
-				float num4 = (color2.a = num);
-				Color color6 = (renderer.material.color = color2);
+				Color color = renderer.material.color;
+				color.a = renderer.material.color.a + Time.deltaTime * 2;
+				renderer.material.color = color;
 			}
 		}
 		else if (nowTime < Time.time && !(renderer.material.color.a < 0))
@@ -41,10 +40,9 @@ public class Tanado : MonoBehaviour
 			// Alpha drops by 2 per second; once it is below zero the effect goes back to its pool.
 			if (!(renderer.material.color.a < 0))
 			{
-				float num6 = renderer.material.color.a - Time.deltaTime * 2;
-				Color color8 = renderer.material.color;
-				float num9 = (color8.a = num6);
-				Color color10 = (renderer.material.color = color8);
+				Color color = renderer.material.color;
+				color.a = renderer.material.color.a - Time.deltaTime * 2;
+				renderer.material.color = color;
 			}
 		}
 		else if (!(renderer.material.color.a >= 0))

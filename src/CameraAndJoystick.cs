@@ -71,14 +71,12 @@ public class CameraAndJoystick : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float num = thisTransform.position.x + 1;
-		Vector3 lhs = thisTransform.position;
-		lhs.x = num;
-		thisTransform.position = lhs;
-		float num2 = thisTransform.position.x - 1;
-		Vector3 lhs2 = thisTransform.position;
-		lhs2.x = num2;
-		thisTransform.position = lhs2;
+		Vector3 nudged = thisTransform.position;
+		nudged.x = thisTransform.position.x + 1;
+		thisTransform.position = nudged;
+		Vector3 restored = thisTransform.position;
+		restored.x = thisTransform.position.x - 1;
+		thisTransform.position = restored;
 		// Joystick x and y map to camera-relative x and z; flattening y keeps movement horizontal
 		// when the camera tilts.
 		Vector3 forward = cameraTransform.TransformDirection(new Vector3(moveJoystick.position.x, 0, moveJoystick.position.y));

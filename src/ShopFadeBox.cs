@@ -177,13 +177,12 @@ public class ShopFadeBox : MonoBehaviour
     }
     public virtual void CameraToLoad()
     {
-        bool expectedActive = true;
         this.num2 = 1;
         this.cameraPosition = new Vector3(-4000, 1296.08f, -10);
         this.AllChoseSceneObject.SetActiveRecursively(true);
         this.nowFade = true;
         this.beginlight = false;
-        if (this.tap7.active == expectedActive)
+        if (this.tap7.active)
         {
             this.tap7.SetActiveRecursively(false);
         }

@@ -28,8 +28,7 @@ public class Tap : MonoBehaviour
     }
     public virtual void Update()
     {
-        bool expectedActive = true;
-        if (this.gameObject.active == expectedActive)
+        if (this.gameObject.active)
         {
             if (!(Time.time <= this.nextTime))
             {

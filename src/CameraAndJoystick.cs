@@ -32,7 +32,7 @@ public class CameraAndJoystick : MonoBehaviour
 	public virtual void Awake()
 	{
 		joystickObject = GameObject.Find("LeftPad");
-		if ((bool)joystickObject)
+		if (joystickObject)
 		{
 			moveJoystick = (Joystick)joystickObject.GetComponent("Joystick");
 		}

@@ -30,7 +30,7 @@ public class LeftTapRound : MonoBehaviour
 				Touch touch2 = Input.GetTouch(i);
 				// Every touch on the pad lowers alpha by one frame's worth, so two fingers on the
 				// pad fade it twice as fast.
-				if (leftPad.HitTest((Vector3)touch2.position))
+				if (leftPad.HitTest(touch2.position))
 				{
 					Color color = round2.color;
 					color.a = round2.color.a - Time.deltaTime;

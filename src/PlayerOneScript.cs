@@ -225,7 +225,7 @@ public class PlayerOneScript : MonoBehaviour
         var colora1 = ABMagic.GetComponent<Renderer>().material.color;
         colora1.a = magfirea;
         ABMagic.GetComponent<Renderer>().material.color = colora1;
-        ((ArrayList)buttonList).Clear();
+        buttonList.Clear();
         g_battle.setHurtTimes(1f);
     }
 
@@ -273,7 +273,7 @@ public class PlayerOneScript : MonoBehaviour
                             // buttons and stops reading touches for this frame.
                             if (!actionOver)
                             {
-                                ((ArrayList)buttonList).Clear();
+                                buttonList.Clear();
                                 break;
                             }
                             var time_now = Time.time;
@@ -285,7 +285,7 @@ public class PlayerOneScript : MonoBehaviour
                             // taps are taken in.
                             if (!((time_now - time_pre) < 0.25))
                             {
-                                if (((ArrayList)buttonList).Count != 0)
+                                if (buttonList.Count != 0)
                                 {
                                     actionOver = false;
                                     time_pre = time_now;
@@ -438,7 +438,7 @@ public class PlayerOneScript : MonoBehaviour
                     skillAB();
                 else
                 {
-                    ((ArrayList)buttonList).RemoveAt(b - 1);
+                    buttonList.RemoveAt(b - 1);
                     skillA();
                     actionOver = false;
                 }
@@ -449,7 +449,7 @@ public class PlayerOneScript : MonoBehaviour
                     skillAA();
                 else
                 {
-                    ((ArrayList)buttonList).RemoveAt(b - 1);
+                    buttonList.RemoveAt(b - 1);
                     skillA();
                     actionOver = false;
                 }
@@ -457,7 +457,7 @@ public class PlayerOneScript : MonoBehaviour
             else
             {
                 // Any other pair that starts with B, or B then A, plays a single B.
-                ((ArrayList)buttonList).RemoveAt(b - 1);
+                buttonList.RemoveAt(b - 1);
                 skillB();
                 actionOver = false;
             }
@@ -471,14 +471,14 @@ public class PlayerOneScript : MonoBehaviour
                     skillAAA();
                 else
                 {
-                    ((ArrayList)buttonList).RemoveAt(b - 1);
+                    buttonList.RemoveAt(b - 1);
                     skillAA();
                     actionOver = false;
                 }
             }
             else
             {
-                ((ArrayList)buttonList).RemoveAt(b - 1);
+                buttonList.RemoveAt(b - 1);
                 actionOver = false;
                 decideAction();
             }
@@ -498,7 +498,7 @@ public class PlayerOneScript : MonoBehaviour
         }
         else
         {
-            ((ArrayList)buttonList).Clear();
+            buttonList.Clear();
         }
     }
 

@@ -24,13 +24,13 @@ public class LeftTapRound : MonoBehaviour
 		}
 		else
 		{
-			int num5 = Input.touchCount;
-			for (int i = 0; i < num5; i++)
+			int count = Input.touchCount;
+			for (int i = 0; i < count; i++)
 			{
-				Touch touch2 = Input.GetTouch(i);
+				Touch touch = Input.GetTouch(i);
 				// Every touch on the pad lowers alpha by one frame's worth, so two fingers on the
 				// pad fade it twice as fast.
-				if (leftPad.HitTest(touch2.position))
+				if (leftPad.HitTest(touch.position))
 				{
 					Color color = round2.color;
 					color.a = round2.color.a - Time.deltaTime;

@@ -418,17 +418,17 @@ public class PlayerOneScript : MonoBehaviour
         // Button codes are 1 for A and 2 for B. Decisions are made only while actionOver is true.
         // Branches that drop a button set actionOver false, so the shortened list is acted on once
         // and later taps are refused until reset runs.
-        var b = buttonList.Count;
+        var buttonCount = buttonList.Count;
         if (!actionOver)
             return;
-        if (b == 1)
+        if (buttonCount == 1)
         {
             if (buttonList[0].Equals(1))
                 skillA();
             else
                 skillB();
         }
-        else if (b == 2)
+        else if (buttonCount == 2)
         {
             // A then B runs the AB skill when the third skill slot is set. Otherwise the B is
             // dropped and a plain A plays.
@@ -438,7 +438,7 @@ public class PlayerOneScript : MonoBehaviour
                     skillAB();
                 else
                 {
-                    buttonList.RemoveAt(b - 1);
+                    buttonList.RemoveAt(buttonCount - 1);
                     skillA();
                     actionOver = false;
                 }
@@ -449,7 +449,7 @@ public class PlayerOneScript : MonoBehaviour
                     skillAA();
                 else
                 {
-                    buttonList.RemoveAt(b - 1);
+                    buttonList.RemoveAt(buttonCount - 1);
                     skillA();
                     actionOver = false;
                 }
@@ -457,12 +457,12 @@ public class PlayerOneScript : MonoBehaviour
             else
             {
                 // Any other pair that starts with B, or B then A, plays a single B.
-                buttonList.RemoveAt(b - 1);
+                buttonList.RemoveAt(buttonCount - 1);
                 skillB();
                 actionOver = false;
             }
         }
-        else if (b == 3)
+        else if (buttonCount == 3)
         {
             // A, A, A runs AAA when the second skill slot is set. Otherwise it falls back to AA.
             if (buttonList[0].Equals(1) && buttonList[1].Equals(1) && buttonList[2].Equals(1))
@@ -471,14 +471,14 @@ public class PlayerOneScript : MonoBehaviour
                     skillAAA();
                 else
                 {
-                    buttonList.RemoveAt(b - 1);
+                    buttonList.RemoveAt(buttonCount - 1);
                     skillAA();
                     actionOver = false;
                 }
             }
             else
             {
-                buttonList.RemoveAt(b - 1);
+                buttonList.RemoveAt(buttonCount - 1);
                 actionOver = false;
                 decideAction();
             }

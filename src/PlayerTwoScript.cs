@@ -830,9 +830,9 @@ public class PlayerTwoScript : MonoBehaviour
 			// Lerp(0, 0.8, 0.7) is the constant 0.56. The shadow is offset forward on z for the
 			// whole lunge.
 			float shadowZ = Mathf.Lerp(0,0.8f,0.7f);
-			Vector3 position2 = shadow.localPosition;
-			position2.z = shadowZ;
-			shadow.localPosition = position2;
+			Vector3 shadowPosition = shadow.localPosition;
+			shadowPosition.z = shadowZ;
+			shadow.localPosition = shadowPosition;
 			//一段瞬移
 			if(this.GetComponent<Animation>()["A1"].normalizedTime > 0.3f && this.GetComponent<Animation>()["A1"].normalizedTime < 0.6f){
 				character.Move(thisTransform.forward*Time.deltaTime*3);
@@ -874,9 +874,9 @@ public class PlayerTwoScript : MonoBehaviour
 			((CameraAndJoystick)gameObject.GetComponent("CameraAndJoystick")).enabled = true;
 			//shadow
 			float shadowZ = Mathf.Lerp(0.6f,0,0.5f);
-			Vector3 position2 = shadow.localPosition;
-			position2.z = shadowZ;
-			shadow.localPosition = position2;
+			Vector3 shadowPosition = shadow.localPosition;
+			shadowPosition.z = shadowZ;
+			shadow.localPosition = shadowPosition;
 			ifbox1 = true;//碰撞盒又可以用了！
 			ifbox3 = false;
 			// aEndAction and aaAction are both set only when A1 finishes. skillAA clears
@@ -895,9 +895,9 @@ public class PlayerTwoScript : MonoBehaviour
 		{
 			//shadow
 			float shadowZ = Mathf.Lerp(0f,0,0f);
-			Vector3 position2 = shadow.localPosition;
-			position2.z = shadowZ;
-			shadow.localPosition = position2;
+			Vector3 shadowPosition = shadow.localPosition;
+			shadowPosition.z = shadowZ;
+			shadow.localPosition = shadowPosition;
 			ifbox1 = true;//碰撞盒又可以用了！
 			((CameraAndJoystick)gameObject.GetComponent("CameraAndJoystick")).enabled = true;
 			reset();
@@ -947,9 +947,9 @@ public class PlayerTwoScript : MonoBehaviour
 		{
 			//攻击特效 终止
 			float shadowZ = Mathf.Lerp(0.6f,0,0.5f);
-			Vector3 position2 = shadow.localPosition;
-			position2.z = shadowZ;
-			shadow.localPosition = position2;
+			Vector3 shadowPosition = shadow.localPosition;
+			shadowPosition.z = shadowZ;
+			shadow.localPosition = shadowPosition;
 			if(magicNum!=2)SetMagicAlpha(magic_AA, 0);
 			((CameraAndJoystick)gameObject.GetComponent("CameraAndJoystick")).enabled = true;
 			ifbox1 = true;//碰撞盒又可以用了！
@@ -968,9 +968,9 @@ public class PlayerTwoScript : MonoBehaviour
 			{
 				//shadow
 				float shadowZ = Mathf.Lerp(0,0,0);
-				Vector3 position2 = shadow.localPosition;
-				position2.z = shadowZ;
-				shadow.localPosition = position2;
+				Vector3 shadowPosition = shadow.localPosition;
+				shadowPosition.z = shadowZ;
+				shadow.localPosition = shadowPosition;
 				ifbox1 = true;//碰撞盒又可以用了！
 				((CameraAndJoystick)gameObject.GetComponent("CameraAndJoystick")).enabled = true;
 				this.GetComponent<Animation>().Play ("idle");
@@ -1017,9 +1017,9 @@ public class PlayerTwoScript : MonoBehaviour
 		}
 		else if(this.GetComponent<Animation>().IsPlaying("A3") && this.GetComponent<Animation>()["A3"].normalizedTime>=1){
 			float shadowZ = 0;
-			Vector3 position2 = shadow.localPosition;
-			position2.z = shadowZ;
-			shadow.localPosition = position2;
+			Vector3 shadowPosition = shadow.localPosition;
+			shadowPosition.z = shadowZ;
+			shadow.localPosition = shadowPosition;
 			if(magicNum!=2){
 				SetMagicAlpha(magic_AAA1_A, 0);
 				SetMagicAlpha(magic_AAA1_AA, 0);
@@ -1085,9 +1085,9 @@ public class PlayerTwoScript : MonoBehaviour
 		{	
 			//shadow 初始化
 			float shadowZ = Mathf.Lerp(0,0,0);
-			Vector3 position2 = shadow.localPosition;
-			position2.z = shadowZ;
-			shadow.localPosition = position2;
+			Vector3 shadowPosition = shadow.localPosition;
+			shadowPosition.z = shadowZ;
+			shadow.localPosition = shadowPosition;
 			if(magicNum!=2){
 				SetMagicAlpha(magic_AAAB, 0);
 			}
@@ -1290,9 +1290,9 @@ public class PlayerTwoScript : MonoBehaviour
 			((CameraAndJoystick)gameObject.GetComponent("CameraAndJoystick")).enabled = true;
 			//shadow
 			float shadowZ = 0;
-			Vector3 position2 = shadow.localPosition;
-			position2.z = shadowZ;
-			shadow.localPosition = position2;
+			Vector3 shadowPosition = shadow.localPosition;
+			shadowPosition.z = shadowZ;
+			shadow.localPosition = shadowPosition;
 			float forwardSpeed = Vector3.Dot(thisTransform.forward, horizontalVelocity);
 			float sideSpeed = Vector3.Dot(thisTransform.right, horizontalVelocity);
 

@@ -15,8 +15,8 @@ public class ShopFadeBox : MonoBehaviour
     public GameObject myCamera;
     private Vector3 cameraPosition;
     public GameObject AllChoseSceneObject;
-    private int num;
-    private int num2;
+    private int hideChoseScene;
+    private int hideShopIcons;
     public GameObject weaponShopIcons;
     private int tapNum;
     private int playerID;
@@ -131,17 +131,17 @@ public class ShopFadeBox : MonoBehaviour
                 {
                     if (this.renderer.material.color.a >= 1)
                     {
-                        // num and num2 are set to 1 by the move requests, so the view being left
-                        // is hidden only once, and only after the screen is covered.
-                        if (this.num == 1)
+                        // hideChoseScene and hideShopIcons are set to 1 by the move requests, so
+                        // the view being left is hidden only once, and only after the screen is covered.
+                        if (this.hideChoseScene == 1)
                         {
                             this.AllChoseSceneObject.SetActiveRecursively(false);
-                            this.num = 2;
+                            this.hideChoseScene = 2;
                         }
-                        if (this.num2 == 1)
+                        if (this.hideShopIcons == 1)
                         {
                             this.weaponShopIcons.SetActiveRecursively(false);
-                            this.num2 = 2;
+                            this.hideShopIcons = 2;
                         }
                         // The camera moves while the screen is opaque, then beginlight fades back
                         // out over the new view.
@@ -166,7 +166,7 @@ public class ShopFadeBox : MonoBehaviour
         this.weaponShopIcons.SetActiveRecursively(true);
         this.nowFade = true;
         this.beginlight = false;
-        this.num = 1;
+        this.hideChoseScene = 1;
         // Opening the shop during the tap prompt step finishes the tutorial.
         if (this.tapNum == 2)
         {
@@ -177,7 +177,7 @@ public class ShopFadeBox : MonoBehaviour
     }
     public virtual void CameraToLoad()
     {
-        this.num2 = 1;
+        this.hideShopIcons = 1;
         this.cameraPosition = new Vector3(-4000, 1296.08f, -10);
         this.AllChoseSceneObject.SetActiveRecursively(true);
         this.nowFade = true;

@@ -12,7 +12,7 @@ public class AdBanner : MonoBehaviour
     public GUITexture adTexture;
     public GUITexture closeButton;
     private Texture adpic;
-    private string stringArray1;
+    private string adLink;
     private int touchCount;
     public virtual void Start()
     {
@@ -24,7 +24,7 @@ public class AdBanner : MonoBehaviour
     public virtual void FuckYou(string aaa)
     {
         this.ifad = true;
-        this.stringArray1 = aaa;
+        this.adLink = aaa;
     }
     public virtual void Update()
     {
@@ -54,7 +54,7 @@ public class AdBanner : MonoBehaviour
                 // once.
                 if (touch.phase == TouchPhase.Began && this.adTexture.HitTest(touch.position))
                 {
-                    Application.OpenURL(this.stringArray1);
+                    Application.OpenURL(this.adLink);
                 }
                 // Closing clears both flags, so the banner stays hidden until both are set again.
                 if (this.closeButton.HitTest(touch.position))

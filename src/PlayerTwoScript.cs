@@ -386,9 +386,9 @@ public class PlayerTwoScript : MonoBehaviour
 	}
 		
 	public virtual void  ShowMagicByHit ( int num  ){
-		Vector3 aDDD = new Vector3(0,3,-1);
-		Vector3 aaaaaaa = thisTransform.position + aDDD;
-		this.Magic_ByHit = Magic_ByHitGamePool.MagicByHitGameObject(aaaaaaa,myCamera.forward);
+		Vector3 magicOffset = new Vector3(0,3,-1);
+		Vector3 magicPosition = thisTransform.position + magicOffset;
+		this.Magic_ByHit = Magic_ByHitGamePool.MagicByHitGameObject(magicPosition,myCamera.forward);
 		this.MagicScript = (SuperSprite) Magic_ByHit.GetComponent("SuperSprite");
 		MagicScript.DoAnim (num);
 	}
@@ -854,10 +854,10 @@ public class PlayerTwoScript : MonoBehaviour
 				
 				//在数据层的基础上乘以效果倍数，eg: A1*1.2
 				//取 比位置z
-				Vector3 aaaaaaa = new Vector3(thisTransform.position.x+0.1f,thisTransform.position.y+1.5f,thisTransform.position.z);
+				Vector3 boxPosition = new Vector3(thisTransform.position.x+0.1f,thisTransform.position.y+1.5f,thisTransform.position.z);
 				//取 方向z
-				Vector3 bbbbbbb = thisTransform.forward;
-     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(aaaaaaa,bbbbbbb,1,new Vector3(1,3,1.5f),zeroPosition,0);
+				Vector3 boxDirection = thisTransform.forward;
+     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(boxPosition,boxDirection,1,new Vector3(1,3,1.5f),zeroPosition,0);
      	
 				playerHitBoxScript = (PlayerHitBox)aTorpedo.GetComponent("PlayerHitBox");
 				playerHitBoxScript.SetID(1);
@@ -929,10 +929,10 @@ public class PlayerTwoScript : MonoBehaviour
 				profressBarScript_magic.Value -= skillSp2[0];
 				//在数据层的基础上乘以效果倍数，eg: A1*1.2
 				//取 比位置z
-				Vector3 aaaaaaa = new Vector3(thisTransform.position.x-0.1f,thisTransform.position.y+1.5f,thisTransform.position.z);
+				Vector3 boxPosition = new Vector3(thisTransform.position.x-0.1f,thisTransform.position.y+1.5f,thisTransform.position.z);
 				//取 方向z
-				Vector3 bbbbbbb = thisTransform.forward;
-     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(aaaaaaa,bbbbbbb,1,new Vector3(1,3,1.5f),zeroPosition,0);
+				Vector3 boxDirection = thisTransform.forward;
+     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(boxPosition,boxDirection,1,new Vector3(1,3,1.5f),zeroPosition,0);
      	
 				playerHitBoxScript = (PlayerHitBox)aTorpedo.GetComponent("PlayerHitBox");
 				playerHitBoxScript.SetID(1);
@@ -1002,10 +1002,10 @@ public class PlayerTwoScript : MonoBehaviour
 				// A3 charges the lowest cost tier, not the third one that skillAAA checks before
 				// allowing it.
 				profressBarScript_magic.Value -= skillSp2[0];
-				Vector3 aaaaaaa = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z)+thisTransform.forward*0.5f;
+				Vector3 boxPosition = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z)+thisTransform.forward*0.5f;
 				// Aimed down and forward, at a low flat box, as a ground slam.
-				Vector3 bbbbbbb = thisTransform.forward - thisTransform.up;
-     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(aaaaaaa,bbbbbbb,2,new Vector3(1.5f,0.2f,3),new Vector3(0,0,0.6f),0);
+				Vector3 boxDirection = thisTransform.forward - thisTransform.up;
+     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(boxPosition,boxDirection,2,new Vector3(1.5f,0.2f,3),new Vector3(0,0,0.6f),0);
 				playerHitBoxScript = (PlayerHitBox)aTorpedo.GetComponent("PlayerHitBox");
 				playerHitBoxScript.SetID(2);
 				playerHitBoxScript.SetLevel(0);
@@ -1069,9 +1069,9 @@ public class PlayerTwoScript : MonoBehaviour
 			if(this.GetComponent<Animation>()["A3+B"].normalizedTime > 0.1f && ifbox1){
 				g_battle.setHurtTimes(2);
 				profressBarScript_magic.Value -= skillSp2[3];
-				Vector3 aaaaaaa = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z);
-				Vector3 bbbbbbb = thisTransform.forward;
-     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(aaaaaaa,bbbbbbb,3,new Vector3(0.1f,2,2),new Vector3(0,0,0.8f),0);
+				Vector3 boxPosition = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z);
+				Vector3 boxDirection = thisTransform.forward;
+     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(boxPosition,boxDirection,3,new Vector3(0.1f,2,2),new Vector3(0,0,0.8f),0);
 				playerHitBoxScript = (PlayerHitBox)aTorpedo.GetComponent("PlayerHitBox");
 				playerHitBoxScript.SetID(3);
 				playerHitBoxScript.SetLevel(0);
@@ -1109,9 +1109,9 @@ public class PlayerTwoScript : MonoBehaviour
 			if(this.GetComponent<Animation>()["B1"].normalizedTime > 0.5f && ifbox1){
 				g_battle.setHurtTimes(1);
 				profressBarScript_magic.Value -= skillSp2[0];
-				Vector3 aaaaaaa = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z);
-				Vector3 bbbbbbb = thisTransform.right;
-     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(aaaaaaa,bbbbbbb,4,new Vector3(0.1f,2,2),new Vector3(0,0,0.5f),0);
+				Vector3 boxPosition = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z);
+				Vector3 boxDirection = thisTransform.right;
+     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(boxPosition,boxDirection,4,new Vector3(0.1f,2,2),new Vector3(0,0,0.5f),0);
 				playerHitBoxScript = (PlayerHitBox)aTorpedo.GetComponent("PlayerHitBox");
 				playerHitBoxScript.SetID(4);
 				playerHitBoxScript.SetLevel(0);
@@ -1169,10 +1169,10 @@ public class PlayerTwoScript : MonoBehaviour
 				g_battle.setHurtTimes(1.3f);
 				profressBarScript_magic.Value -= skillSp2[0];
 				if(magicNum==2)Magic.DoAnim(5);
-				Vector3 aaaaaaa = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z);
+				Vector3 boxPosition = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z);
 				// B2 hits behind the player while it moves forward.
-				Vector3 bbbbbbb = -thisTransform.forward;
-     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(aaaaaaa,bbbbbbb,5,new Vector3(0.1f,2,2),new Vector3(0,0,0.7f),0);
+				Vector3 boxDirection = -thisTransform.forward;
+     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(boxPosition,boxDirection,5,new Vector3(0.1f,2,2),new Vector3(0,0,0.7f),0);
 				playerHitBoxScript = (PlayerHitBox)aTorpedo.GetComponent("PlayerHitBox");
 				playerHitBoxScript.SetID(5);
 				playerHitBoxScript.SetLevel(0);
@@ -1222,9 +1222,9 @@ public class PlayerTwoScript : MonoBehaviour
 				g_battle.setHurtTimes(1.6f);
 				profressBarScript_magic.Value -= skillSp2[2];
 				Magic.DoAnim(6);
-				Vector3 aaaaaaa = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z)+thisTransform.forward*1.5f;
-				Vector3 bbbbbbb = thisTransform.forward;
-     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(aaaaaaa,bbbbbbb,6,new Vector3(5,2,0.5f),new Vector3(0,0,0),0);
+				Vector3 boxPosition = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z)+thisTransform.forward*1.5f;
+				Vector3 boxDirection = thisTransform.forward;
+     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(boxPosition,boxDirection,6,new Vector3(5,2,0.5f),new Vector3(0,0,0),0);
 				playerHitBoxScript = (PlayerHitBox)aTorpedo.GetComponent("PlayerHitBox");
 				playerHitBoxScript.SetID(6);
 				playerHitBoxScript.SetLevel(0);
@@ -1255,17 +1255,17 @@ public class PlayerTwoScript : MonoBehaviour
 				ifbox3 = false;
 			}
 			if(this.GetComponent<Animation>()["A+B"].normalizedTime > 0.7f && ifbox1){
-				GameObject aaa =AllABMaicGamePool.SpawnGameObject(thisTransform.position,thisTransform.forward);
-				AllABMaicScript = (ABMagic) aaa.GetComponent("ABMagic");
+				GameObject abMagicObject =AllABMaicGamePool.SpawnGameObject(thisTransform.position,thisTransform.forward);
+				AllABMaicScript = (ABMagic) abMagicObject.GetComponent("ABMagic");
 				AllABMaicScript.SetBegin();
 				g_battle.setHurtTimes(2);
 				profressBarScript_magic.Value -= skillSp2[4];
 
 				ABMagic.SetActiveRecursively(false);
 				//破坏性攻击
-				Vector3 aaaaaaa = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z)+thisTransform.forward*1.5f;
-				Vector3 bbbbbbb = thisTransform.forward;
-     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(aaaaaaa,bbbbbbb,7,new Vector3(5,2,2.5f),new Vector3(0,0,0),0);
+				Vector3 boxPosition = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z)+thisTransform.forward*1.5f;
+				Vector3 boxDirection = thisTransform.forward;
+     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(boxPosition,boxDirection,7,new Vector3(5,2,2.5f),new Vector3(0,0,0),0);
 				playerHitBoxScript = (PlayerHitBox)aTorpedo.GetComponent("PlayerHitBox");
 				playerHitBoxScript.SetID(7);
 				playerHitBoxScript.SetLevel(0);

@@ -21,10 +21,10 @@ public class AdBanner : MonoBehaviour
     /// Stores the link opened when the banner is tapped, and marks that an ad is wanting to be
     /// shown.
     /// </summary>
-    public virtual void FuckYou(string aaa)
+    public virtual void FuckYou(string link)
     {
         this.ifad = true;
-        this.adLink = aaa;
+        this.adLink = link;
     }
     public virtual void Update()
     {

@@ -12,7 +12,7 @@ public class AdBanner : MonoBehaviour
     public GUITexture adTexture;
     public GUITexture closeButton;
     private Texture adpic;
-    private string stringArray1;
+    private string adLink;
     private int touchCount;
     public virtual void Start()
     {
@@ -21,10 +21,10 @@ public class AdBanner : MonoBehaviour
     /// Stores the link opened when the banner is tapped, and marks that an ad is wanting to be
     /// shown.
     /// </summary>
-    public virtual void FuckYou(string aaa)
+    public virtual void FuckYou(string link)
     {
         this.ifad = true;
-        this.stringArray1 = aaa;
+        this.adLink = link;
     }
     public virtual void Update()
     {
@@ -54,7 +54,7 @@ public class AdBanner : MonoBehaviour
                 // once.
                 if (touch.phase == TouchPhase.Began && this.adTexture.HitTest(touch.position))
                 {
-                    Application.OpenURL(this.stringArray1);
+                    Application.OpenURL(this.adLink);
                 }
                 // Closing clears both flags, so the banner stays hidden until both are set again.
                 if (this.closeButton.HitTest(touch.position))

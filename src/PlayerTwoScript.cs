@@ -386,9 +386,9 @@ public class PlayerTwoScript : MonoBehaviour
 	}
 		
 	public virtual void  ShowMagicByHit ( int num  ){
-		Vector3 aDDD = new Vector3(0,3,-1);
-		Vector3 aaaaaaa = thisTransform.position + aDDD;
-		this.Magic_ByHit = Magic_ByHitGamePool.MagicByHitGameObject(aaaaaaa,myCamera.forward);
+		Vector3 magicOffset = new Vector3(0,3,-1);
+		Vector3 magicPosition = thisTransform.position + magicOffset;
+		this.Magic_ByHit = Magic_ByHitGamePool.MagicByHitGameObject(magicPosition,myCamera.forward);
 		this.MagicScript = (SuperSprite) Magic_ByHit.GetComponent("SuperSprite");
 		MagicScript.DoAnim (num);
 	}
@@ -830,9 +830,9 @@ public class PlayerTwoScript : MonoBehaviour
 			// Lerp(0, 0.8, 0.7) is the constant 0.56. The shadow is offset forward on z for the
 			// whole lunge.
 			float shadowZ = Mathf.Lerp(0,0.8f,0.7f);
-			Vector3 position2 = shadow.localPosition;
-			position2.z = shadowZ;
-			shadow.localPosition = position2;
+			Vector3 shadowPosition = shadow.localPosition;
+			shadowPosition.z = shadowZ;
+			shadow.localPosition = shadowPosition;
 			//一段瞬移
 			if(this.GetComponent<Animation>()["A1"].normalizedTime > 0.3f && this.GetComponent<Animation>()["A1"].normalizedTime < 0.6f){
 				character.Move(thisTransform.forward*Time.deltaTime*3);
@@ -854,10 +854,10 @@ public class PlayerTwoScript : MonoBehaviour
 				
 				//在数据层的基础上乘以效果倍数，eg: A1*1.2
 				//取 比位置z
-				Vector3 aaaaaaa = new Vector3(thisTransform.position.x+0.1f,thisTransform.position.y+1.5f,thisTransform.position.z);
+				Vector3 boxPosition = new Vector3(thisTransform.position.x+0.1f,thisTransform.position.y+1.5f,thisTransform.position.z);
 				//取 方向z
-				Vector3 bbbbbbb = thisTransform.forward;
-     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(aaaaaaa,bbbbbbb,1,new Vector3(1,3,1.5f),zeroPosition,0);
+				Vector3 boxDirection = thisTransform.forward;
+     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(boxPosition,boxDirection,1,new Vector3(1,3,1.5f),zeroPosition,0);
      	
 				playerHitBoxScript = (PlayerHitBox)aTorpedo.GetComponent("PlayerHitBox");
 				playerHitBoxScript.SetID(1);
@@ -874,9 +874,9 @@ public class PlayerTwoScript : MonoBehaviour
 			((CameraAndJoystick)gameObject.GetComponent("CameraAndJoystick")).enabled = true;
 			//shadow
 			float shadowZ = Mathf.Lerp(0.6f,0,0.5f);
-			Vector3 position2 = shadow.localPosition;
-			position2.z = shadowZ;
-			shadow.localPosition = position2;
+			Vector3 shadowPosition = shadow.localPosition;
+			shadowPosition.z = shadowZ;
+			shadow.localPosition = shadowPosition;
 			ifbox1 = true;//碰撞盒又可以用了！
 			ifbox3 = false;
 			// aEndAction and aaAction are both set only when A1 finishes. skillAA clears
@@ -895,9 +895,9 @@ public class PlayerTwoScript : MonoBehaviour
 		{
 			//shadow
 			float shadowZ = Mathf.Lerp(0f,0,0f);
-			Vector3 position2 = shadow.localPosition;
-			position2.z = shadowZ;
-			shadow.localPosition = position2;
+			Vector3 shadowPosition = shadow.localPosition;
+			shadowPosition.z = shadowZ;
+			shadow.localPosition = shadowPosition;
 			ifbox1 = true;//碰撞盒又可以用了！
 			((CameraAndJoystick)gameObject.GetComponent("CameraAndJoystick")).enabled = true;
 			reset();
@@ -929,10 +929,10 @@ public class PlayerTwoScript : MonoBehaviour
 				profressBarScript_magic.Value -= skillSp2[0];
 				//在数据层的基础上乘以效果倍数，eg: A1*1.2
 				//取 比位置z
-				Vector3 aaaaaaa = new Vector3(thisTransform.position.x-0.1f,thisTransform.position.y+1.5f,thisTransform.position.z);
+				Vector3 boxPosition = new Vector3(thisTransform.position.x-0.1f,thisTransform.position.y+1.5f,thisTransform.position.z);
 				//取 方向z
-				Vector3 bbbbbbb = thisTransform.forward;
-     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(aaaaaaa,bbbbbbb,1,new Vector3(1,3,1.5f),zeroPosition,0);
+				Vector3 boxDirection = thisTransform.forward;
+     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(boxPosition,boxDirection,1,new Vector3(1,3,1.5f),zeroPosition,0);
      	
 				playerHitBoxScript = (PlayerHitBox)aTorpedo.GetComponent("PlayerHitBox");
 				playerHitBoxScript.SetID(1);
@@ -947,9 +947,9 @@ public class PlayerTwoScript : MonoBehaviour
 		{
 			//攻击特效 终止
 			float shadowZ = Mathf.Lerp(0.6f,0,0.5f);
-			Vector3 position2 = shadow.localPosition;
-			position2.z = shadowZ;
-			shadow.localPosition = position2;
+			Vector3 shadowPosition = shadow.localPosition;
+			shadowPosition.z = shadowZ;
+			shadow.localPosition = shadowPosition;
 			if(magicNum!=2)SetMagicAlpha(magic_AA, 0);
 			((CameraAndJoystick)gameObject.GetComponent("CameraAndJoystick")).enabled = true;
 			ifbox1 = true;//碰撞盒又可以用了！
@@ -968,9 +968,9 @@ public class PlayerTwoScript : MonoBehaviour
 			{
 				//shadow
 				float shadowZ = Mathf.Lerp(0,0,0);
-				Vector3 position2 = shadow.localPosition;
-				position2.z = shadowZ;
-				shadow.localPosition = position2;
+				Vector3 shadowPosition = shadow.localPosition;
+				shadowPosition.z = shadowZ;
+				shadow.localPosition = shadowPosition;
 				ifbox1 = true;//碰撞盒又可以用了！
 				((CameraAndJoystick)gameObject.GetComponent("CameraAndJoystick")).enabled = true;
 				this.GetComponent<Animation>().Play ("idle");
@@ -1002,10 +1002,10 @@ public class PlayerTwoScript : MonoBehaviour
 				// A3 charges the lowest cost tier, not the third one that skillAAA checks before
 				// allowing it.
 				profressBarScript_magic.Value -= skillSp2[0];
-				Vector3 aaaaaaa = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z)+thisTransform.forward*0.5f;
+				Vector3 boxPosition = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z)+thisTransform.forward*0.5f;
 				// Aimed down and forward, at a low flat box, as a ground slam.
-				Vector3 bbbbbbb = thisTransform.forward - thisTransform.up;
-     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(aaaaaaa,bbbbbbb,2,new Vector3(1.5f,0.2f,3),new Vector3(0,0,0.6f),0);
+				Vector3 boxDirection = thisTransform.forward - thisTransform.up;
+     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(boxPosition,boxDirection,2,new Vector3(1.5f,0.2f,3),new Vector3(0,0,0.6f),0);
 				playerHitBoxScript = (PlayerHitBox)aTorpedo.GetComponent("PlayerHitBox");
 				playerHitBoxScript.SetID(2);
 				playerHitBoxScript.SetLevel(0);
@@ -1017,9 +1017,9 @@ public class PlayerTwoScript : MonoBehaviour
 		}
 		else if(this.GetComponent<Animation>().IsPlaying("A3") && this.GetComponent<Animation>()["A3"].normalizedTime>=1){
 			float shadowZ = 0;
-			Vector3 position2 = shadow.localPosition;
-			position2.z = shadowZ;
-			shadow.localPosition = position2;
+			Vector3 shadowPosition = shadow.localPosition;
+			shadowPosition.z = shadowZ;
+			shadow.localPosition = shadowPosition;
 			if(magicNum!=2){
 				SetMagicAlpha(magic_AAA1_A, 0);
 				SetMagicAlpha(magic_AAA1_AA, 0);
@@ -1069,9 +1069,9 @@ public class PlayerTwoScript : MonoBehaviour
 			if(this.GetComponent<Animation>()["A3+B"].normalizedTime > 0.1f && ifbox1){
 				g_battle.setHurtTimes(2);
 				profressBarScript_magic.Value -= skillSp2[3];
-				Vector3 aaaaaaa = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z);
-				Vector3 bbbbbbb = thisTransform.forward;
-     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(aaaaaaa,bbbbbbb,3,new Vector3(0.1f,2,2),new Vector3(0,0,0.8f),0);
+				Vector3 boxPosition = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z);
+				Vector3 boxDirection = thisTransform.forward;
+     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(boxPosition,boxDirection,3,new Vector3(0.1f,2,2),new Vector3(0,0,0.8f),0);
 				playerHitBoxScript = (PlayerHitBox)aTorpedo.GetComponent("PlayerHitBox");
 				playerHitBoxScript.SetID(3);
 				playerHitBoxScript.SetLevel(0);
@@ -1085,9 +1085,9 @@ public class PlayerTwoScript : MonoBehaviour
 		{	
 			//shadow 初始化
 			float shadowZ = Mathf.Lerp(0,0,0);
-			Vector3 position2 = shadow.localPosition;
-			position2.z = shadowZ;
-			shadow.localPosition = position2;
+			Vector3 shadowPosition = shadow.localPosition;
+			shadowPosition.z = shadowZ;
+			shadow.localPosition = shadowPosition;
 			if(magicNum!=2){
 				SetMagicAlpha(magic_AAAB, 0);
 			}
@@ -1109,9 +1109,9 @@ public class PlayerTwoScript : MonoBehaviour
 			if(this.GetComponent<Animation>()["B1"].normalizedTime > 0.5f && ifbox1){
 				g_battle.setHurtTimes(1);
 				profressBarScript_magic.Value -= skillSp2[0];
-				Vector3 aaaaaaa = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z);
-				Vector3 bbbbbbb = thisTransform.right;
-     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(aaaaaaa,bbbbbbb,4,new Vector3(0.1f,2,2),new Vector3(0,0,0.5f),0);
+				Vector3 boxPosition = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z);
+				Vector3 boxDirection = thisTransform.right;
+     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(boxPosition,boxDirection,4,new Vector3(0.1f,2,2),new Vector3(0,0,0.5f),0);
 				playerHitBoxScript = (PlayerHitBox)aTorpedo.GetComponent("PlayerHitBox");
 				playerHitBoxScript.SetID(4);
 				playerHitBoxScript.SetLevel(0);
@@ -1169,10 +1169,10 @@ public class PlayerTwoScript : MonoBehaviour
 				g_battle.setHurtTimes(1.3f);
 				profressBarScript_magic.Value -= skillSp2[0];
 				if(magicNum==2)Magic.DoAnim(5);
-				Vector3 aaaaaaa = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z);
+				Vector3 boxPosition = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z);
 				// B2 hits behind the player while it moves forward.
-				Vector3 bbbbbbb = -thisTransform.forward;
-     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(aaaaaaa,bbbbbbb,5,new Vector3(0.1f,2,2),new Vector3(0,0,0.7f),0);
+				Vector3 boxDirection = -thisTransform.forward;
+     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(boxPosition,boxDirection,5,new Vector3(0.1f,2,2),new Vector3(0,0,0.7f),0);
 				playerHitBoxScript = (PlayerHitBox)aTorpedo.GetComponent("PlayerHitBox");
 				playerHitBoxScript.SetID(5);
 				playerHitBoxScript.SetLevel(0);
@@ -1222,9 +1222,9 @@ public class PlayerTwoScript : MonoBehaviour
 				g_battle.setHurtTimes(1.6f);
 				profressBarScript_magic.Value -= skillSp2[2];
 				Magic.DoAnim(6);
-				Vector3 aaaaaaa = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z)+thisTransform.forward*1.5f;
-				Vector3 bbbbbbb = thisTransform.forward;
-     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(aaaaaaa,bbbbbbb,6,new Vector3(5,2,0.5f),new Vector3(0,0,0),0);
+				Vector3 boxPosition = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z)+thisTransform.forward*1.5f;
+				Vector3 boxDirection = thisTransform.forward;
+     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(boxPosition,boxDirection,6,new Vector3(5,2,0.5f),new Vector3(0,0,0),0);
 				playerHitBoxScript = (PlayerHitBox)aTorpedo.GetComponent("PlayerHitBox");
 				playerHitBoxScript.SetID(6);
 				playerHitBoxScript.SetLevel(0);
@@ -1255,17 +1255,17 @@ public class PlayerTwoScript : MonoBehaviour
 				ifbox3 = false;
 			}
 			if(this.GetComponent<Animation>()["A+B"].normalizedTime > 0.7f && ifbox1){
-				GameObject aaa =AllABMaicGamePool.SpawnGameObject(thisTransform.position,thisTransform.forward);
-				AllABMaicScript = (ABMagic) aaa.GetComponent("ABMagic");
+				GameObject abMagicObject =AllABMaicGamePool.SpawnGameObject(thisTransform.position,thisTransform.forward);
+				AllABMaicScript = (ABMagic) abMagicObject.GetComponent("ABMagic");
 				AllABMaicScript.SetBegin();
 				g_battle.setHurtTimes(2);
 				profressBarScript_magic.Value -= skillSp2[4];
 
 				ABMagic.SetActiveRecursively(false);
 				//破坏性攻击
-				Vector3 aaaaaaa = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z)+thisTransform.forward*1.5f;
-				Vector3 bbbbbbb = thisTransform.forward;
-     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(aaaaaaa,bbbbbbb,7,new Vector3(5,2,2.5f),new Vector3(0,0,0),0);
+				Vector3 boxPosition = new Vector3(thisTransform.position.x,thisTransform.position.y+1.5f,thisTransform.position.z)+thisTransform.forward*1.5f;
+				Vector3 boxDirection = thisTransform.forward;
+     			GameObject aTorpedo = playerHitBoxGamePoolScript.SpawnGameObject(boxPosition,boxDirection,7,new Vector3(5,2,2.5f),new Vector3(0,0,0),0);
 				playerHitBoxScript = (PlayerHitBox)aTorpedo.GetComponent("PlayerHitBox");
 				playerHitBoxScript.SetID(7);
 				playerHitBoxScript.SetLevel(0);
@@ -1290,9 +1290,9 @@ public class PlayerTwoScript : MonoBehaviour
 			((CameraAndJoystick)gameObject.GetComponent("CameraAndJoystick")).enabled = true;
 			//shadow
 			float shadowZ = 0;
-			Vector3 position2 = shadow.localPosition;
-			position2.z = shadowZ;
-			shadow.localPosition = position2;
+			Vector3 shadowPosition = shadow.localPosition;
+			shadowPosition.z = shadowZ;
+			shadow.localPosition = shadowPosition;
 			float forwardSpeed = Vector3.Dot(thisTransform.forward, horizontalVelocity);
 			float sideSpeed = Vector3.Dot(thisTransform.right, horizontalVelocity);
 

@@ -286,13 +286,13 @@ public class PlayerDataManager
         if ((int)m_atk == 40)
         {
 
-            atk = (int)(level * level * 2 + 50);
+            atk = level * level * 2 + 50;
 
         }
         else
         {
 
-            atk = (int)(level * level * 6 + 50);
+            atk = level * level * 6 + 50;
         }
         def = (int)m_def + (int)m_defAdd * level;
         agi = (int)m_agi + (int)m_agiAdd * level;

@@ -167,7 +167,7 @@ public class dbAccess : MonoBehaviour
             dburl = "URI=file:" + Application.persistentDataPath + "/badthing.db"; // the copy OpenDB made
         }
         IDbConnection dbconn;
-        dbconn = (IDbConnection)new SqliteConnection(dburl);
+        dbconn = new SqliteConnection(dburl);
         dbconn.Open(); //Open connection to the database.
 
         
@@ -314,56 +314,56 @@ public class dbAccess : MonoBehaviour
         while (reader.Read())
         {
             
-            var kl = (object)reader.GetValue(0);
+            var kl = reader.GetValue(0);
             Debug.Log(kl);
             column1Values.Add(kl);
 
-            var kl1 = (object)reader.GetValue(1);
+            var kl1 = reader.GetValue(1);
             column2Values.Add(kl1);
 
-            var kl2 = (object)reader.GetValue(2);
+            var kl2 = reader.GetValue(2);
             column3Values.Add(kl2);
 
-            var kl3 = (object)reader.GetValue(3);
+            var kl3 = reader.GetValue(3);
             column4Values.Add(kl3);
 
-            var kl4 = (object)reader.GetValue(4);
+            var kl4 = reader.GetValue(4);
             column5Values.Add(kl4);
 
-            var kl5 = (object)reader.GetValue(5);
+            var kl5 = reader.GetValue(5);
             column6Values.Add(kl5);
 
-            var kl6 = (object)reader.GetValue(6);
+            var kl6 = reader.GetValue(6);
             column7Values.Add(kl6);
 
-            var kl7 = (object)reader.GetValue(7);
+            var kl7 = reader.GetValue(7);
             column8Values.Add(kl7);
 
-            var kl8 = (object)reader.GetValue(8);
+            var kl8 = reader.GetValue(8);
             column9Values.Add(kl8);
 
-            var kl9 = (object)reader.GetValue(9);
+            var kl9 = reader.GetValue(9);
             column10Values.Add(kl9);
 
-            var kl10 = (object)reader.GetValue(10);
+            var kl10 = reader.GetValue(10);
             column11Values.Add(kl10);
 
-            var kl11 = (object)reader.GetValue(11);
+            var kl11 = reader.GetValue(11);
             column12Values.Add(kl11);
 
-            var kl12 = (object)reader.GetValue(12);
+            var kl12 = reader.GetValue(12);
             column13Values.Add(kl12);
 
-            var kl13 = (object)reader.GetValue(13);
+            var kl13 = reader.GetValue(13);
             column14Values.Add(kl13);
 
-            var kl14 = (object)reader.GetValue(14);
+            var kl14 = reader.GetValue(14);
             column15Values.Add(kl14);
 
-            var kl15 = (object)reader.GetValue(15);
+            var kl15 = reader.GetValue(15);
             column16Values.Add(kl15);
 
-            var kl16 = (object)reader.GetValue(16);
+            var kl16 = reader.GetValue(16);
             column17Values.Add(kl16);
             
 

@@ -63,10 +63,10 @@ public class BattleDataManage : MonoBehaviour{
 
 		// Slot 4 sets player two's hit count: up to 20108 gives 0, 20109 to 20114 gives 1, and
 		// anything higher gives 2.
-		int change = item_manager.getEquip(4);
-		if (change <= 20108) {
+		int two_weapon_kind = item_manager.getEquip(4);
+		if (two_weapon_kind <= 20108) {
 			playerTwoWeaponHitNum = 0;
-		} else if (change <= 20114) {
+		} else if (two_weapon_kind <= 20114) {
 			playerTwoWeaponHitNum = 1;
 		} else {
 			playerTwoWeaponHitNum = 2;

@@ -199,8 +199,8 @@ public class Item {
 	private int KeyToInt(System.Object obj)
 	{
 		string temp = obj.ToString();
-		string temp2 = myKey.Decrypto(temp);
-		return int.Parse(temp2);
+		string plain = myKey.Decrypto(temp);
+		return int.Parse(plain);
 	}
 
 	private float KeyToFloat(System.Object obj)

@@ -745,9 +745,9 @@ public class ItemManager
 				for(int j = 0 ; j<shop.Count; j++)
 				{
 					
-					Item item2 = (Item)shop[j];
+					Item shopItem = (Item)shop[j];
 					
-					if(item2.getFlag() == id)
+					if(shopItem.getFlag() == id)
 					{
 						
 						shop.RemoveAt(j);

@@ -52,16 +52,16 @@ public class InitFile : MonoBehaviour {
 							im.AddEquip(KeyToInt(reader.GetValue(15)) - 1,KeyToInt(reader.GetValue(14)) - 1, item_info);
 						}else if(item_key%equipkey == equipkeyvalueshoebao)
 						{
-							im.AddEquip(2,0, item_info);
+							im.AddEquip(equipManager.shoes,equipManager.Baotu, item_info);
 						}else if(item_key%equipkey == equipkeyvalueshoeli)
 						{
-							im.AddEquip(2,1, item_info);
+							im.AddEquip(equipManager.shoes,equipManager.Li, item_info);
 						}else if(item_key%equipkey == equipkeyvaluejiezhibao)
 						{
-							im.AddEquip(3,0, item_info);
+							im.AddEquip(equipManager.ring,equipManager.Baotu, item_info);
 						}else if(item_key%equipkey == equipkeyvaluejiezhili)
 						{
-							im.AddEquip(3,1, item_info);
+							im.AddEquip(equipManager.ring,equipManager.Li, item_info);
 						}
 					}else{
 						im.AddBag(item_info, item_key);

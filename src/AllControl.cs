@@ -89,7 +89,7 @@ public class AllControl : MonoBehaviour
     public GameObject Badge2;
     public GameObject Badge3;
 	public static bool winNow=false;
-	private bool if1 = true;
+	private bool ifFirstWinFrame = true;
 
     public SpriteText MoneyBonusText;
     public SpriteText TimeBonusText;
@@ -619,15 +619,15 @@ public class AllControl : MonoBehaviour
         B.active = false;
         quanquan.active=false;
         // Intro backdrops start fully transparent and fade in together once the intro begins.
-        Color z = beginBack1.renderer.material.color;
-        z.a = 0;
-        beginBack1.renderer.material.color = z;
-        Color x = beginBack2.renderer.material.color;
-        x.a = 0;
-        beginBack2.renderer.material.color = x;
-        Color c = beginBack3.renderer.material.color;
-        c.a = 0;
-        beginBack3.renderer.material.color = c;
+        Color back1Color = beginBack1.renderer.material.color;
+        back1Color.a = 0;
+        beginBack1.renderer.material.color = back1Color;
+        Color back2Color = beginBack2.renderer.material.color;
+        back2Color.a = 0;
+        beginBack2.renderer.material.color = back2Color;
+        Color back3Color = beginBack3.renderer.material.color;
+        back3Color.a = 0;
+        beginBack3.renderer.material.color = back3Color;
 
 		// Stores the starting level so Update can detect a level-up by comparison.
 		lastLevel = playerMoney.getLevel();
@@ -945,18 +945,18 @@ public class AllControl : MonoBehaviour
             beginBack1.transform.Translate(Time.deltaTime * 100, 0, 0, Space.World);
             if (beginBack1.renderer.material.color.a <= 1)
             {
-                Color z = beginBack1.renderer.material.color;
-                z.a += Time.deltaTime * 10;
-                beginBack1.renderer.material.color = z;
+                Color back1Color = beginBack1.renderer.material.color;
+                back1Color.a += Time.deltaTime * 10;
+                beginBack1.renderer.material.color = back1Color;
 
 
-                Color x = beginBack2.renderer.material.color;
-                x.a += Time.deltaTime * 10;
-                beginBack2.renderer.material.color = x;
+                Color back2Color = beginBack2.renderer.material.color;
+                back2Color.a += Time.deltaTime * 10;
+                beginBack2.renderer.material.color = back2Color;
 
-                Color c = beginBack3.renderer.material.color;
-                c.a += Time.deltaTime *10;
-                beginBack3.renderer.material.color = c;
+                Color back3Color = beginBack3.renderer.material.color;
+                back3Color.a += Time.deltaTime *10;
+                beginBack3.renderer.material.color = back3Color;
             }
             // The intro banner moves quickly to x = 10, holds at a crawl for 0.7 s, then leaves
             // fast toward x = 100 while the backdrops fade out.
@@ -982,18 +982,18 @@ public class AllControl : MonoBehaviour
                 {
                     
                     begin.Translate(Time.deltaTime * 200, 0, 0);
-                    Color z = beginBack1.renderer.material.color;
-                    z.a -= Time.deltaTime * 10;
-                    beginBack1.renderer.material.color = z;
+                    Color back1Color = beginBack1.renderer.material.color;
+                    back1Color.a -= Time.deltaTime * 10;
+                    beginBack1.renderer.material.color = back1Color;
 
 
-                    Color x = beginBack2.renderer.material.color;
-                    x.a -= Time.deltaTime * 10;
-                    beginBack2.renderer.material.color = x;
+                    Color back2Color = beginBack2.renderer.material.color;
+                    back2Color.a -= Time.deltaTime * 10;
+                    beginBack2.renderer.material.color = back2Color;
 
-                    Color c = beginBack3.renderer.material.color;
-                    c.a -= Time.deltaTime * 10;
-                    beginBack3.renderer.material.color = c;
+                    Color back3Color = beginBack3.renderer.material.color;
+                    back3Color.a -= Time.deltaTime * 10;
+                    beginBack3.renderer.material.color = back3Color;
                
 
                 }
@@ -1067,15 +1067,15 @@ public class AllControl : MonoBehaviour
             {
                 float x = player.transform.position.x;
                 float y = player.transform.position.y;
-                Vector3 z = new Vector3(x, y, 35);
-                player.transform.position = z;
+                Vector3 clamped = new Vector3(x, y, 35);
+                player.transform.position = clamped;
             }
             else if (player.transform.position.z < -18)
             {
                 float x = player.transform.position.x;
                 float y = player.transform.position.y;
-                Vector3 z = new Vector3(x, y, -18);
-                player.transform.position = z;
+                Vector3 clamped = new Vector3(x, y, -18);
+                player.transform.position = clamped;
             }
         }
         else if (sceneNum2 == 1)
@@ -1084,29 +1084,29 @@ public class AllControl : MonoBehaviour
             {
                 float y = player.transform.position.y;
                 float z = player.transform.position.z;
-                Vector3 z2 = new Vector3(70, y, z);
-                player.transform.position = z2;
+                Vector3 clamped = new Vector3(70, y, z);
+                player.transform.position = clamped;
             }
             else if (player.transform.position.x <= -25)
             {
                 float y = player.transform.position.y;
                 float z = player.transform.position.z;
-                Vector3 z2 = new Vector3(-25, y, z);
-                player.transform.position = z2;
+                Vector3 clamped = new Vector3(-25, y, z);
+                player.transform.position = clamped;
             }
             if (player.transform.position.z >=68)
             {
                 float x = player.transform.position.x;
                 float y = player.transform.position.y;
-                Vector3 z = new Vector3(x, y, 68);
-                player.transform.position = z;
+                Vector3 clamped = new Vector3(x, y, 68);
+                player.transform.position = clamped;
             }
             else if (player.transform.position.z <= -31)
             {
                 float x = player.transform.position.x;
                 float y = player.transform.position.y;
-                Vector3 z = new Vector3(x, y, -31);
-                player.transform.position = z;
+                Vector3 clamped = new Vector3(x, y, -31);
+                player.transform.position = clamped;
             }
         }
         else if (sceneNum2 == 2)
@@ -1115,29 +1115,29 @@ public class AllControl : MonoBehaviour
             {
                 float y = player.transform.position.y;
                 float z = player.transform.position.z;
-                Vector3 z2 = new Vector3(27, y, z);
-                player.transform.position = z2;
+                Vector3 clamped = new Vector3(27, y, z);
+                player.transform.position = clamped;
             }
             else if (player.transform.position.x <= -83)
             {
                 float y = player.transform.position.y;
                 float z = player.transform.position.z;
-                Vector3 z2 = new Vector3(-83, y, z);
-                player.transform.position = z2;
+                Vector3 clamped = new Vector3(-83, y, z);
+                player.transform.position = clamped;
             }
             if (player.transform.position.z >= 7)
             {
                 float x = player.transform.position.x;
                 float y = player.transform.position.y;
-                Vector3 z = new Vector3(x, y, 7);
-                player.transform.position = z;
+                Vector3 clamped = new Vector3(x, y, 7);
+                player.transform.position = clamped;
             }
             else if (player.transform.position.z <= -57)
             {
                 float x = player.transform.position.x;
                 float y = player.transform.position.y;
-                Vector3 z = new Vector3(x, y, -57);
-                player.transform.position = z;
+                Vector3 clamped = new Vector3(x, y, -57);
+                player.transform.position = clamped;
             }
         }
         else if (sceneNum2 == 3)
@@ -1146,23 +1146,23 @@ public class AllControl : MonoBehaviour
             {
                 float y = player.transform.position.y;
                 float z = player.transform.position.z;
-                Vector3 z2 = new Vector3(-23, y, z);
-                player.transform.position = z2;
+                Vector3 clamped = new Vector3(-23, y, z);
+                player.transform.position = clamped;
             }
             
             if (player.transform.position.z >= 11)
             {
                 float x = player.transform.position.x;
                 float y = player.transform.position.y;
-                Vector3 z = new Vector3(x, y, 11);
-                player.transform.position = z;
+                Vector3 clamped = new Vector3(x, y, 11);
+                player.transform.position = clamped;
             }
             else if (player.transform.position.z <= -46)
             {
                 float x = player.transform.position.x;
                 float y = player.transform.position.y;
-                Vector3 z = new Vector3(x, y, -46);
-                player.transform.position = z;
+                Vector3 clamped = new Vector3(x, y, -46);
+                player.transform.position = clamped;
             }
         }
         else if (sceneNum2 == 6)
@@ -1172,23 +1172,23 @@ public class AllControl : MonoBehaviour
             {
                 float y = player.transform.position.y;
                 float z = player.transform.position.z;
-                Vector3 z2 = new Vector3(0, y, z);
-                player.transform.position = z2;
+                Vector3 clamped = new Vector3(0, y, z);
+                player.transform.position = clamped;
             }
 
             if (player.transform.position.z >= 48)
             {
                 float x = player.transform.position.x;
                 float y = player.transform.position.y;
-                Vector3 z = new Vector3(x, y, 48);
-                player.transform.position = z;
+                Vector3 clamped = new Vector3(x, y, 48);
+                player.transform.position = clamped;
             }
             else if (player.transform.position.z <= -49)
             {
                 float x = player.transform.position.x;
                 float y = player.transform.position.y;
-                Vector3 z = new Vector3(x, y, -49);
-                player.transform.position = z;
+                Vector3 clamped = new Vector3(x, y, -49);
+                player.transform.position = clamped;
             }
         }
         else if (sceneNum2 == 7)
@@ -1197,22 +1197,22 @@ public class AllControl : MonoBehaviour
             {
                 float y = player.transform.position.y;
                 float z = player.transform.position.z;
-                Vector3 z2 = new Vector3(-9, y, z);
-                player.transform.position = z2;
+                Vector3 clamped = new Vector3(-9, y, z);
+                player.transform.position = clamped;
             }
             else if (player.transform.position.x <= -61)
             {
                 float y = player.transform.position.y;
                 float z = player.transform.position.z;
-                Vector3 z2 = new Vector3(-61, y, z);
-                player.transform.position = z2;
+                Vector3 clamped = new Vector3(-61, y, z);
+                player.transform.position = clamped;
             }
             if (player.transform.position.z >= 6)
             {
                 float x = player.transform.position.x;
                 float y = player.transform.position.y;
-                Vector3 z = new Vector3(x, y, 6);
-                player.transform.position = z;
+                Vector3 clamped = new Vector3(x, y, 6);
+                player.transform.position = clamped;
             }
         }
         else if (sceneNum2 == 8)
@@ -1221,23 +1221,23 @@ public class AllControl : MonoBehaviour
             {
                 float y = player.transform.position.y;
                 float z = player.transform.position.z;
-                Vector3 z2 = new Vector3(-24, y, z);
-                player.transform.position = z2;
+                Vector3 clamped = new Vector3(-24, y, z);
+                player.transform.position = clamped;
             }
             
             if (player.transform.position.z >= 12)
             {
                 float x = player.transform.position.x;
                 float y = player.transform.position.y;
-                Vector3 z = new Vector3(x, y, 12);
-                player.transform.position = z;
+                Vector3 clamped = new Vector3(x, y, 12);
+                player.transform.position = clamped;
             }
             else if (player.transform.position.z <= -46)
             {
                 float x = player.transform.position.x;
                 float y = player.transform.position.y;
-                Vector3 z = new Vector3(x, y, -46);
-                player.transform.position = z;
+                Vector3 clamped = new Vector3(x, y, -46);
+                player.transform.position = clamped;
             }
         }
         // The amounts of the PlusMoney calls since the last Update are credited to the player
@@ -1264,9 +1264,9 @@ public class AllControl : MonoBehaviour
 
 		// First frame of victory: schedules the tally 2 s later and records the stage's one-time
 		// achievement key. Stage 4 instead counts how many times it has been cleared.
-		if (if1) {
+		if (ifFirstWinFrame) {
 			letBeginTime = Time.time + 2f;
-			if1 = false;
+			ifFirstWinFrame = false;
             if (sceneNum2 == 1)
             {
                 int i = PlayerPrefs.GetInt("PocketFighter01");
@@ -1355,7 +1355,7 @@ public class AllControl : MonoBehaviour
 
             }
             
-		}else if(!if1 && letBeginTime <Time.time){
+		}else if(!ifFirstWinFrame && letBeginTime <Time.time){
             joystick.active = false;
             A.active = false;
             B.active = false;

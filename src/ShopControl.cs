@@ -1831,7 +1831,7 @@ public class ShopControl : MonoBehaviour {
 		Lock2.active = false;
 		diaologDepthMaskTime = Time.time + 5.0f;
 		depthMask.transform.localPosition = new Vector3(80,0,-227);
-		introduceBox.transform.position = new Vector3(156.0f,-236f,778.0f);
+		introduceBox.transform.position = diaologPositionB;
 		introduceBox.active = true;
 		playerOneIcon.active = true;
 		weaponName.Text ="Gangster";
@@ -1897,7 +1897,7 @@ public class ShopControl : MonoBehaviour {
 
 		diaologDepthMaskTime = Time.time + 5.0f;
 		depthMask.transform.localPosition = new Vector3(80,0,-227);
-		introduceBox.transform.position = new Vector3(156.0f,-236f,778.0f);
+		introduceBox.transform.position = diaologPositionB;
 		introduceBox.active = true;
 		playerTwoIcon.active = true;
 		weaponName.Text ="Lee";
@@ -1946,7 +1946,7 @@ public class ShopControl : MonoBehaviour {
 		playerThree.active = true;
 		diaologDepthMaskTime = Time.time + 5.0f;
 		depthMask.transform.localPosition = new Vector3(80,0,-227);
-		introduceBox.transform.position = new Vector3(156.0f,-236f,778.0f);
+		introduceBox.transform.position = diaologPositionB;
 		introduceBox.active = true;
 		playerThreeIcon.active = true;
 		weaponName.Text ="????";
